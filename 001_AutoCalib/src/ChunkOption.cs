@@ -664,6 +664,42 @@ public class ChunkFile : IDisposable
         filename = String.Empty;
     }
 
+    /// <summary>
+    /// Loads a chunk file from disk; saveToCRChunkFile writes it back to the same file.
+    /// </summary>
+    public ChunkFile(string filename)
+    {
+        this.filename = filename;
+        readText(System.IO.File.ReadAllText(filename));
+    }
+
+    /// <summary>
+    /// Adds the blocks of the text form that Module1.crChunkFileToText writes: a header line
+    /// "[type id]" per block, then "name value" or "name:tag value" per option.
+    /// </summary>
+    public void readText(string text)
+    {
+        ChunkBlock block = null;
+        foreach (string line in text.Split('\n'))
+        {
+            string l = line.TrimEnd('\r');
+            if (l.StartsWith("[") && l.EndsWith("]"))
+            {
+                string[] header = l.Substring(1, l.Length - 2).Split(' ');
+                block = new ChunkBlock(header[0], UInt32.Parse(header[1]));
+                addBlock(block);
+            }
+            else if (l.Length > 0 && block != null)
+            {
+                int space = l.IndexOf(' ');
+                string name = space < 0 ? l : l.Substring(0, space);
+                int colon = name.IndexOf(':');
+                int tag = colon < 0 ? 0 : Int32.Parse(name.Substring(colon + 1));
+                block.addOption(colon < 0 ? name : name.Substring(0, colon), space < 0 ? "" : l.Substring(space + 1), tag);
+            }
+        }
+    }
+
     private void CleanUpManaged()
     {
         filename = String.Empty;

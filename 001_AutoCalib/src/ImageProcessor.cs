@@ -487,3 +487,21 @@ internal class ImageProcessor
 		return result;
 	}
 }
+
+/// <summary>
+/// How a photo is exposed, judged from its share of black and white pixels.
+/// </summary>
+internal enum ExposureResult
+{
+	OK,
+	TooDark,
+	TooBright,
+	HighContrast
+}
+
+internal struct ExposureInfo
+{
+	public ExposureResult Result;
+	public double BlackPercent;
+	public double WhitePercent;
+}

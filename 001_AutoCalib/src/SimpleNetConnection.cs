@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Net.Sockets;
+using System.Text;
+using System.Windows.Forms;
 
 internal partial class SimpleNetConnection : IDisposable
 {
@@ -12,6 +15,199 @@ internal partial class SimpleNetConnection : IDisposable
     private uint socket;
 
     private unsafe cr_simple_net_op_t* op;
+
+    public unsafe SimpleNetConnection(string ip, uint port)
+    {
+        this.ip = ip;
+        this.port = port;
+        ipString = Module1.SystemStringToCharString(ip);
+        portString = Module1.SystemStringToCharString(port.ToString());
+        socket = UInt32.MaxValue;
+    }
+
+    /// <summary>
+    /// Opens the link unless it is open. A failure is reported to the user unless silentMode.
+    /// </summary>
+    public unsafe bool connect(bool silentMode)
+    {
+        if (is_connected())
+        {
+            return true;
+        }
+        socket = Module1.cr_simple_net_connect(ipString, portString);
+        if (!is_connected() && !silentMode)
+        {
+            MessageBox.Show(String.Format("No network connection to {0}:{1}!", ip, port), "Network error");
+        }
+        return is_connected();
+    }
+
+    public bool check_for_data()
+    {
+        return is_connected() && Module1.cr_simple_net_check_for_data(socket) != 0;
+    }
+
+    private bool send(byte[] data)
+    {
+        return is_connected() && Module1.cr_simple_net_send(socket, data) != 0;
+    }
+
+    private byte[] read(int count)
+    {
+        return is_connected() ? Module1.cr_simple_net_recv(socket, count) : null;
+    }
+
+    // All values go out little-endian.
+    public bool send_U1(byte value)
+    {
+        return send(new byte[] { value });
+    }
+
+    public bool send_U4(uint value)
+    {
+        return send(BitConverter.GetBytes(value));
+    }
+
+    public bool send_F4(float value)
+    {
+        return send(BitConverter.GetBytes(value));
+    }
+
+    /// <summary>
+    /// Sends the first count values narrowed to floats.
+    /// </summary>
+    private bool send_VF(double[] values, int count)
+    {
+        byte[] data = new byte[4 * count];
+        for (int i = 0; i < count; i++)
+        {
+            BitConverter.GetBytes((float)values[i]).CopyTo(data, 4 * i);
+        }
+        return send(data);
+    }
+
+    public bool send_V2F(double[] values)
+    {
+        return send_VF(values, 2);
+    }
+
+    public bool send_V4F(double[] values)
+    {
+        return send_VF(values, 4);
+    }
+
+    /// <summary>
+    /// A string goes out as its UTF-8 byte count and the bytes.
+    /// </summary>
+    public bool send_str(string str)
+    {
+        byte[] data = Encoding.UTF8.GetBytes(str);
+        return send_U4((uint)data.Length) && send(data);
+    }
+
+    /// <summary>
+    /// A chunk file goes out as a string holding its text form.
+    /// </summary>
+    public unsafe bool send_ChunkFileNet(ChunkFile chunkfile)
+    {
+        CRChunkFile_s* file = chunkfile.toCRChunkFile();
+        string text = Module1.crChunkFileToText(file);
+        Module1.crChunkFileDestroy(file);
+        return send_str(text);
+    }
+
+    public bool send_ChunkFileNetBlock(ChunkBlock block)
+    {
+        ChunkFile chunkfile = new ChunkFile();
+        chunkfile.addBlock(block);
+        return send_ChunkFileNet(chunkfile);
+    }
+
+    public bool send_ChunkFile(ChunkFile chunkfile, string filename)
+    {
+        return send_str(filename) && send_ChunkFileNet(chunkfile);
+    }
+
+    /// <summary>
+    /// Sends the files of a folder: their count, then per file its name, length and bytes.
+    /// </summary>
+    public bool send_Directory(string directory)
+    {
+        string[] files = Directory.GetFiles(directory);
+        bool done = send_U4((uint)files.Length);
+        foreach (string file in files)
+        {
+            byte[] data = File.ReadAllBytes(file);
+            done = done && send_str(Path.GetFileName(file)) && send_U4((uint)data.Length) && send(data);
+        }
+        return done;
+    }
+
+    public byte read_U1()
+    {
+        byte[] data = read(1);
+        return data == null ? (byte)0 : data[0];
+    }
+
+    /// <summary>
+    /// UInt32.MaxValue when nothing could be read.
+    /// </summary>
+    public uint read_U4()
+    {
+        byte[] data = read(4);
+        return data == null ? UInt32.MaxValue : BitConverter.ToUInt32(data, 0);
+    }
+
+    /// <summary>
+    /// null when nothing could be read.
+    /// </summary>
+    public string read_str()
+    {
+        uint length = read_U4();
+        if (length == UInt32.MaxValue)
+        {
+            return null;
+        }
+        byte[] data = read((int)length);
+        return data == null ? null : Encoding.UTF8.GetString(data);
+    }
+
+    public ChunkFile read_ChunkFileNet()
+    {
+        string text = read_str();
+        if (text == null)
+        {
+            return null;
+        }
+        ChunkFile chunkfile = new ChunkFile();
+        chunkfile.readText(text);
+        return chunkfile;
+    }
+
+    /// <summary>
+    /// Writes the files sent by send_Directory into the folder, which is created if needed.
+    /// </summary>
+    public bool receive_Directory(string directory)
+    {
+        uint count = read_U4();
+        if (count == UInt32.MaxValue)
+        {
+            return false;
+        }
+        Directory.CreateDirectory(directory);
+        for (uint i = 0; i < count; i++)
+        {
+            string name = read_str();
+            uint length = read_U4();
+            byte[] data = (name == null || length == UInt32.MaxValue) ? null : read((int)length);
+            if (data == null)
+            {
+                return false;
+            }
+            File.WriteAllBytes(Path.Combine(directory, Path.GetFileName(name)), data);
+        }
+        return true;
+    }
 
     /// <summary>
     /// Disconnects first so the native socket is closed while it is still known. The address and
@@ -60,15 +256,14 @@ internal partial class SimpleNetConnection : IDisposable
     }
 
     /// <summary>
-    /// silentMode is not passed on: connect() always calls connect(true). The result is true only
-    /// if a socket is marked open after the reconnect.
+    /// The result is true only if a socket is marked open after the reconnect.
     /// </summary>
     public bool reconnect(bool silentMode)
     {
         if (this != null)
         {
             disconnect();
-            connect();
+            connect(silentMode);
             if (is_connected())
             {
                 return true;

@@ -778,7 +778,7 @@ namespace AutoCalib
                 Application.DoEvents();
 
                 Bitmap bitmap = new Bitmap(pictureBoxWallCorners.Image);
-                Bitmap grayscaleImage = ConvertColorBitmapToGrayscaleBitmap(bitmap);
+                Bitmap grayscaleImage = Module1.ConvertColorBitmapToGrayscaleBitmap(bitmap);
                 // Only the grayscale copy is needed from here on, so the colour bitmap is
                 // released.
                 if (bitmap != null) bitmap.Dispose();
@@ -946,124 +946,6 @@ namespace AutoCalib
                 // Releases the region-growing object on both the success and the failure path.
                 if (sibrg != null) sibrg.Dispose();
             }
-        }
-
-        // convert a color bitmap to grayscale
-        unsafe private Bitmap ConvertColorBitmapToGrayscaleBitmap(Bitmap sourceBMP)
-        {
-            // image width & height
-            uint w = (uint)sourceBMP.Width;
-            uint h = (uint)sourceBMP.Height;
-
-            Bitmap grayscaleBMP = new Bitmap((int)w, (int)h, PixelFormat.Format8bppIndexed);
-
-
-            ColorPalette palette = grayscaleBMP.Palette;
-            // The palette is a linear grey ramp, so an 8-bit index value equals its brightness.
-            // Without it, the indexed bitmap would show the default colour palette.
-            for (Int32 i = 0; i < 256; i++)
-                palette.Entries[i] = Color.FromArgb(255, i, i, i);
-            grayscaleBMP.Palette = palette;
-
-            // checking source image pixel format
-            if (sourceBMP.PixelFormat == PixelFormat.Format8bppIndexed)
-            {
-                // An 8bpp indexed source is returned as a clone with its own palette, and no
-                // conversion is done.
-                grayscaleBMP = (Bitmap)sourceBMP.Clone();
-            }
-            else
-            {
-                unsafe
-                {
-                    uint index, colorsize;
-
-                    switch (sourceBMP.PixelFormat)
-                    {
-                        case PixelFormat.Format24bppRgb:
-                            colorsize = 3;
-                            break;
-                        case PixelFormat.Format32bppRgb:
-                            colorsize = 4;
-                            break;
-                        case PixelFormat.Format32bppArgb:
-                            colorsize = 4;
-                            break;
-                        default:
-                            // Only 24bpp RGB and 32bpp RGB/ARGB are converted. Any other format
-                            // throws here, before any bits are locked.
-                            throw new InvalidOperationException("Image format not supported");
-                    }
-
-                    // lock source bitmap in memory
-                    Rectangle sourceBMPLockRect = new Rectangle(0, 0, (int)w, (int)h);
-                    // Both bitmaps stay locked while raw pointers are in use and are unlocked only
-                    // after the loop. Touching them through GDI+ while locked would fail.
-                    BitmapData sourceBMPlock = sourceBMP.LockBits(sourceBMPLockRect,
-                        ImageLockMode.ReadOnly, sourceBMP.PixelFormat);
-
-                    // lock grayscale destination image in memory
-                    Rectangle grayscaleBMPLockRect = new Rectangle(0, 0, (int)w, (int)h);
-                    BitmapData grayscaleBMPlock = grayscaleBMP.LockBits(grayscaleBMPLockRect,
-                        ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
-
-                    // calculate stride offset of source image
-                    int stride_source = sourceBMPlock.Stride;
-
-                    // calculate stride offset of destination image
-                    int stride_dest = grayscaleBMPlock.Stride;
-
-                    // Get the address of the first source pixel.
-                    IntPtr sourceBMPScan0 = sourceBMPlock.Scan0;
-                    byte* pColor = (byte*)sourceBMPScan0.ToPointer();
-
-                    // Get the address of the first destination pixel.
-                    IntPtr grayscaleBMPScan0 = grayscaleBMPlock.Scan0;
-                    byte* pGray = (byte*)grayscaleBMPScan0.ToPointer();
-
-                    // process whole image(bitmap)
-                    for (uint iw = 0; iw < h; ++iw)
-                    {
-                        index = 0;
-
-                        for (uint jw = 0; jw < w; ++jw)
-                        {
-                            // convert colored pixel to grayscale (weighted green, blue and red)
-                            uint gray = (uint)(pColor[index + 1] * 0.587 + pColor[index + 0] * 0.114 + pColor[index + 2] * 0.299);
-
-                            // grayscale pixels values have equal amounts of blue green and red
-                            byte byt = (byte)gray;
-                            // The destination has one byte per pixel, so the column index is used
-                            // directly. The source offset advances by colorsize instead.
-                            pGray[jw] = byt;
-
-                            // assign alpha value to grayscale bitmap
-                            if (colorsize == 4)
-                            {
-                                uint alphaCalculation, finalAlphaCalculation;
-
-                                alphaCalculation = pColor[index + 3];
-                                alphaCalculation = (uint)((double)alphaCalculation / 255);
-                                finalAlphaCalculation = (uint)(alphaCalculation * byt);
-
-                                pGray[jw] = (byte)finalAlphaCalculation;
-                            }
-
-                            // increment by 4 (32bpp) or 3 (24bpp)
-                            index += colorsize;
-                        }
-
-                        // step to next row
-                        pColor = pColor + stride_source;
-                        pGray = pGray + stride_dest;
-                    }
-
-                    // unlock locked bits
-                    sourceBMP.UnlockBits(sourceBMPlock);
-                    grayscaleBMP.UnlockBits(grayscaleBMPlock);
-                }
-            }
-            return grayscaleBMP;
         }
 
         // this function calculates all positions of the wall corners and draws

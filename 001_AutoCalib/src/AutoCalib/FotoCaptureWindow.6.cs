@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using myAutoCalib;
 using Nikon;
 
 namespace AutoCalib

@@ -1,4 +1,5 @@
 using Nikon;
+using NikonCSWrapper;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
 using AutoCalib;
+using NikonCSWrapper;
 
 namespace AutoCalib
 {
@@ -14,12 +15,6 @@ namespace AutoCalib
     /// </summary>
     public partial class FotoCaptureWindow : Form
     {
-        private delegate void SetStringDelegate(RichTextBox textBox, string text, [MarshalAs(UnmanagedType.U1)] bool clearBefore);
-        private delegate void setButtonDelegate(Button button, [MarshalAs(UnmanagedType.U1)] bool enabled);
-        private delegate void setComboBoxDelegate(ComboBox _box, string[] _items, int _selectedIndex, [MarshalAs(UnmanagedType.U1)] bool _enabled);
-        private delegate void setPictureBoxDelegate(PictureBox box, Bitmap bitmap, PictureBoxSizeMode sizeMode, Size size);
-        private delegate void setVisibilityDelegate(Panel panel, [MarshalAs(UnmanagedType.U1)] bool visibility);
-
         /// <summary>
         /// Takes the calibration photos
         /// </summary>
@@ -350,7 +345,7 @@ namespace AutoCalib
             {
                 try
                 {
-                    DisposeComponents();
+                    ReleaseComponents();
                 }
                 finally
                 {

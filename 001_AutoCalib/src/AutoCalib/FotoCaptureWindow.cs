@@ -1,4 +1,5 @@
 using Nikon;
+using NikonCSWrapper;
 using System;
 using System.ComponentModel;
 using System.Timers;
@@ -218,5 +219,12 @@ namespace AutoCalib
         }
 
         #endregion Dispose
+
+        public FotoCaptureWindow(VRWall aconf, string photodir, int operationMode) { throw new NotImplementedException("issue 7: FotoCaptureWindow"); }
+        private void timerManagerInit_Tick(object sender, EventArgs e) { throw new NotImplementedException("issue 7"); }
+        private void timerCameraInit_Tick(object sender, EventArgs e) { throw new NotImplementedException("issue 7"); }
+        private void FotoCaptureWindow_Shown(object sender, EventArgs e) { throw new NotImplementedException("issue 7"); }
+        private void FotoCaptureWindow_Closing(object sender, FormClosingEventArgs e) { throw new NotImplementedException("issue 7"); }
+        private bool doRecordSingleCalibImage(int projectorIndex, int pattern, PatternColors color, System.Windows.Forms.PictureBox pictureBox, string toFile, string textMessage) { throw new NotImplementedException("issue 7"); }
     }
 }

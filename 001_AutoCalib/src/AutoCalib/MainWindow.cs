@@ -91,6 +91,27 @@ namespace AutoCalib
 
 		#region Constructors
 
+		public MainWindow(VRWall aconf)
+		{
+			this.aconf = aconf;
+			InitializeComponent();
+
+			// a second click on the same preset within the double-click time is a double click
+			clickTimer = new System.Windows.Forms.Timer(this.components);
+			clickTimer.Interval = SystemInformation.DoubleClickTime;
+			clickTimer.Tick += new EventHandler(this.ClickTimer_Tick);
+
+			vcbuttons = new Button[] { buttonPreset1, buttonPreset2, buttonPreset3, buttonPreset4,
+				buttonPreset5, buttonPreset6, buttonPreset7, buttonPreset8, buttonPreset9 };
+			for (int i = 0; i < 8; i++)
+			{
+				vcbuttons[i].Text = aconf.ViewConfigs[i];
+				vcbuttons[i].Enabled = (aconf.ViewConfigs[i].Length > 0);
+			}
+
+			InitSystemState();
+		}
+
 		/* ******************************************************************************************************
 		 * 
 		 * Method: "Dispose(bool disposing)"
@@ -1696,6 +1717,53 @@ namespace AutoCalib
 		}		
 		#endregion MainWindow
 		
+		/// <summary>
+		/// With the system down: wakes the Vision Engine (Wake-on-LAN for PPmac when has_WoL) and
+		/// enters the boot state for 30 s. With the system running: shuts the Vision Engine down.
+		/// </summary>
+		private void buttonPower_Click(object sender, System.EventArgs e)
+		{
+			if (aconf.powerstate == 0)
+			{
+				if (aconf.has_WoL != 0)
+				{
+					// magic packet: 6 x 0xFF, then the MAC address 16 times
+					byte[] mac = Array.ConvertAll(aconf.PPmac.Split(':', '-'), b => Convert.ToByte(b, 16));
+					byte[] packet = new byte[6 + 16 * mac.Length];
+					for (int i = 0; i < 6; i++)
+						packet[i] = 0xFF;
+					for (int i = 0; i < 16; i++)
+						mac.CopyTo(packet, 6 + i * mac.Length);
+					using (UdpClient udp = new UdpClient())
+					{
+						udp.EnableBroadcast = true;
+						udp.Send(packet, packet.Length, aconf.WoL_IP, (int)aconf.WoL_Port);
+					}
+				}
+				aconf.powerstate = 2;
+				aconf.bootstarttime = DateTime.Now;
+				buttonPower.Enabled = false;
+				toolTipPowerButton.SetToolTip(buttonPower, "Vision Engine is booting.\r\nPlease wait.");
+				if (aconf.has_ARM != 0)
+				{
+					timerARMSafety.Start();
+				}
+			}
+			else if (aconf.powerstate == 1)
+			{
+				aconf.netCommands.shutdown();
+			}
+			GC.KeepAlive(this);
+		}
+
+		/// <summary>
+		/// Opens the editor of the active preset's view.
+		/// </summary>
+		private void buttonPosEx_Click(object sender, System.EventArgs e)
+		{
+			throw new NotImplementedException("issue 5: Edit Preset");
+		}
+
 		#region ARM Safety Timer
 		/// <summary>
 		/// to stop arm after 3 minutes and thus save the laser diodes
@@ -2524,6 +2592,38 @@ namespace AutoCalib
 		}
 
 		/// <summary>
+		/// Pings one device unless its last ping is still out; the answer arrives in
+		/// async_PingCompletedCallback.
+		/// </summary>
+		public void async_ping(string ip, int idx)
+		{
+			if (!ping_RUNNING[idx])
+			{
+				ping_RUNNING[idx] = true;
+				pingobjects[idx].SendAsync(ip, aconf.ping_timeout, idx);
+			}
+		}
+
+		/// <summary>
+		/// An answer marks the device up at once; it is marked down after MaxFailCount pings in a
+		/// row went unanswered.
+		/// </summary>
+		public void async_PingCompletedCallback(object sender, PingCompletedEventArgs e)
+		{
+			int idx = (int)e.UserState;
+			ping_RUNNING[idx] = false;
+			if (e.Error == null && !e.Cancelled && e.Reply.Status == IPStatus.Success)
+			{
+				ping_failcounters[idx] = 0;
+				deviceButtonState[idx] = 1;
+			}
+			else if (++ping_failcounters[idx] >= aconf.MaxFailCount)
+			{
+				deviceButtonState[idx] = 0;
+			}
+		}
+
+		/// <summary>
 		/// show actual system state with color and link status for wlan
 		/// enables or disables remote access buttons depending on device-states
 		/// </summary>
@@ -2640,7 +2740,7 @@ namespace AutoCalib
 			// now set colors for states
 			if (aconf.powerstate == 2)	// boot state was entered: leave it after 30s
 			{
-				if((System.DateTime.Now-aconf.bootstarttime).Seconds>30)
+				if((System.DateTime.Now-aconf.bootstarttime).TotalSeconds>30)
 				{
 					buttonPower.Enabled = true;
 					if (aconf.PP_alive)

@@ -76,6 +76,20 @@ namespace Snakes.ImageHandling
 			pixels = null;
 		}
 
+		/// <summary>
+		/// Fills all Stride*Height bytes of the locked bitmap, row padding included: 0 clears every
+		/// bit, any other value sets every bit.
+		/// </summary>
+		public void Clear(int value)
+		{
+			int  count = binaryBitmapData.Stride * bitmap.Height;
+			byte fill  = (byte)((value != 0) ? 0xFF : 0x00);
+			byte *ptr  = pixels;
+
+			for (int i = 0; i < count; i++)
+				*ptr++ = fill;
+		}
+
 		private void DetermineBytePositionAndMask( int x, int y, byte **bytePtr, byte *mask )
 		{
 			int index;  // bit index in continuous bit array

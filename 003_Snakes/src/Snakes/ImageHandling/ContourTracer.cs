@@ -161,6 +161,54 @@ namespace Snakes.ImageHandling
 			TraceContour(start, innerContour);
 		}
 
+		/// <summary>
+		/// Walks around the region from start with the background on the left-hand side, adding
+		/// each contour pixel as a Point to contour and marking it in visitedRegion. A pixel is
+		/// added when the walk leaves it, so a pixel passed twice (e.g. the corner of an L) appears
+		/// twice. The walk ends when it is back at the start and would take the first step again;
+		/// a single isolated pixel gives a contour of one point.
+		/// </summary>
+		private void TraceContour( DirectionalPoint start, ArrayList contour )
+		{
+			DirectionalPoint DP = new DirectionalPoint();
+			Point previous;
+			Point second = Point.Empty;   // pixel reached by the first step
+			bool  moved  = false;
+
+			DP.Pixel = start.Pixel;
+			DP.Delta = start.Delta;
+
+			while (true)
+			{
+				previous = DP.Pixel;
+				FindSuccessor(DP);
+				// A dead end leaves Delta pointing back the way the walk came; test that one too.
+				if (DP.Pixel == previous)
+					FindSuccessor(DP);
+				if (DP.Pixel == previous)
+				{
+					// no foreground neighbour at all
+					contour.Add(previous);
+					visitedRegion.SetBit(previous.X, previous.Y);
+					break;
+				}
+
+				if (!moved)
+				{
+					second = DP.Pixel;
+					moved  = true;
+				}
+				else if (previous == start.Pixel && DP.Pixel == second)
+					break;
+
+				contour.Add(previous);
+				visitedRegion.SetBit(previous.X, previous.Y);
+
+				// the next search starts one turn to the left of the step just taken
+				DP.Delta = (DP.Delta + 3) % 4;
+			}
+		}
+
 		private void FindSuccessor( DirectionalPoint DP )
 		{
 			DirectionalPoint TestDP;
