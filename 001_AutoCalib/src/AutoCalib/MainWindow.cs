@@ -1761,7 +1761,12 @@ namespace AutoCalib
 		/// </summary>
 		private void buttonPosEx_Click(object sender, System.EventArgs e)
 		{
-			throw new NotImplementedException("issue 5: Edit Preset");
+			unFreeze();
+			using (EditPresetWindow editor = new EditPresetWindow(aconf, aconf.ViewConfigs[aconf.selectedVC]))
+			{
+				editor.ShowDialog();
+			}
+			buttonMediaControl.Focus();
 		}
 
 		#region ARM Safety Timer
@@ -3269,12 +3274,13 @@ namespace AutoCalib
 				{ // check all currently available directories
 					Boolean isCalib;
 					Int32 idx2 = 0;
-					if ((currentDirectories[idx1].StartsWith("201")) || (currentDirectories[idx1].StartsWith("202")))
+					string directoryName = Path.GetFileName(currentDirectories[idx1]);
+					if ((directoryName.StartsWith("201")) || (directoryName.StartsWith("202")))
 					{ // found calibration directory, check if it is an active calibration. -> if not, delete the directory.
 						isCalib = false;
 						for (idx2 = 0; idx2 < this.calibnames.Length; idx2++)
 						{
-							if ((currentDirectories[idx1].Equals(this.calibnames[idx2])) || (currentDirectories[idx1].Equals("nikonsdks")))
+							if ((directoryName.Equals(this.calibnames[idx2])) || (directoryName.Equals("nikonsdks")))
 							{
 								isCalib = true;
 							}
