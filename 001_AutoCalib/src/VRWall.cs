@@ -64,6 +64,12 @@ public unsafe class VRWall
 
     #region state
 
+    /// <summary>
+    /// The settings the program runs on. A window that is handed only the Vision Engine's
+    /// address (WebcamPreviewWindow) takes the links from here.
+    /// </summary>
+    public static VRWall loaded;
+
     public string configFileName;
     public ChunkFile chunkFile;
     public NetCommands netCommands;
@@ -140,6 +146,7 @@ public unsafe class VRWall
 
         CV_IP_Chars = Module1.SystemStringToCharString(CV_IP);
         netCommands = new NetCommands(CV_IP, CU_IP, N2S_IP, PPmac, calutilPort, calviewPort, net2serialPort);
+        loaded = this;
     }
 
     /// <summary>
