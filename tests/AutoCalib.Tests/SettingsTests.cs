@@ -50,11 +50,13 @@ namespace AutoCalib.Tests
             }
         }
 
+        // A ping that gets no answer, as Mono reports it when the packet cannot leave: no
+        // error and no reply.
         static PingCompletedEventArgs Failed(int idx)
         {
             ConstructorInfo ctor = typeof(PingCompletedEventArgs).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)
                 .First(c => c.GetParameters().Length == 4);
-            return (PingCompletedEventArgs)ctor.Invoke(new object[] { new PingException("no answer"), false, idx, null });
+            return (PingCompletedEventArgs)ctor.Invoke(new object[] { null, false, idx, null });
         }
 
         [Fact]

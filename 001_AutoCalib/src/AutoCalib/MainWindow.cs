@@ -2617,7 +2617,7 @@ namespace AutoCalib
 		{
 			int idx = (int)e.UserState;
 			ping_RUNNING[idx] = false;
-			if (e.Error == null && !e.Cancelled && e.Reply.Status == IPStatus.Success)
+			if (e.Error == null && !e.Cancelled && e.Reply != null && e.Reply.Status == IPStatus.Success)
 			{
 				ping_failcounters[idx] = 0;
 				deviceButtonState[idx] = 1;
