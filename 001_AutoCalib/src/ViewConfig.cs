@@ -33,6 +33,29 @@ public partial class ViewConfig
 		currentView = -1;
 	}
 
+	/// <summary>
+	/// Reads the view configuration fileName from the Vision Engine. currentView stays -1 when
+	/// the Vision Engine does not know it or none of its views is in use.
+	/// </summary>
+	public ViewConfig(NetCommands netCmds, double[] wallSpace, string fileName) : this(netCmds, wallSpace)
+	{
+		this.fileName = fileName;
+		this.chunkFile = netCmds.getViewConfig(fileName);
+		if (this.chunkFile == null || this.chunkFile.getChunksCount() == 0)
+			return;
+		ChunkBlock calview = this.chunkFile.getBlock("calview");
+		if (calview != null)
+		{
+			calview.getOption("name", ref name);
+			calview.getOption("description", ref description);
+			calview.getOption("Inputs", ref inputs);
+		}
+		this.views = getViewsFromViewconfig(wallSpace);
+		this.currentView = getCurrentView();
+		if (this.currentView >= 0)
+			this.views[currentView].initShowBordersFlag();
+	}
+
 	public void backupViews()
 	{
 		this.initialViews = new ViewDefinition[views.Length];
@@ -148,8 +171,7 @@ public partial class ViewConfig
 			blockPtr.setOption("description", this.description);
 		} else // calview block does not exist, so create it
 		{
-			blockPtr = new ChunkBlock();
-			blockPtr.addOption("type", "calview", VmmlType.VMML_TYPE);
+			blockPtr = new ChunkBlock("calview", 0);
 			blockPtr.addOption("name", name, VmmlType.VMML_STRING);
 			blockPtr.addOption("description", description, VmmlType.VMML_STRING);
 			blockPtr.addOption("Inputs", inputs, VmmlType.VMML_STRING);
@@ -510,6 +532,31 @@ public partial class ViewConfig
 
 		GC.KeepAlive(this);
 		return viewDefs;
+	}
+
+	private double[] getClipspaceOfFramebufferSegment(int id)
+	{
+		return getOptionOfFramebufferSegment(id, "clipspace");
+	}
+
+	private double[] GetBorderOfSegement(int id)
+	{
+		return getOptionOfFramebufferSegment(id, "border");
+	}
+
+	private double[] GetBordercolorOfSegement(int id)
+	{
+		return getOptionOfFramebufferSegment(id, "border_color");
+	}
+
+	// Four zeros when the chunk file has no such framebuffer block or option.
+	private double[] getOptionOfFramebufferSegment(int id, string option)
+	{
+		double[] values = null;
+		ChunkBlock block = this.chunkFile.getBlock("framebuffer", (uint)id);
+		if (block == null || !block.getOption(option, ref values))
+			values = new double[4];
+		return values;
 	}
 
 	private bool checkPointInsideWallSpace(double x, double y)
