@@ -5,68 +5,65 @@ using System.Windows.Forms;
 namespace AutoCalib
 {
     /// <summary>
-    /// A small notice with a progress bar, shown while the wall or the camera changes its setup.
+    /// A small notice with a progress bar, shown while the wall changes its setup.
     /// </summary>
     public class ChangeConfigNotice : Form
     {
-        private Label labelText;
-        private ProgressBar progressBar;
-        private bool error;
+        public Label labelText;
+        public ProgressBar progressBar;
 
         public ChangeConfigNotice(string text)
         {
-            labelText = new Label();
-            labelText.Text = text;
-            labelText.Location = new Point(12, 12);
-            labelText.Size = new Size(296, 24);
-            progressBar = new ProgressBar();
-            progressBar.Location = new Point(12, 44);
-            progressBar.Size = new Size(296, 20);
-            Controls.Add(labelText);
-            Controls.Add(progressBar);
-            ClientSize = new Size(320, 76);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            ControlBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
-            TopMost = true;
-            Text = "Please wait";
+            InitializeComponent();
+            this.labelText.Text = text;
         }
 
-        public void SetProgressTo(int value)
+        private void InitializeComponent()
         {
-            progressBar.Value = Math.Max(progressBar.Minimum, Math.Min(progressBar.Maximum, value));
-            Refresh();
-        }
-
-        public void StepProgress(int step)
-        {
-            SetProgressTo(progressBar.Value + step);
+            this.labelText = new Label();
+            this.progressBar = new ProgressBar();
+            this.SuspendLayout();
+            // 
+            // labelText
+            // 
+            this.labelText.Font = new Font("Microsoft Sans Serif", 12F);
+            this.labelText.Location = new Point(12, 12);
+            this.labelText.Name = "labelText";
+            this.labelText.Size = new Size(296, 24);
+            // 
+            // progressBar
+            // 
+            this.progressBar.Location = new Point(12, 44);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new Size(296, 20);
+            // 
+            // ChangeConfigNotice
+            // 
+            this.ClientSize = new Size(320, 76);
+            this.ControlBox = false;
+            this.Controls.Add(this.labelText);
+            this.Controls.Add(this.progressBar);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.Name = "ChangeConfigNotice";
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = "Please wait";
+            this.TopMost = true;
+            this.ResumeLayout(false);
         }
 
         /// <summary>
-        /// Moves the bar to percent within ms milliseconds while the message loop goes on.
+        /// Moves the bar up to percent within ms milliseconds while the message loop goes on.
         /// </summary>
         public void StepProgressOverTime(int percent, int ms)
         {
-            int steps = Math.Max(1, percent - progressBar.Value);
-            for (int i = 0; i < steps; i++)
+            int steps = Math.Max(1, percent - this.progressBar.Value);
+            for (int i = 0; i < steps && this.progressBar.Value < percent; i++)
             {
-                StepProgress(1);
+                this.progressBar.Value++;
+                this.progressBar.Refresh();
                 Module1.mySleep((uint)(ms / steps));
             }
-        }
-
-        public void SetError()
-        {
-            error = true;
-            labelText.ForeColor = Color.Red;
-            Refresh();
-        }
-
-        public bool GetError()
-        {
-            return error;
         }
     }
 }
