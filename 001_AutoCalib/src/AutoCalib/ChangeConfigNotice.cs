@@ -52,6 +52,34 @@ namespace AutoCalib
             this.ResumeLayout(false);
         }
 
+        private bool error;
+
+        public void SetProgressTo(int value)
+        {
+            this.progressBar.Value = Math.Max(this.progressBar.Minimum, Math.Min(this.progressBar.Maximum, value));
+            this.progressBar.Refresh();
+        }
+
+        public void StepProgress(int step)
+        {
+            SetProgressTo(this.progressBar.Value + step);
+        }
+
+        /// <summary>
+        /// Marks the change as failed: the text turns red.
+        /// </summary>
+        public void SetError()
+        {
+            this.error = true;
+            this.labelText.ForeColor = Color.Red;
+            this.labelText.Refresh();
+        }
+
+        public bool GetError()
+        {
+            return this.error;
+        }
+
         /// <summary>
         /// Moves the bar up to percent within ms milliseconds while the message loop goes on.
         /// </summary>
