@@ -1,7 +1,8 @@
 // Stand-in for the Vision Engine render server that drives the projectors: this project's own
 // plain replacement, not a rebuild of it. It listens on 127.0.0.1 on the calview, calutil and
 // net2serial TCP ports and the WoL_Port UDP port of a settings file, keeps the state the commands
-// change, answers every query from that state and prints one line per command.
+// change, answers every query from that state and prints one line per command. Loading a view
+// config or starting the picture viewer shows the eyes unswapped; SWITCH_EYES toggles from there.
 // The command codes are those of the table at the top of 001_AutoCalib/src/NetCommands.cs; the
 // wire primitives (all little-endian) those of 001_AutoCalib/src/SimpleNetConnection.cs.
 using System;
@@ -273,6 +274,8 @@ namespace VisionEngine
                     while ((b = stream.ReadByte()) >= 0 && Net2Serial((byte)b))
                     {
                     }
+                    if (b < 0)
+                        Closed(link);
                     return;
                 }
                 while (true)
@@ -284,7 +287,8 @@ namespace VisionEngine
                     }
                     catch (EndOfStreamException)
                     {
-                        return; // the client closed the link between commands
+                        Closed(link); // the client closed the link between commands
+                        return;
                     }
                     bool known = link == "CALVIEW" ? Calview((Code)code, r, w) : Calutil((Code)code, r, w);
                     w.Flush();
@@ -309,6 +313,15 @@ namespace VisionEngine
                 client.Close();
                 lock (clients)
                     clients.Remove(client);
+            }
+        }
+
+        private void Closed(string link)
+        {
+            if (running)
+            {
+                lock (sync)
+                    Print(link + " link closed by the client");
             }
         }
 
@@ -417,7 +430,7 @@ namespace VisionEngine
                         if (status == 0)
                         {
                             currentViewConfig = name;
-                            pvOn = false;
+                            pvOn = eyesSwapped = false;
                         }
                         Print(String.Format("CALVIEW SET_VIEWCONFIG {0} -> {1} (current {2})", Show(name), status, Show(currentViewConfig)));
                     }
@@ -437,7 +450,7 @@ namespace VisionEngine
                         {
                             currentViewConfig = name;
                             legacyStereo = stereo;
-                            pvOn = false;
+                            pvOn = eyesSwapped = false;
                         }
                         Print(String.Format("CALVIEW SET_VIEWCONFIG_LEGACY {0} stereo {1} -> {2} (current {3})", Show(name), stereo, status, Show(currentViewConfig)));
                     }
@@ -636,6 +649,7 @@ namespace VisionEngine
                     lock (sync)
                     {
                         pvOn = true;
+                        eyesSwapped = false;
                         Print("CALVIEW PV_START -> picture viewer on, path " + Show(pvPath) + ", " + PvImage());
                     }
                     return true;
