@@ -256,13 +256,17 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Sends all bytes; 1 on success.
+    /// Sends all bytes; 1 on success, 0 also when the peer has closed the link (readable with
+    /// nothing to read), since a send into it would be lost.
     /// </summary>
     public static int cr_simple_net_send(uint socket, byte[] data)
     {
         try
         {
-            getSocket(socket).Send(data);
+            Socket s = getSocket(socket);
+            if (s.Poll(0, SelectMode.SelectRead) && s.Available == 0)
+                return 0;
+            s.Send(data);
             return 1;
         }
         catch (Exception)
