@@ -46,7 +46,7 @@ namespace AutoCalib
 		/// <summary>
 		/// Slideshow interval in seconds, kept between 1 and 120.
 		/// </summary>
-		public int slidetime=1;
+		public int slidetime=10;
 
 		public int selectedVCbackup;
 		/// <summary>
@@ -1871,7 +1871,7 @@ namespace AutoCalib
 				Application.DoEvents();
 				string currentVC = aconf.netCommands.getCurrentViewConfigName();
 				// An empty name skips the search and the preset buttons keep their previous
-				// colours. Any preset not matched leaves swap eyes and edit preset disabled.
+				// colours. Swap eyes and edit preset are enabled only when a preset matches.
 				if(currentVC.Length > 0)
 				{
 					for (int vcnum = 0; vcnum < aconf.ViewConfigs.Length; vcnum++)
@@ -1905,11 +1905,8 @@ namespace AutoCalib
 						}
 					}
 				}
-                if (!matchingPresetFound)
-                {
-                    buttonSwapEyes.Enabled = false;
-                    buttonPosEx.Enabled = false;
-                }
+                buttonSwapEyes.Enabled = matchingPresetFound;
+                buttonPosEx.Enabled = matchingPresetFound;
 				EnablePresetPanel();
 
 				Application.DoEvents();
@@ -2085,7 +2082,7 @@ namespace AutoCalib
 				return;
 			} // if there is no text on button
 
-			// make this VC permanent
+			// undo a temporary swap: the saved toggles come back
 			if (aconf.togglesAreTemp != 0)
 			{
 				aconf.tempToggleStereo.CopyTo(aconf.toggleStereo, 0);
@@ -2223,7 +2220,7 @@ namespace AutoCalib
 					if (0 == SetViewConfig(aconf.ViewConfigs[aconf.selectedVC], 1))
                     {
 						DisablePresetPanel();
-                        Module1.SwitchViewMode(aconf, (uint)aconf.toggleViewMode[aconf.selectedVC], false);
+                        Module1.SwitchViewMode(aconf, (uint)aconf.toggleViewMode[aconf.selectedVC], force);
                         // Swap eyes is re-sent only when the stored flag for this preset is set.
                         if (aconf.toggleStereo[aconf.selectedVC] == 1)
                         {
@@ -2391,7 +2388,7 @@ namespace AutoCalib
 				}
 				buttonMediaControl.Focus();
 				// A swap in the picture viewer is saved at once. For other presets it is only
-				// marked temporary and made permanent when a preset is next applied.
+				// marked temporary and undone when a preset is next applied.
 				if (aconf.selectedVC == 8)
 				{
 					aconf.togglesAreTemp = 0;
@@ -2804,12 +2801,13 @@ namespace AutoCalib
                 buttonPower.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
                 aconf.powerstate = 1;
                 buttonPower.Enabled=true;
-                panelStartScreen.Enabled=true;
-                panelBackground.Enabled=true;
+                // the navigation stays locked while the wall is blank
+                panelStartScreen.Enabled=(aconf.standbyState == 0);
+                panelBackground.Enabled=(aconf.standbyState == 0);
                 buttonBlank.Enabled=true;
-                buttonMediaControl.Enabled=true;
-                buttonCalibrationMangement.Enabled=true;
-                buttonFreeze.Enabled=true;
+                buttonMediaControl.Enabled=(aconf.standbyState == 0);
+                buttonCalibrationMangement.Enabled=(aconf.standbyState == 0);
+                buttonFreeze.Enabled=(aconf.standbyState == 0);
                 toolTipPowerButton.SetToolTip(buttonPower,"System is running. \r\nPress this button if you want to shut it down.");
             }
             else
@@ -3154,11 +3152,11 @@ namespace AutoCalib
 		}
 
 		/// <summary>
-		/// Method to toggle between a 2D and 3D image vizualization preset
+		/// Method to switch to the 2D or 3D image vizualization preset of the button clicked
 		/// </summary>
 		public unsafe void buttonPictureViewer_2D_3D_Click(object sender, System.EventArgs e)
 		{
-			if (aconf.pictureViewerIs3D == 0)
+			if (sender == buttonPictureViewer_3D)
 			{
 				aconf.pictureViewerIs3D = 1;
 				this.pictureViewerSwitchPath(aconf.pictureViewerPath3D);
