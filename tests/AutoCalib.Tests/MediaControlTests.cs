@@ -242,6 +242,8 @@ namespace AutoCalib.Tests
                 Assert.False(w.buttonPictureViewerDynamic.Enabled);
                 Sent(wall, w.buttonPictureViewer_2D, "SET_VIEWMODE 2 (2D static quality)");
                 wall.Saw("GET_VIEWMODE -> 0 (static, view mode 0)");
+                Point stereo = w.buttonStereoMode.Location + new Size(5, 5);
+                Assert.Same(w.buttonStereoMode, w.groupBoxControls.GetChildAtPoint(stereo)); // not under Swap Eyes
                 Sent(wall, w.buttonStereoMode, "SET_VIEWMODE 0 (3D static)");
                 Sent(wall, w.buttonStereoMode, "SET_VIEWMODE 2 (2D static quality)");
                 Sent(wall, w.buttonPictureViewerDynamic, "SET_VIEWMODE 3 (2D dynamic quality)");
@@ -251,6 +253,7 @@ namespace AutoCalib.Tests
                 Sent(wall, w.buttonpictureViewerClose, "SWITCH_MODE 1 (calibrated view)");
                 wall.Saw("SET_VIEWMODE 2 (2D static quality)");
                 Assert.True(w.panelMediaControl.Visible);
+                Assert.Same(w.buttonSwapEyes, w.groupBoxControls.GetChildAtPoint(stereo));
                 Assert.Equal(1, wall.Aconf.selectedVC);
             }
         }

@@ -2097,6 +2097,7 @@ namespace AutoCalib
 				panelPictureViewer.Visible = true;
 				buttonSwapEyes.Enabled = true;
 				buttonPosEx.Visible = false;
+				buttonSwapEyes.Width = buttonStereoMode.Width; // leaves room for Stereo Mode beside it
 				buttonStereoMode.Visible = true;
 				buttonPictureViewerDynamic.Visible = true;
 				buttonpictureViewerClose.Visible = true;
@@ -3225,6 +3226,7 @@ namespace AutoCalib
 			buttonPictureViewerDynamic.Visible = false;
 			buttonpictureViewerClose.Visible = false;
 			this.buttonPosEx.Visible = true;
+			this.buttonSwapEyes.Width = buttonStereoMode.Right - buttonSwapEyes.Left;
 			// The view mode of the restored preset is re-applied. With no preset, swap eyes has
 			// nothing to act on and is disabled.
 			if (this.aconf.selectedVC >= 0)
