@@ -212,8 +212,8 @@ public unsafe class VRWall
     }
 
     /// <summary>
-    /// Stores the wall corners found in the photo (x,y of top left, top right, bottom left,
-    /// bottom right) in the [alignment 0] block that goes to the Vision Engine with the
+    /// Stores the wall corners found in the photo (x,y of top left, top right, bottom right,
+    /// bottom left) in the [alignment 0] block that goes to the Vision Engine with the
     /// calibration data.
     /// </summary>
     public void updateAlignmentBlock(double[] corners)

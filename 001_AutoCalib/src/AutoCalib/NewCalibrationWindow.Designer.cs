@@ -2630,25 +2630,25 @@ namespace AutoCalib
                     {
                         for (i = 0; i < 4; i++)
                         {
-                            if (wallCorners[i].X < pictureBoxWallCorners.Size.Width / 2 && (wallCorners[i].Y < pictureBoxWallCorners.Size.Height / 2))
+                            if (wallCorners[i].X < pictureBoxWallCorners.Image.Size.Width / 2 && (wallCorners[i].Y < pictureBoxWallCorners.Image.Size.Height / 2))
                             {
                                 outerScreenBorders[0] = wallCorners[i].X;
                                 outerScreenBorders[1] = wallCorners[i].Y;
                                 continue;
                             }
-                            if (wallCorners[i].X > pictureBoxWallCorners.Size.Width / 2 && (wallCorners[i].Y < pictureBoxWallCorners.Size.Height / 2))
+                            if (wallCorners[i].X > pictureBoxWallCorners.Image.Size.Width / 2 && (wallCorners[i].Y < pictureBoxWallCorners.Image.Size.Height / 2))
                             {
                                 outerScreenBorders[2] = wallCorners[i].X;
                                 outerScreenBorders[3] = wallCorners[i].Y;
                                 continue;
                             }
-                            if (wallCorners[i].X < pictureBoxWallCorners.Size.Width / 2 && (wallCorners[i].Y > pictureBoxWallCorners.Size.Height / 2))
+                            if (wallCorners[i].X < pictureBoxWallCorners.Image.Size.Width / 2 && (wallCorners[i].Y > pictureBoxWallCorners.Image.Size.Height / 2))
                             {
                                 outerScreenBorders[6] = wallCorners[i].X;
                                 outerScreenBorders[7] = wallCorners[i].Y;
                                 continue;
                             }
-                            if (wallCorners[i].X > pictureBoxWallCorners.Size.Width / 2 && (wallCorners[i].Y > pictureBoxWallCorners.Size.Height / 2))
+                            if (wallCorners[i].X > pictureBoxWallCorners.Image.Size.Width / 2 && (wallCorners[i].Y > pictureBoxWallCorners.Image.Size.Height / 2))
                             {
                                 outerScreenBorders[4] = wallCorners[i].X;
                                 outerScreenBorders[5] = wallCorners[i].Y;
