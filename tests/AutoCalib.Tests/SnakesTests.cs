@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
-using System.Runtime.InteropServices;
 using Snakes.ImageHandling;
 using Xunit;
 
@@ -19,42 +18,16 @@ namespace AutoCalib.Tests
         static readonly Color Dark = Color.FromArgb(25, 25, 25);
         static readonly Color Bright = Color.FromArgb(226, 226, 226);
 
-        // Draws a 24-bpp "photo" and turns it into the 8-bpp grey-ramp bitmap the region growing expects.
+        // Draws a 24-bpp "photo" and turns it into the 8-bpp grey-ramp bitmap the region growing expects,
+        // with the program's converter.
         static Bitmap GreyPhoto(int width, int height, Action<Graphics> draw)
         {
             using (var photo = new Bitmap(width, height, PixelFormat.Format24bppRgb))
             {
                 using (var g = Graphics.FromImage(photo))
                     draw(g);
-                return ToGrey8(photo);
+                return Module1.ConvertColorBitmapToGrayscaleBitmap(photo);
             }
-        }
-
-        static Bitmap ToGrey8(Bitmap colour)
-        {
-            int w = colour.Width, h = colour.Height;
-            var src = colour.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-            var bgr = new byte[src.Stride * h];
-            Marshal.Copy(src.Scan0, bgr, 0, bgr.Length);
-            colour.UnlockBits(src);
-
-            var grey = new Bitmap(w, h, PixelFormat.Format8bppIndexed);
-            var palette = grey.Palette;
-            for (int i = 0; i < 256; i++)
-                palette.Entries[i] = Color.FromArgb(i, i, i);
-            grey.Palette = palette;
-
-            var dst = grey.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
-            var values = new byte[dst.Stride * h];
-            for (int y = 0; y < h; y++)
-                for (int x = 0; x < w; x++)
-                {
-                    int o = y * src.Stride + 3 * x;
-                    values[y * dst.Stride + x] = (byte)((bgr[o] * 114 + bgr[o + 1] * 587 + bgr[o + 2] * 299) / 1000);
-                }
-            Marshal.Copy(values, 0, dst.Scan0, values.Length);
-            grey.UnlockBits(dst);
-            return grey;
         }
 
         // Runs the region growing from the image centre the way the calibration window does.
