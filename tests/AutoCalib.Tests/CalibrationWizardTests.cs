@@ -110,9 +110,13 @@ namespace AutoCalib.Tests
         {
             Wall.WhenShown<Form>(d =>
             {
-                All(d).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text =
-                    String.Join(" ", files.Select(f => "\"" + f + "\""));
-                All(d).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                ComboBox name = All(d).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                Button open = All(d).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open");
+                // first into a folder that stays, as Mono's dialog starts in the last one it was in
+                name.Text = Path.GetTempPath();
+                open.PerformClick();
+                name.Text = String.Join(" ", files.Select(f => "\"" + f + "\""));
+                open.PerformClick();
             }, f => f.GetType().Name == "DialogForm");
             Click(w, "buttonAddManualPhoto");
         }
