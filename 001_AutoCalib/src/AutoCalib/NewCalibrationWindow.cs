@@ -132,6 +132,9 @@ namespace AutoCalib
 
         private void saveCameraSettings()
         {
+            // nothing to keep when the camera table could not be shown
+            if (camerabuttons == null)
+                return;
             if (selectedCameraIDX >= 0)
                 aconf.CamModel = camerabuttons[selectedCameraIDX].Text;
             aconf.CamResolution = currentResolution;
