@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using About;
-using System.Configuration.Install;
 
 
 /// <summary>
@@ -117,7 +115,7 @@ public class autocalib_conf{
 	
 	public	int	numProjs;	// detected number of projectors that we need to be calibrated
 	public	int	[] alignment;	// whether this projector is a left or right projector
-	public	projector [] projectors;	// information about each projector (0=right/top/bottom,1=left,...)
+	public	Projector [] projectors;	// information about each projector (0=right/top/bottom,1=left,...)
 	
 	//These values all relate to one camera
 	//	- linewidth, threshold and templatedetection only used in checkerboard position detection
