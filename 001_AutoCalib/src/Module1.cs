@@ -195,6 +195,14 @@ public static unsafe partial class Module1
 
     #region sockets
 
+    /// <summary>
+    /// Sets up the network layer; the socket table here needs no set-up and takes no receive or
+    /// close callbacks.
+    /// </summary>
+    public static void crNetInit(int receiveFunc, int closeFunc)
+    {
+    }
+
     private static Dictionary<uint, Socket> sockets = new Dictionary<uint, Socket>();
     private static uint nextSocket = 0;
 

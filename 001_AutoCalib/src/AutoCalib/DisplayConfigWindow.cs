@@ -45,7 +45,7 @@ namespace AutoCalib {
 				InitializeComponent();
 				// Keeps the caller's array reference, so later changes by the caller show up here.
 				calibhelperIP = IP;
-				NativeMethods.crNetInit(0, 0);
+				Module1.crNetInit(0, 0);
 			} catch { base.Dispose(true); throw; }
 		}
 		/// <summary>
@@ -53,7 +53,7 @@ namespace AutoCalib {
 		/// afterwards.
 		/// </summary>
 		public void disablecalibhelper(uint sock) {
-			NativeMethods.cr_simple_net_close(sock);
+			Module1.cr_simple_net_close(sock);
 		}
 		/// <summary>
 		/// Clean up any resources being used.
@@ -110,7 +110,6 @@ namespace AutoCalib {
 			this.buttonShowSeg1.TabIndex = 0;
 			this.buttonShowSeg1.Text = "Segment 1";
 			this.buttonShowSeg1.UseVisualStyleBackColor = true;
-			this.buttonShowSeg1.Click += new EventHandler(this.buttonShowSeg1_Click);
 			// 
 			// buttonShowSEgment2
 			// 
@@ -120,7 +119,6 @@ namespace AutoCalib {
 			this.buttonShowSEgment2.TabIndex = 1;
 			this.buttonShowSEgment2.Text = "Segment 2";
 			this.buttonShowSEgment2.UseVisualStyleBackColor = true;
-			this.buttonShowSEgment2.Click += new EventHandler(this.buttonShowSEgment2_Click);
 			// 
 			// buttonShowSEgement3
 			// 
@@ -130,7 +128,6 @@ namespace AutoCalib {
 			this.buttonShowSEgement3.TabIndex = 2;
 			this.buttonShowSEgement3.Text = "Segment 3";
 			this.buttonShowSEgement3.UseVisualStyleBackColor = true;
-			this.buttonShowSEgement3.Click += new EventHandler(this.buttonShowSEgement3_Click);
 			// 
 			// buttonShowSEgment4
 			// 
@@ -140,7 +137,6 @@ namespace AutoCalib {
 			this.buttonShowSEgment4.TabIndex = 3;
 			this.buttonShowSEgment4.Text = "Segment 4";
 			this.buttonShowSEgment4.UseVisualStyleBackColor = true;
-			this.buttonShowSEgment4.Click += new EventHandler(this.buttonShowSEgment4_Click);
 			// 
 			// buttonShowallSegments
 			// 
@@ -150,7 +146,6 @@ namespace AutoCalib {
 			this.buttonShowallSegments.TabIndex = 4;
 			this.buttonShowallSegments.Text = "Alle Segmente";
 			this.buttonShowallSegments.UseVisualStyleBackColor = true;
-			this.buttonShowallSegments.Click += new EventHandler(this.buttonShowallSegments_Click);
 			// 
 			// buttonResyncInputs
 			// 
@@ -160,7 +155,6 @@ namespace AutoCalib {
 			this.buttonResyncInputs.TabIndex = 5;
 			this.buttonResyncInputs.Text = "Resynchronisation aller Eingänge";
 			this.buttonResyncInputs.UseVisualStyleBackColor = true;
-			this.buttonResyncInputs.Click += new EventHandler(this.buttonResyncInputs_Click);
 			// 
 			// buttonback
 			// 
@@ -222,7 +216,6 @@ namespace AutoCalib {
 			this.buttonquadhdstereo.TabIndex = 6;
 			this.buttonquadhdstereo.Text = "QuadHD-Stereo";
 			this.buttonquadhdstereo.UseVisualStyleBackColor = true;
-			this.buttonquadhdstereo.Click += new EventHandler(this.buttonquadhdstereo_Click);
 			// 
 			// buttonnetstereo
 			// 
@@ -232,7 +225,6 @@ namespace AutoCalib {
 			this.buttonnetstereo.TabIndex = 5;
 			this.buttonnetstereo.Text = "Net-Stereo";
 			this.buttonnetstereo.UseVisualStyleBackColor = true;
-			this.buttonnetstereo.Click += new EventHandler(this.buttonnetstereo_Click);
 			// 
 			// buttonnetmono
 			// 
@@ -242,7 +234,6 @@ namespace AutoCalib {
 			this.buttonnetmono.TabIndex = 4;
 			this.buttonnetmono.Text = "Net-Mono";
 			this.buttonnetmono.UseVisualStyleBackColor = true;
-			this.buttonnetmono.Click += new EventHandler(this.buttonnetmono_Click);
 			// 
 			// buttonlaptopmono
 			// 
@@ -252,7 +243,6 @@ namespace AutoCalib {
 			this.buttonlaptopmono.TabIndex = 3;
 			this.buttonlaptopmono.Text = "Laptop-Mono";
 			this.buttonlaptopmono.UseVisualStyleBackColor = true;
-			this.buttonlaptopmono.Click += new EventHandler(this.buttonlaptopmono_Click);
 			// 
 			// button2
 			// 
@@ -262,7 +252,6 @@ namespace AutoCalib {
 			this.button2.TabIndex = 2;
 			this.button2.Text = "DualHD-Stereo";
 			this.button2.UseVisualStyleBackColor = true;
-			this.button2.Click += new EventHandler(this.button2_Click);
 			// 
 			// buttonFullHDStereo
 			// 
@@ -272,7 +261,6 @@ namespace AutoCalib {
 			this.buttonFullHDStereo.TabIndex = 1;
 			this.buttonFullHDStereo.Text = "FullHD-Mono";
 			this.buttonFullHDStereo.UseVisualStyleBackColor = true;
-			this.buttonFullHDStereo.Click += new EventHandler(this.button1_Click);
 			// 
 			// button4segmono
 			// 
@@ -282,7 +270,6 @@ namespace AutoCalib {
 			this.button4segmono.TabIndex = 0;
 			this.button4segmono.Text = "QuadHD-Mono";
 			this.button4segmono.UseVisualStyleBackColor = true;
-			this.button4segmono.Click += new EventHandler(this.button4segmono_Click);
 			// 
 			// groupBoxStereoSync
 			// 
@@ -302,7 +289,6 @@ namespace AutoCalib {
 			this.buttonStartstereosync.TabIndex = 0;
 			this.buttonStartstereosync.Text = "Start Stereo-Synchronisation";
 			this.buttonStartstereosync.UseVisualStyleBackColor = true;
-			this.buttonStartstereosync.Click += new EventHandler(this.buttonStartstereosync_Click);
 			// 
 			// buttonEyeflippingAll
 			// 
@@ -336,7 +322,6 @@ namespace AutoCalib {
 			this.buttoneyeflippingP4.TabIndex = 5;
 			this.buttoneyeflippingP4.Text = "Links/Rechts Segment 4";
 			this.buttoneyeflippingP4.UseVisualStyleBackColor = true;
-			this.buttoneyeflippingP4.Click += new EventHandler(this.buttoneyeflippingP4_Click);
 			// 
 			// buttonEyeFlippingP3
 			// 
@@ -346,7 +331,6 @@ namespace AutoCalib {
 			this.buttonEyeFlippingP3.TabIndex = 4;
 			this.buttonEyeFlippingP3.Text = "Links/Rechts Segment 3";
 			this.buttonEyeFlippingP3.UseVisualStyleBackColor = true;
-			this.buttonEyeFlippingP3.Click += new EventHandler(this.buttonEyeFlippingP3_Click);
 			// 
 			// buttoneyeflippingP2
 			// 
@@ -356,7 +340,6 @@ namespace AutoCalib {
 			this.buttoneyeflippingP2.TabIndex = 3;
 			this.buttoneyeflippingP2.Text = "Links/Rechts Segment 2";
 			this.buttoneyeflippingP2.UseVisualStyleBackColor = true;
-			this.buttoneyeflippingP2.Click += new EventHandler(this.buttoneyeflippingP2_Click);
 			// 
 			// buttonEyeflippingP1
 			// 
@@ -366,7 +349,6 @@ namespace AutoCalib {
 			this.buttonEyeflippingP1.TabIndex = 2;
 			this.buttonEyeflippingP1.Text = "Links/Rechts Segment 1";
 			this.buttonEyeflippingP1.UseVisualStyleBackColor = true;
-			this.buttonEyeflippingP1.Click += new EventHandler(this.buttonEyeflippingP1_Click);
 			// 
 			// groupBox2
 			// 
@@ -408,7 +390,6 @@ namespace AutoCalib {
 			this.buttonleftallsegments.TabIndex = 1;
 			this.buttonleftallsegments.Text = "linkes Halbbild alle Segemente";
 			this.buttonleftallsegments.UseVisualStyleBackColor = true;
-			this.buttonleftallsegments.Click += new EventHandler(this.buttonleftallsegments_Click);
 			// 
 			// DisplayConfigWindow
 			// 
@@ -437,6 +418,11 @@ namespace AutoCalib {
 		#endregion
 		private void buttonback_Click(object sender, EventArgs e) {
 			this.Close();
+		}
+		// Swaps the eyes on the whole wall; the Vision Engine's link comes from the settings
+		// the program runs on.
+		private void buttonEyeflippingAll_Click(object sender, EventArgs e) {
+			VRWall.loaded.netCommands.switchEyes();
 		}
 		private void buttonrightallesegments_Click(object sender,
 		  EventArgs e) {
