@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.Win32;
-using Microsoft.VisualC;
+using NikonCSWrapper;
 using Snakes.ImageHandling;
 
 namespace AutoCalib
@@ -15,7 +15,7 @@ namespace AutoCalib
     {
         #region attributes
 
-        public vrwall aconf;
+        public VRWall aconf;
 
         // path to executable folder
         public string base_path;
@@ -105,10 +105,10 @@ namespace AutoCalib
         private TextBox textBoxnamecalib;
         private Button buttonStartFindWallCorners;
         private GroupBox groupBoxwallCorners;
-        private RepeatButton.RepeatButton buttonWallCorner_Right;
-        private RepeatButton.RepeatButton buttonWallCorner_Left;
-        private RepeatButton.RepeatButton buttonWallCorner_Down;
-        private RepeatButton.RepeatButton buttonWallCorner_Up;
+        private myRepeatButton.RepeatButton buttonWallCorner_Right;
+        private myRepeatButton.RepeatButton buttonWallCorner_Left;
+        private myRepeatButton.RepeatButton buttonWallCorner_Down;
+        private myRepeatButton.RepeatButton buttonWallCorner_Up;
         private Label labelWallAspect;
         private TextBox textBoxaswpectratio;
         private RichTextBox richTextBoxCalComment;
@@ -137,7 +137,7 @@ namespace AutoCalib
         #endregion
         #region constructor / destructor
         // Constructor
-        public CalibrationWindow(vrwall aconf_glob)
+        public CalibrationWindow(VRWall aconf_glob)
         {
             InitializeComponent();
             aconf = aconf_glob;
@@ -186,7 +186,7 @@ namespace AutoCalib
             // create photo dir
             Directory.CreateDirectory(photodir);
 
-            vrwall a = aconf;
+            VRWall a = aconf;
 
             // create array with original  ocalibration pattern photos
             this.images = new string[(a.numProjs * 2) + 2];
@@ -257,7 +257,7 @@ namespace AutoCalib
         {
             // The server connection is dropped whenever the window closes, whether by finishing,
             // cancelling or a successful auto-save.
-            aconf.disconnect(ConnectionType.SERVER);
+            aconf.netCommands.disConnect(ConnectionType.TCP_CONNECTION);
         }
 
         //////////////////////////////////
@@ -278,13 +278,12 @@ namespace AutoCalib
             else
                 this.buttonNextFinish.Enabled = true;
 
-            vrwall a = aconf;
+            VRWall a = aconf;
 
-            a.send_U4(ConnectionType.RENDERER, 2);
-            a.send_U4(ConnectionType.RENDERER, 4);
+            a.netCommands.switchToCalibHelperDIRECTMode();
 
             // clear projectors (difference patterns)
-            Module1.ClearAllProjectorPatterns(aconf, PatternColors.PatternWhite);
+            aconf.setScreenColor(PatternColors.White);
             this.patterncnt = -1;
 
             // start with disabled buttons
@@ -295,10 +294,9 @@ namespace AutoCalib
 
         private void tabPageFoto_Leave(object sender, EventArgs e)
         {
-            vrwall a = aconf;
+            VRWall a = aconf;
 
-            a.send_U4(ConnectionType.RENDERER, 2);
-            a.send_U4(ConnectionType.RENDERER, 1);
+            a.netCommands.switchToCalibratedViewMode();
         }
 
         ///////////////////////////////////////
@@ -322,7 +320,7 @@ namespace AutoCalib
         private void buttonStartManualRecording_Click(object sender, EventArgs e)
         {
             // Starts Manual Image Capture
-            Module1.ClearAllProjectorPatterns(aconf, PatternColors.PatternWhite);
+            aconf.setScreenColor(PatternColors.White);
             // -1 means no pattern is shown yet, so the first "Next Pattern" click shows pattern 1
             // on projector 0.
             this.patterncnt = -1;
@@ -343,15 +341,15 @@ namespace AutoCalib
             if(patterncnt > 0)
             {
                 // send patterns to projector
-                Module1.ClearAllProjectorPatterns(aconf, PatternColors.PatternWhite);
+                aconf.setScreenColor(PatternColors.White);
 
                 int i = this.patterncnt - 1;
                 this.patterncnt = i;
 
                 // The pattern counter maps to a projector and a pattern. Projector is i/2 and
                 // pattern is (i%2)+1, so i=5 shows pattern 2 on projector 2.
-                Module1.SendProjectorsPattern(aconf, (i / 2), Convert.ToUInt32((i % 2) + 1),
-                     0, PatternColors.PatternWhite);
+                aconf.setSingleProjectorPatternNet((i / 2), Convert.ToUInt32((i % 2) + 1),
+                     0, PatternColors.White);
             }
         }
 
@@ -359,17 +357,17 @@ namespace AutoCalib
         {
             this.listBoxManualPhotos.Items.Clear();
             this.buttonRemoveManualPhoto.Enabled = false;
-            Module1.ClearAllProjectorPatterns(aconf, PatternColors.PatternWhite);
+            aconf.setScreenColor(PatternColors.White);
             this.patterncnt = -1;
         }
 
         private void buttonnextpattern1_Click(object sender, EventArgs e)
         {
-            vrwall a = aconf;
+            VRWall a = aconf;
             int aconfnumProjs;
             int j;
 
-            aconfnumProjs = a.numProjs;
+            aconfnumProjs = (int)a.numProjs;
 
             j = this.patterncnt;
 
@@ -378,22 +376,22 @@ namespace AutoCalib
             // 12, after which further clicks do nothing.
             if (j < aconfnumProjs * 2 - 1)
             {
-                Module1.ClearAllProjectorPatterns(aconf, PatternColors.PatternWhite);
+                aconf.setScreenColor(PatternColors.White);
 
                 // Clears the current projector with pattern 0 before the next one is shown. At the
                 // start the counter is -1 and -1/2 is 0 in C#, so projector 0 is addressed.
-                Module1.SendProjectorsPattern(aconf, (this.patterncnt / 2), 0, 0, PatternColors.PatternWhite);
+                aconf.setSingleProjectorPatternNet((this.patterncnt / 2), 0, 0, PatternColors.White);
 
                 int i = this.patterncnt + 1;
                 this.patterncnt = i;
 
-                Module1.SendProjectorsPattern(aconf, (i / 2), Convert.ToUInt32((i % 2) + 1),
-                     0, PatternColors.PatternWhite);
+                aconf.setSingleProjectorPatternNet((i / 2), Convert.ToUInt32((i % 2) + 1),
+                     0, PatternColors.White);
             }
             else if (j == aconfnumProjs * 2 - 1)
             {
                 for (int i = 0; i < aconfnumProjs; i++)
-                    Module1.SendProjectorsPattern(aconf, i, 3, 0, PatternColors.PatternWhite);
+                    aconf.setSingleProjectorPatternNet(i, 3, 0, PatternColors.White);
 
                 this.patterncnt = this.patterncnt + 1;
             }
@@ -436,7 +434,7 @@ namespace AutoCalib
                 {
                     buttonNextFinish.Enabled = false;
 
-                    int needMoreAmount = aconf.numProjs * 2 + 2 - listBoxManualPhotos.Items.Count;
+                    int needMoreAmount = (int)aconf.numProjs * 2 + 2 - listBoxManualPhotos.Items.Count;
                     textBoxSystemMessage.Text = String.Format("Please add {0} photos manually or record them automatically!!!",
                                                                 needMoreAmount.ToString());
                 }
@@ -474,7 +472,7 @@ namespace AutoCalib
                     this.buttonlastpattern.Enabled = true;
                     this.buttonnextpattern1.Enabled = true;
 
-                    int needMoreAmount = aconf.numProjs * 2 + 2 - listBoxManualPhotos.Items.Count;
+                    int needMoreAmount = (int)aconf.numProjs * 2 + 2 - listBoxManualPhotos.Items.Count;
                     textBoxSystemMessage.Text = String.Format("Please add {0} photos manually or record them automatically!!!",
                                                                 needMoreAmount.ToString());
                 }
@@ -498,7 +496,7 @@ namespace AutoCalib
             buttonStartManualRecordig.Enabled = false;
 
             // reset all projectors
-            Module1.ClearAllProjectorPatterns(aconf, PatternColors.PatternWhite);
+            aconf.setScreenColor(PatternColors.White);
             this.patterncnt = -1;
 
             if (this.assistantIsEnnabled)
@@ -527,16 +525,16 @@ namespace AutoCalib
                 imageInVector[j] = true;
 
             // load FotoCaptureWindow
-            fcw = new FotoCaptureWindow(aconf, this.photodir, imageInVector, this.assistantIsEnnabled);
+            fcw = new FotoCaptureWindow(aconf, this.photodir, this.assistantIsEnnabled ? 0 : 1);
 
             if (fcw.cameraError == false)
             {
-                fcw.timerFocusImageStart.Start();
+                fcw.timerStartFocus.Start();
 
                 fcw.ShowDialog();
 
 
-                if (!(fcw.cancel))
+                if (!(fcw.canceledByUser))
                 {
                     array = System.IO.Directory.GetFiles(this.photodir);
                     for (j = 0; j < array.Length; j++)
@@ -551,7 +549,7 @@ namespace AutoCalib
                         }
                         // The last index, numProjs*2+1, is checked separately after the loop,
                         // which stops one short of it.
-                        k = (aconf.numProjs * 2) + 1;
+                        k = ((int)aconf.numProjs * 2) + 1;
                         if (array[j].ToLower().Contains(string.Format("{0}.jpg", k.ToString("D8"))))
                             this.images[k] = array[j];
                     }
@@ -649,9 +647,8 @@ namespace AutoCalib
 
             this.buttonNextFinish.Text = "Next Step";
 
-            vrwall a = aconf;
-            a.send_U4(ConnectionType.RENDERER, 2);
-            a.send_U4(ConnectionType.RENDERER, 1);
+            VRWall a = aconf;
+            a.netCommands.switchToCalibratedViewMode();
 
             //preload images into pictureBoxWallCorners
             if (ManualCaptureModeSelected) //Manual
@@ -690,10 +687,10 @@ namespace AutoCalib
             {
                 // load last picture from sorted file names array
                 string[] files = System.IO.Directory.GetFiles(this.photodir);
+                Array.Sort(files, StringComparer.Ordinal);
                 int n = files.Length;
 
-                // In automatic mode the last entry returned for the folder is used as the
-                // yellow-wall picture.
+                // In automatic mode the last file by name is used as the yellow-wall picture.
                 if (n > 0)
                     yellowWallPicture = files[n - 1];
             }
@@ -763,6 +760,28 @@ namespace AutoCalib
                 this.AllCornersAreDetected = true;
                 UpdateAlignmentBlock(this.aconf);
             }
+        }
+
+        // Sorts the four corners into top left, top right, bottom right and bottom left by the
+        // image quadrant they lie in, as the detection does, and stores them in the alignment
+        // block that goes to the Vision Engine with the calibration data.
+        private void UpdateAlignmentBlock(VRWall a)
+        {
+            double[] outerScreenBorders = new double[8];
+            double midX = pictureBoxWallCorners.Image.Width * 0.5;
+            double midY = pictureBoxWallCorners.Image.Height * 0.5;
+
+            for (int i = 0; i < 4; i++)
+            {
+                int slot;
+                if (wallCorners[i].Y < midY)
+                    slot = wallCorners[i].X < midX ? 0 : 1;
+                else
+                    slot = wallCorners[i].X < midX ? 3 : 2;
+                outerScreenBorders[slot * 2] = wallCorners[i].X;
+                outerScreenBorders[slot * 2 + 1] = wallCorners[i].Y;
+            }
+            a.updateAlignmentBlock(outerScreenBorders);
         }
 
         private void buttonStartFindWallCorners_Click(object sender, EventArgs e)
@@ -1445,6 +1464,67 @@ namespace AutoCalib
 
         }
 
+        // Sends the settings and the photos to the Vision Engine, waits while it computes and
+        // shows the result; after a success the new calibration can be saved.
+        private void buttonstartcomputation_Click(object sender, EventArgs e)
+        {
+            this.buttonstartcomputation.Enabled = false;
+            this.buttonSaveNewCalibration.Enabled = false;
+            this.buttonProgressbarRed.Visible = false;
+            this.progressBarcalibrationcomputation.Value = 0;
+            this.textBoxstateofcomp.Text = "Sending the calibration data...";
+
+            this.backgroundWorkersSendCalibData.RunWorkerAsync();
+            while (this.backgroundWorkersSendCalibData.IsBusy)
+                Module1.mySleep(50);
+
+            this.textBoxstateofcomp.Text = "Computing the calibration...";
+            this.backgroundWorkerReceiveCalibrationData.RunWorkerAsync();
+            while (this.backgroundWorkerReceiveCalibrationData.IsBusy)
+            {
+                Module1.mySleep(50);
+                if (this.progressBarcalibrationcomputation.Value < 90)
+                    this.progressBarcalibrationcomputation.Increment(1);
+            }
+            this.progressBarcalibrationcomputation.Value = 100;
+            this.buttonstartcomputation.Enabled = true;
+
+            if (this.ComputationOfCalibrationWasSuccessfull)
+            {
+                this.textBoxstateofcomp.Text = "The computation of the calibration was successful.";
+                this.buttonSaveNewCalibration.Enabled = true;
+                this.buttonNextFinish.Enabled = true;
+                timerAutosave.Start();
+            }
+            else
+            {
+                this.buttonProgressbarRed.Visible = true;
+                this.textBoxstateofcomp.Text = "The computation of the calibration failed.";
+                textBoxSystemMessage.Text = "The computation failed. Please check the photos and the wall corners.";
+            }
+        }
+
+        private void backgroundWorkersSendCalibData_DoWork(object sender, DoWorkEventArgs e)
+        {
+            aconf.netCommands.sendCalibrationData(aconf.chunkFile, aconf.configFileName, photodir);
+        }
+
+        // Waits while the Vision Engine computes: status 1 running, 0 finished, anything else failed.
+        private void backgroundWorkerReceiveCalibrationData_DoWork(object sender, DoWorkEventArgs e)
+        {
+            int status;
+            while ((status = aconf.netCommands.getCalibrationStatus()) == 1)
+                System.Threading.Thread.Sleep(500);
+            this.ComputationOfCalibrationWasSuccessfull = (status == 0);
+        }
+
+        // Stores the computed calibration on the Vision Engine under the name typed in.
+        private void backgroundWorkerSavecalibrationData_DoWork(object sender, DoWorkEventArgs e)
+        {
+            string name = (string)this.Invoke(new Func<string>(() => this.textBoxnamecalib.Text));
+            this.calibError = aconf.netCommands.saveCalibration(name) != 0;
+        }
+
         private void timerAutosave_Tick(object sender, EventArgs e)
         {
             timerAutosave.Stop();
@@ -1557,9 +1637,8 @@ namespace AutoCalib
                     this.timerTabPageIndexSelect.Start(); break;
                 case 2:
 
-                    vrwall a = aconf;
-                    a.send_U4(ConnectionType.RENDERER, 2);
-                    a.send_U4(ConnectionType.RENDERER, 1);
+                    VRWall a = aconf;
+                    a.netCommands.switchToCalibratedViewMode();
 
                     this.Close(); break;
             }
@@ -1590,9 +1669,8 @@ namespace AutoCalib
                     this.buttonNextFinish.Enabled = false;
                 }
 
-                vrwall a = aconf;
-                a.send_U4(ConnectionType.RENDERER, 2);
-                a.send_U4(ConnectionType.RENDERER, 1);
+                VRWall a = aconf;
+                a.netCommands.switchToCalibratedViewMode();
 
                 timerAutostartCalibrationComputation.Start();
             }

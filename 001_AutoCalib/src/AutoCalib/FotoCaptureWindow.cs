@@ -46,7 +46,7 @@ namespace AutoCalib
         private System.Windows.Forms.ComboBox comboBoxISOMain;
         private System.Windows.Forms.Button buttonCamera;
         private System.Windows.Forms.Button buttonLens;
-        private System.Windows.Forms.Timer timerStartFocus;
+        public System.Windows.Forms.Timer timerStartFocus;
         private System.Windows.Forms.Timer timerManagerInit;
         private System.Windows.Forms.Panel panelCapture;
         private System.Windows.Forms.Panel panelStatus;
