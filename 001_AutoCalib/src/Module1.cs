@@ -486,6 +486,16 @@ public static unsafe partial class Module1
         return grayscaleBMP;
     }
 
+    /// <summary>
+    /// Presses (flag 2 clear) or releases (flag 2 set) a key in the window that has the focus;
+    /// virtual key 13 is Enter.
+    /// </summary>
+    public static void keybd_event(byte bVk, byte bScan, uint dwFlags, uint dwExtraInfo)
+    {
+        if ((dwFlags & 2) == 0)
+            SendKeys.Send(bVk == 13 ? "{ENTER}" : ((char)bVk).ToString());
+    }
+
     #endregion GUI
 
     #region math

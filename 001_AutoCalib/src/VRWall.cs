@@ -56,6 +56,7 @@ public unsafe class VRWall
     public int CamQualityMode;
     public uint[] CamResolution;
     public bool CamLog;
+    public bool CamLegacyFocusMode;
     public string CamLogfile;
 
     public Projector[] projectors;

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using EOSDigital;
 using EOSDigital.API;
 using EOSDigital.SDK;
+using NikonCSWrapper;
 
 namespace AutoCalib
 {
@@ -21,6 +22,30 @@ namespace AutoCalib
         static GenericPhotoCaptureWindow() 
         {
             
+        }
+
+        /// <summary>
+        /// operationMode as FotoCaptureWindow's: 0 the steps start on the buttons, above 0 the
+        /// aperture test starts once the camera is open and focus and capture follow after a
+        /// question. The image quality follows the camera settings: tens L/M/S, units
+        /// Fine/Normal/Basic.
+        /// </summary>
+        public GenericPhotoCaptureWindow(VRWall aconf, string photodir, int operationMode)
+        {
+            InitializeComponent();
+            this.aconf = aconf;
+            this.photodir = photodir;
+            _operationMode = operationMode;
+            _qualityMode = aconf.CamCaptureMode * 10 + aconf.CamQualityMode;
+            ErrLock = new object();
+            LvLock = new object();
+            currentFileLock = new object();
+            inProgressLock = new object();
+            cameraPresentLock = new object();
+            // -1 keeps the three steps disabled until the camera session is open.
+            apertureTestState = -1;
+            focusTestState = -1;
+            takePhotosState = -1;
         }
 
         /// <summary>
@@ -51,7 +76,7 @@ namespace AutoCalib
 
         #region Public fields
 
-        public vrwall aconf;
+        public VRWall aconf;
         public string photodir;
         public int _operationMode;
         public int _qualityMode;
@@ -626,7 +651,7 @@ namespace AutoCalib
 
         public unsafe void LOG(string s)
         {
-            vrwall conf = this.aconf;
+            VRWall conf = this.aconf;
             if (conf.CamLog)
                 Module1.WriteLogfile(conf.CamLogfile, s);
             Module1.crDebug(Module1.SystemStringToCharString(s));
@@ -655,6 +680,31 @@ namespace AutoCalib
 
         private void GenericPhotoCaptureWindow_Closed(object sender, FormClosedEventArgs e)
         {
+        }
+
+        private void GenericPhotoCaptureWindow_Shown(object sender, EventArgs e)
+        {
+            closing = false;
+            starting = true;
+            timerManagerInit.Start();
+        }
+
+        /// <summary>
+        /// Stops the timers, closes the start-up notice and releases the camera and the SDK.
+        /// </summary>
+        private void GenericPhotoCaptureWindow_Closing(object sender, FormClosingEventArgs e)
+        {
+            closing = true;
+            timerManagerInit.Stop();
+            timerCameraInit.Stop();
+            timerApertureTestStart.Stop();
+            timerStartFocus.Stop();
+            timerStartCaputure.Stop();
+            if (ViewConfigPopUp != null && !ViewConfigPopUp.IsDisposed)
+            {
+                ViewConfigPopUp.Close();
+            }
+            unloadModule();
         }
 
         private void GenericPhotoCaptureWindow_Load(object sender, EventArgs e)
@@ -959,6 +1009,11 @@ namespace AutoCalib
                 this.ButtonStyleSetter(button, state);
             }
         }
+
+        private void ButtonStyleSetter(Button button, int state)
+        {
+            Module1.updateButton(button, state);
+        }
         #endregion
 
         #region Histogram
@@ -1191,7 +1246,7 @@ namespace AutoCalib
             ViewConfigPopUp.StepProgressOverTime(15, 100);
 
             this.LOG("\tSwitching to DIRECT CALIBRATION MODE.");
-            Module1.SwitchToCalibHelperDIRECTMode(this.aconf);
+            this.aconf.netCommands.switchToCalibHelperDIRECTMode();
 
             this.LOG(string.Format("Model = {0}", text));
             if (text.Length > 0)
@@ -1682,10 +1737,10 @@ namespace AutoCalib
                 this.LOG("MainCameraRemoved: starting...");
                 this.LOG("The camera has disconnected. Aborting...");
                 MessageBox.Show("The camera has disconnected. Aborting...", "Camera disconnected", MessageBoxButtons.OK);
-                this.aconf.disconnect(ConnectionType.Calview);
-                this.aconf.disconnect(ConnectionType.Pixelprocessor);
-                this.aconf.connect(ConnectionType.Calview);
-                this.aconf.connect(ConnectionType.Pixelprocessor);
+                this.aconf.netCommands.disConnect(ConnectionType.CALVIEW);
+                this.aconf.netCommands.disConnect(ConnectionType.CALUTIL);
+                this.aconf.netCommands.connections.connect(ConnectionType.CALVIEW);
+                this.aconf.netCommands.connections.connect(ConnectionType.CALUTIL);
             }
             this.LOG("cameraManager_DeviceRemoved: finished");
             // Close is queued with BeginInvoke because this callback may run off the UI thread.
@@ -2077,17 +2132,17 @@ namespace AutoCalib
                 {
                     if (pattern == 5)
                     {
-                        Module1.showFocusGrid(aconf);
+                        aconf.showFocusGrid();
                     }
                     else
                     {
-                        Module1.setScreenColor(aconf, patternColor);
+                        aconf.setScreenColor(patternColor);
                     }
                     if (pattern != 3)
                     {
-                        Module1.SendProjectorsPattern(aconf, projectorIndex, (uint)pattern, 0u, patternColor);
+                        aconf.setSingleProjectorPatternNet(projectorIndex, (uint)pattern, 0u, patternColor);
                     }
-                    Module1.doCalviewFlush(aconf);
+                    aconf.netCommands.doCalviewFlush();
                     Module1.mySleep(1000u);
                 }
                 if (doCaptureAndUpdatePictureBoxFromFile(toFile))
@@ -2120,7 +2175,7 @@ namespace AutoCalib
             // The test shot is taken of a white screen, so the histogram shows the brightest level
             // the calibration shots will see. The screen is set back to black at the end on every
             // path, including after a failure.
-            Module1.setScreenColor(aconf, PatternColors.WHITE);
+            aconf.setScreenColor(PatternColors.White);
             this.setMessageBoxText(this.textBoxStatusImageRecording, "System is taking an aperture test photo. Please check the histogram.");
             this.LOG("Starting the aperture test.");
             try
@@ -2220,7 +2275,7 @@ namespace AutoCalib
                 // Any failure in the aperture test closes the dialog after informing the operator.
                 Close();
             }
-            Module1.setScreenColor(aconf, PatternColors.BLACK);
+            aconf.setScreenColor(PatternColors.Black);
         }
 
         private void doFocusCamera()
@@ -2229,7 +2284,7 @@ namespace AutoCalib
             this.disableGUI();
             this.pictureBoxHistogramm.Visible = false;
             this.setPanelVisibility(this.panelFocusQuestion, true);
-            Module1.showFocusGrid(aconf);
+            aconf.showFocusGrid();
             LOG("Starting the camera autofocus, Focus grid is visible.");
             // The loop repeats until the operator either confirms focus or accepts manual
             // focusing. Each pass takes a new AFTest.jpg.
@@ -2343,7 +2398,7 @@ namespace AutoCalib
                     this.LOG("User answer: Focussed YES.");
                     this.isFocussed = true;
                     this.setMessageBoxText(this.textBoxStatusImageRecording, "The system will continue to capture the calibration images.");
-                    Module1.setScreenColor(aconf, PatternColors.BLACK);
+                    aconf.setScreenColor(PatternColors.Black);
                     this.focusTestState = 1;
                     this.pictureBoxHistogramm.Visible = false;
                     Size size = this.panelCapture.Size;
@@ -2426,11 +2481,11 @@ namespace AutoCalib
             this.pictureBoxOverallImage.Size = size5;
             this.progressBarImageRecording.Visible = true;
             this.progressBarImageRecording.Value = 0;
-            vrwall cam = this.aconf;
+            VRWall cam = this.aconf;
             // The maximum is deliberately larger than the number of steps performed. With numProjs
-            // = 3 and numPixelprocessors = 1 it is (3 + 2) * 1 * 2 + 1 = 11, while only 8 images
-            // step the bar. The bar is forced to Maximum once the set finishes.
-            this.progressBarImageRecording.Maximum = (cam.numProjs + 2) * cam.numPixelprocessors * 2 + 1;
+            // = 3 and one pixel processor (the Vision Engine) it is (3 + 2) * 1 * 2 + 1 = 11, while
+            // only 8 images step the bar. The bar is forced to Maximum once the set finishes.
+            this.progressBarImageRecording.Maximum = (int)(cam.numProjs + 2) * 1 * 2 + 1;
             this.progressBarImageRecording.Refresh();
             setMessageBoxText(textBoxStatusImageRecording, "The calibration images are taken. PLEASE DO NOT TOUCH THE CAMERA!");
             try
@@ -2442,7 +2497,7 @@ namespace AutoCalib
                 // The black reference frame is file 00000000. Pattern images follow from 00000001,
                 // and the yellow frame gets the last number. Each name is zero-padded to 8 digits
                 // in photodir.
-                if (doRecordSingleCalibImage(-1, 3, PatternColors.BLACK, string.Format("{0}\\{1}.jpg", this.photodir, blackImageNumber.ToString("D8")), string.Format("Recording the black image on Pixelprocessor {0}", pixelprocessorNumber)))
+                if (doRecordSingleCalibImage(-1, 3, PatternColors.Black, string.Format("{0}\\{1}.jpg", this.photodir, blackImageNumber.ToString("D8")), string.Format("Recording the black image on Pixelprocessor {0}", pixelprocessorNumber)))
                 {
                     recordedImages = 1;
                     progressBarImageRecording.PerformStep();
@@ -2465,7 +2520,7 @@ namespace AutoCalib
                     int projectorNumber = projectorIndex + 1;
                     int pattern = patternIndex % 2 + 1;
                     int fileNumber = imageNumber++;
-                    if (doRecordSingleCalibImage(projectorIndex, pattern, PatternColors.BLACK, string.Format("{0}\\{1}.jpg", this.photodir, fileNumber.ToString("D8")), string.Format("Recording the calibration image {0} of projector {1} on Pixelprocessor {2}", pattern, projectorNumber, processorNumber)))
+                    if (doRecordSingleCalibImage(projectorIndex, pattern, PatternColors.Black, string.Format("{0}\\{1}.jpg", this.photodir, fileNumber.ToString("D8")), string.Format("Recording the calibration image {0} of projector {1} on Pixelprocessor {2}", pattern, projectorNumber, processorNumber)))
                     {
                         recordedImages++;
                         progressBarImageRecording.PerformStep();
@@ -2480,7 +2535,7 @@ namespace AutoCalib
                 int pixelprocessorCount = pixelprocessorIndex + 1;
                 int yellowProcessorNumber = pixelprocessorCount;
                 int yellowFileNumber = imageNumber++;
-                if (doRecordSingleCalibImage(-1, 3, PatternColors.YELLOW, string.Format("{0}\\{1}.jpg", this.photodir, yellowFileNumber.ToString("D8")), string.Format("Recording the yellow frame on Pixelprocessor {0}", yellowProcessorNumber)))
+                if (doRecordSingleCalibImage(-1, 3, PatternColors.Yellow, string.Format("{0}\\{1}.jpg", this.photodir, yellowFileNumber.ToString("D8")), string.Format("Recording the yellow frame on Pixelprocessor {0}", yellowProcessorNumber)))
                 {
                     recordedImages++;
                     progressBarImageRecording.PerformStep();
@@ -2490,8 +2545,8 @@ namespace AutoCalib
                 {
                     return;
                 }
-                Module1.setScreenColor(aconf, PatternColors.BLACK);
-                Module1.doCalviewFlush(aconf);
+                aconf.setScreenColor(PatternColors.Black);
+                aconf.netCommands.doCalviewFlush();
                 // The bar is forced to full because its Maximum is larger than the number of steps
                 // actually taken.
                 progressBarImageRecording.Value = progressBarImageRecording.Maximum;
