@@ -478,11 +478,11 @@ public class NikonCamState
 						catch (NikonException excep)
 						{
 							ex = excep;
+							retry++;
+							Thread.Sleep(25);
 							if (logRichTextBox != null)
 							{
 								logRichTextBox.AppendText(string.Format("{0}", ex.Message));
-								retry++;
-								Thread.Sleep(25);
 								if (retry < 3)
 									logRichTextBox.AppendText(string.Format("--> Retry count: {0}.\n", retry));
 								else
@@ -522,11 +522,11 @@ public class NikonCamState
 						catch (NikonException excep)
 						{
 							ex = excep;
+							retry++;
+							Thread.Sleep(25);
 							if (logRichTextBox != null)
 							{
 								logRichTextBox.AppendText(string.Format("{0}", ex.Message));
-								retry++;
-								Thread.Sleep(25);
 								if (retry < 3)
 									logRichTextBox.AppendText(string.Format("--> Retry count: {0}.\n", retry));
 								else
@@ -566,11 +566,11 @@ public class NikonCamState
 						catch (NikonException excep)
 						{
 							ex = excep;
+							retry++;
+							Thread.Sleep(25);
 							if (logRichTextBox != null)
 							{
 								logRichTextBox.AppendText(string.Format("{0}", ex.Message));
-								retry++;
-								Thread.Sleep(25);
 								if (retry < 3)
 									logRichTextBox.AppendText(string.Format("--> Retry count: {0}.\n", retry));
 								else
@@ -610,11 +610,11 @@ public class NikonCamState
 						catch (NikonException excep)
 						{
 							ex = excep;
+							retry++;
+							Thread.Sleep(25);
 							if (logRichTextBox != null)
 							{
 								logRichTextBox.AppendText(string.Format("{0}", ex.Message));
-								retry++;
-								Thread.Sleep(25);
 								if (retry < 3)
 									logRichTextBox.AppendText(string.Format("--> Retry count: {0}.\n", retry));
 								else
@@ -654,11 +654,11 @@ public class NikonCamState
 						catch (NikonException excep)
 						{
 							ex = excep;
+							retry++;
+							Thread.Sleep(25);
 							if (logRichTextBox != null)
 							{
 								logRichTextBox.AppendText(string.Format("{0}", ex.Message));
-								retry++;
-								Thread.Sleep(25);
 								if (retry < 3)
 									logRichTextBox.AppendText(string.Format("--> Retry count: {0}.\n", retry));
 								else
