@@ -1352,6 +1352,7 @@ namespace AutoCalib
             this.Text = "Photo Capture";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FotoCaptureWindow_Closing);
             this.Shown += new System.EventHandler(this.FotoCaptureWindow_Shown);
+            this.Load += new System.EventHandler(this.FotoCaptureWindow_Load);
             this.groupBoxShutter.ResumeLayout(false);
             this.groupBoxAperture.ResumeLayout(false);
             this.panelPictureBox.ResumeLayout(false);

@@ -220,11 +220,239 @@ namespace AutoCalib
 
         #endregion Dispose
 
-        public FotoCaptureWindow(VRWall aconf, string photodir, int operationMode) { throw new NotImplementedException("issue 7: FotoCaptureWindow"); }
-        private void timerManagerInit_Tick(object sender, EventArgs e) { throw new NotImplementedException("issue 7"); }
-        private void timerCameraInit_Tick(object sender, EventArgs e) { throw new NotImplementedException("issue 7"); }
-        private void FotoCaptureWindow_Shown(object sender, EventArgs e) { throw new NotImplementedException("issue 7"); }
-        private void FotoCaptureWindow_Closing(object sender, FormClosingEventArgs e) { throw new NotImplementedException("issue 7"); }
-        private bool doRecordSingleCalibImage(int projectorIndex, int pattern, PatternColors color, System.Windows.Forms.PictureBox pictureBox, string toFile, string textMessage) { throw new NotImplementedException("issue 7"); }
+        public FotoCaptureWindow(VRWall aconf, string photodir, int operationMode)
+        {
+            InitializeComponent();
+            this.aconf = aconf;
+            this.photodir = photodir;
+            _operationMode = operationMode;
+            nikonCamera = new NikonCamState();
+            // -1 keeps the three steps disabled; the exposure test is offered once the camera is
+            // open, the focus test after the exposure test, the photos after the focus test.
+            apertureTestState = -1;
+            focusTestState = -1;
+            takePhotosState = -1;
+        }
+
+        private void FotoCaptureWindow_Shown(object sender, EventArgs e)
+        {
+            closing = false;
+            starting = true;
+            timerManagerInit.Start();
+        }
+
+        /// <summary>
+        /// One-shot: switches the wall to DIRECT mode and starts the camera manager; the camera
+        /// itself arrives through DeviceAdded, which timerCameraInit waits for.
+        /// </summary>
+        private void timerManagerInit_Tick(object sender, EventArgs e)
+        {
+            timerManagerInit.Stop();
+
+            ViewConfigPopUp = new ChangeConfigNotice("Initializing Camera ...");
+            ViewConfigPopUp.Show();
+            ViewConfigPopUp.StepProgress(1);
+            ViewConfigPopUp.Refresh();
+            ViewConfigPopUp.StepProgressOverTime(15, 100);
+
+            aconf.netCommands.switchToCalibHelperDIRECTMode();
+            if (aconf.CamLog)
+            {
+                Module1.WriteLogfile(aconf.CamLogfile, String.Format("Loading the camera module, Model = {0}", aconf.CamModel));
+            }
+            try
+            {
+                cameraManager = new NikonManager(String.Format("{0}.md3", aconf.CamModel));
+                cameraManager.DeviceAdded += new DeviceAddedDelegate(cameraManager_DeviceAdded);
+                cameraManager.DeviceRemoved += new DeviceRemovedDelegate(cameraManager_DeviceRemoved);
+                cameraError = false;
+                timerCameraInit.Start();
+            }
+            catch (Exception ex)
+            {
+                if (aconf.CamLog)
+                {
+                    Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera Error, Aborting... Message: {0}", ex.Message));
+                }
+                cameraError = true;
+                ViewConfigPopUp.SetError();
+                Module1.mySleep(3000);
+                ViewConfigPopUp.Close();
+                Close();
+            }
+        }
+
+        private void timerCameraInit_Tick(object sender, EventArgs e)
+        {
+            if (nikonCamera.isPresent)
+            {
+                timerCameraInit.Stop();
+                starting = false;
+                ViewConfigPopUp.SetProgressTo(100);
+                ViewConfigPopUp.Close();
+                // An operation mode above 0 starts the exposure test by itself; the focus test and
+                // the recording follow by their timers.
+                if (_operationMode > 0)
+                {
+                    timerApertureTestStart.Start();
+                }
+            }
+            else
+            {
+                cameraInitRetryCount++;
+                if (cameraInitRetryCount > 10)
+                {
+                    timerCameraInit.Stop();
+                    ViewConfigPopUp.SetError();
+                    Module1.mySleep(1000);
+                    if (DialogResult.Yes == MessageBox.Show("The camera could not be initialized!\n\nRetry?", "Camera Error", MessageBoxButtons.YesNo))
+                    {
+                        cameraInitRetryCount = 0;
+                        timerCameraInit.Start();
+                        ViewConfigPopUp.SetProgressTo(15);
+                    }
+                    else if (!nikonCamera.isPresent)
+                    {
+                        if (aconf.CamLog)
+                        {
+                            Module1.WriteLogfile(aconf.CamLogfile, "The user aborted the camera initialization.");
+                        }
+                        cameraError = true;
+                        ViewConfigPopUp.Close();
+                        Close();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The camera is connected: its state is read and shown, and the exposure test is offered.
+        /// </summary>
+        private void cameraManager_DeviceAdded(NikonManager sender, NikonDevice device)
+        {
+            nikonCamera.nikonDevice = device;
+            nikonCamera.isPresent = true;
+            device.ImageReady += new ImageReadyDelegate(nikonDevice_ImageReady);
+            device.CaptureComplete += new CaptureCompleteDelegate(nikonDevice_CaptureComplete);
+            device.CapabilityChanged += new CapabilityChangedDelegate(nikonDevice_CapabilityChanged);
+            nikonCamera.getCaps();
+            updateWholeGUI(nikonCamera);
+            updateGUIinProgress = true;
+            updateComboBox(comboBoxApertureMain, nikonCamera, nikonCamera.aperture, eNkMAIDCapability.kNkMAIDCapability_Aperture);
+            updateComboBox(comboBoxShutterMain, nikonCamera, nikonCamera.shutter, eNkMAIDCapability.kNkMAIDCapability_ShutterSpeed);
+            updateComboBox(comboBoxISOMain, nikonCamera, nikonCamera.sensitivity, eNkMAIDCapability.kNkMAIDCapability_Sensitivity);
+            updateGUIinProgress = false;
+            if (aconf.CamLog)
+            {
+                Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera connected: {0}, {1}", nikonCamera.nikonDevicename, nikonCamera.lensinfo));
+            }
+            setMessageBoxText(textBoxStatusImageRecording, "The camera is ready.");
+            apertureTestState = 0;
+            enableGUI();
+        }
+
+        private void cameraManager_DeviceRemoved(NikonManager sender, NikonDevice device)
+        {
+            nikonCamera.resetCaps();
+            updateWholeGUI(nikonCamera);
+            if (aconf.CamLog)
+            {
+                Module1.WriteLogfile(aconf.CamLogfile, "The camera has disconnected. Aborting...");
+            }
+            MessageBox.Show("The camera has disconnected. Aborting...", "Camera disconnected");
+            Close();
+        }
+
+        private void nikonDevice_CapabilityChanged(NikonDevice sender, eNkMAIDCapability capability)
+        {
+            if (nikonCamera.nikonCapChanged(true, capability))
+            {
+                updateSingleGUIItem(nikonCamera, capability);
+            }
+        }
+
+        /// <summary>
+        /// Live view off, camera unlocked and the camera manager shut down. The wall is left as it
+        /// is: the calling page decides what it shows next.
+        /// </summary>
+        private void FotoCaptureWindow_Closing(object sender, FormClosingEventArgs e)
+        {
+            closing = true;
+            timerManagerInit.Stop();
+            timerCameraInit.Stop();
+            timerApertureTestStart.Stop();
+            timerStartFocus.Stop();
+            timerStartCaputure.Stop();
+            timerUpdateLiveViewImage.Stop();
+            if (ViewConfigPopUp != null && !ViewConfigPopUp.IsDisposed)
+            {
+                ViewConfigPopUp.Close();
+            }
+            if (nikonCamera.isPresent)
+            {
+                if (nikonCamera.isLiveView != 0)
+                {
+                    nikonCamera.setNikonCap(eNkMAIDCapability.kNkMAIDCapability_Liveview, (uint)0, null);
+                }
+                if (nikonCamera.isLocked)
+                {
+                    nikonCamera.setNikonCap(eNkMAIDCapability.kNkMAIDCapability_LockCamera, false, null);
+                }
+            }
+            if (cameraManager != null)
+            {
+                cameraManager.Shutdown();
+            }
+            if (aconf.CamLog)
+            {
+                Module1.WriteLogfile(aconf.CamLogfile, "Photo capture window closed.");
+            }
+        }
+
+        /// <summary>
+        /// Shows what the photo needs and takes it into toFile ("" keeps it only in the box).
+        /// Pattern 0 takes what is on screen, 5 the focus grid, 3 the screen colour; 1 and 2 are
+        /// the line patterns of one projector on a screen of that colour. A cancelled run ends
+        /// here with the "Cancel_by_User" exception the callers catch.
+        /// </summary>
+        private bool doRecordSingleCalibImage(int projectorIndex, int pattern, PatternColors color, System.Windows.Forms.PictureBox pictureBox, string toFile, string textMessage)
+        {
+            if (canceledByUser)
+            {
+                throw new Exception("Cancel_by_User");
+            }
+            setMessageBoxText(textBoxStatusImageRecording, textMessage);
+            if (aconf.CamLog)
+            {
+                Module1.WriteLogfile(aconf.CamLogfile, textMessage);
+            }
+            if (pattern > 0)
+            {
+                if (pattern == 5)
+                {
+                    aconf.showFocusGrid();
+                }
+                else
+                {
+                    aconf.setScreenColor(color);
+                }
+                if (pattern != 3)
+                {
+                    aconf.setSingleProjectorPatternNet(projectorIndex, (uint)pattern, 0, color);
+                }
+                aconf.netCommands.doCalviewFlush();
+                // The wall needs a moment to show the new picture before the shutter fires.
+                Module1.mySleep(1000);
+            }
+            if (doCaptureAndUpdatePictureBoxFromFile(pictureBox, toFile))
+            {
+                return true;
+            }
+            if (aconf.CamLog && !canceledByUser)
+            {
+                Module1.WriteLogfile(aconf.CamLogfile, "The system did not receive a valid photo!");
+            }
+            return false;
+        }
     }
 }
