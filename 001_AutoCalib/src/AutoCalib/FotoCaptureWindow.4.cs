@@ -43,19 +43,19 @@ namespace AutoCalib
                             index = (int) nikonCamera.meteringmode;
 
                             break;
-                        case eNkMAIDCapability.kNkMAIDCapability_ExposureMode:
+                        case eNkMAIDCapability.kNkMAIDCapability_AFMode:
                             index = (int) nikonCamera.afmode;
                             break;
                         case eNkMAIDCapability.kNkMAIDCapability_FocusMode:
                             index = (int) nikonCamera.focusmode;
                             break;
-                        case eNkMAIDCapability.kNkMAIDCapability_JPEGCompressionPolicy:
+                        case eNkMAIDCapability.kNkMAIDCapability_JpegCompressionPolicy:
                             index = (int) nikonCamera.jpegcompressionpolicy;
                             break;
                         case eNkMAIDCapability.kNkMAIDCapability_AFLockOnEx:
                             index = (int) nikonCamera.aflockonex;
                             break;
-                        case eNkMAIDCapability.kNkMAIDCapability_ActiveDLighting:
+                        case eNkMAIDCapability.kNkMAIDCapability_Active_D_Lighting:
                             index = (int) nikonCamera.activedlighing;
                             break;
                         case eNkMAIDCapability.kNkMAIDCapability_VignetteControl:
@@ -64,10 +64,10 @@ namespace AutoCalib
                         case eNkMAIDCapability.kNkMAIDCapability_HDRMode:
                             index = (int) nikonCamera.hdrmode;
                             break;
-                        case eNkMAIDCapability.kNkMAIDCapability_faceEnable:
+                        case eNkMAIDCapability.kNkMAIDCapability_LiveViewAFArea:
                             index = (int) nikonCamera.liveViewAF;
                             break;
-                        case eNkMAIDCapability.kNkMAIDCapability_AutoDistortionControl:
+                        case eNkMAIDCapability.kNkMAIDCapability_AutoDistortion:
                             index = (int) nikonCamera.autodistortion;
                             break;
                         default:

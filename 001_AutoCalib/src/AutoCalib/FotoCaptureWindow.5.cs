@@ -697,14 +697,14 @@ namespace AutoCalib
                     this.updateComboBox(this.comboBoxAFModeAtLiveview, cam, cam.afmodeAtLiveview,
                         eNkMAIDCapability.kNkMAIDCapability_AFModeAtLiveView);
                     this.updateComboBox(this.comboBoxLiveViewAF, cam, null,
-                        eNkMAIDCapability.kNkMAIDCapability_LiveViewAF);
+                        eNkMAIDCapability.kNkMAIDCapability_LiveViewAFArea);
                     this.updateProgressbar(this.progressBarBatteryLevel, cam, (uint)cam.batterylevel,
                         eNkMAIDCapability.kNkMAIDCapability_BatteryLevel);
                     this.updateLabel(this.labelExposureStatus, cam, cam.exposurestatus,
                         eNkMAIDCapability.kNkMAIDCapability_ExposureStatus);
 
                     this.updateComboBox(this.comboBoxCompressionPolicy, cam, null,
-                        eNkMAIDCapability.kNkMAIDCapability_CompressionPolicy);
+                        eNkMAIDCapability.kNkMAIDCapability_JpegCompressionPolicy);
                     this.updateComboBox(this.comboBoxAFLockOnEx, cam, null,
                         eNkMAIDCapability.kNkMAIDCapability_AFLockOnEx);
                     this.updateComboBox(this.comboBoxActive_D_Lighting, cam, null,
