@@ -519,7 +519,7 @@ namespace AutoCalib
                 // The stream is kept open on purpose: an image from Image.FromStream needs its
                 // stream for as long as the image is in use.
                 memStr = new MemoryStream(lv.JpegBuffer);
-                this.pictureBoxOverallImage.Image = Image.FromStream(memStr);
+                this.pictureBoxOverAllImageExpertMode.Image = Image.FromStream(memStr);
             }
             GC.KeepAlive(this);
         }
