@@ -403,6 +403,8 @@ namespace AutoCalib
             {
                 cameraManager.Shutdown();
             }
+            // No photo arrives after the shutdown, so a capture still waited for ends here.
+            captureInProgress = false;
             if (aconf.CamLog)
             {
                 Module1.WriteLogfile(aconf.CamLogfile, "Photo capture window closed.");
@@ -412,12 +414,13 @@ namespace AutoCalib
         /// <summary>
         /// Shows what the photo needs and takes it into toFile ("" keeps it only in the box).
         /// Pattern 0 takes what is on screen, 5 the focus grid, 3 the screen colour; 1 and 2 are
-        /// the line patterns of one projector on a screen of that colour. A cancelled run ends
-        /// here with the "Cancel_by_User" exception the callers catch.
+        /// the line patterns of one projector on a screen of that colour. A run that was cancelled
+        /// or whose window closes ends here with the "Cancel_by_User" exception the callers catch,
+        /// since no photo arrives after the window closed.
         /// </summary>
         private bool doRecordSingleCalibImage(int projectorIndex, int pattern, PatternColors color, System.Windows.Forms.PictureBox pictureBox, string toFile, string textMessage)
         {
-            if (canceledByUser)
+            if (canceledByUser || closing)
             {
                 throw new Exception("Cancel_by_User");
             }
