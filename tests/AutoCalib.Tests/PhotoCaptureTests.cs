@@ -194,15 +194,17 @@ namespace AutoCalib.Tests
                 Wall.Click(apertureTest);
                 Assert.Contains("too bright", status.Text);
 
-                // a right photo starts the focus test: zoom to 1:1, answer No, focus again, answer Yes
+                // a right photo starts the focus test: zoom to 1:1 and back, answer No, focus again, answer Yes
                 PictureBox picture = Ctl<PictureBox>(w, "pictureBoxOverallImage");
-                Button no = Ctl<Button>(w, "buttonFocusTestNo"), yes = Ctl<Button>(w, "buttonFocusTestYes");
-                Size zoomed = Size.Empty;
+                Button no = Ctl<Button>(w, "buttonFocusTestNo"), yes = Ctl<Button>(w, "buttonFocusTestYes"), zoom = Ctl<Button>(w, "buttonZoomFull");
+                Size zoomed = Size.Empty, back = Size.Empty;
                 Func<string> refocus = null;
                 When(() => no.Enabled, () =>
                 {
-                    Ctl<Button>(w, "buttonZoomFull").PerformClick();
+                    zoom.PerformClick();
                     zoomed = picture.Size;
+                    zoom.PerformClick();
+                    back = picture.Size;
                     refocus = Wall.AnswerMessageBox("Yes");
                     no.PerformClick();
                     When(() => yes.Enabled, () => yes.PerformClick());
@@ -211,6 +213,7 @@ namespace AutoCalib.Tests
                 Assert.Equal(1, w.apertureTestState);
                 Wall.Until(() => w.focusTestState == 1);
                 Assert.Equal(new Size(640, 426), zoomed);
+                Assert.Equal(Ctl<Panel>(w, "panelPictureBox").Size, back);
                 Assert.Contains("re-focus", refocus());
                 Assert.True(w.nikonCamera.isFocussed);
                 Assert.Contains("calibration images are now being taken", status.Text);
