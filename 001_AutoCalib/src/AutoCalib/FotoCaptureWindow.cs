@@ -346,7 +346,6 @@ namespace AutoCalib
             {
                 Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera connected: {0}, {1}", nikonCamera.nikonDevicename, nikonCamera.lensinfo));
             }
-            setMessageBoxText(textBoxStatusImageRecording, "The camera is ready.");
             apertureTestState = 0;
             enableGUI();
         }
