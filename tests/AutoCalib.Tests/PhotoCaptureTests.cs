@@ -280,27 +280,20 @@ namespace AutoCalib.Tests
                 Camera(wall, Right);
                 using (FotoCaptureWindow w = new FotoCaptureWindow(wall.Aconf, PhotoDir(wall), 0))
                 {
-                    // assisted: exposure test, focus Yes, then the set records by itself; Cancel
-                    // comes while the camera delivers the second photo of the set
+                    // assisted: exposure test, focus Yes, then the set records by itself; Cancel is
+                    // clicked while the wall shows the pattern of the third photo (its exception
+                    // goes, as for a mouse click, to the message loop and not into the recording)
                     Button yes = Ctl<Button>(w, "buttonFocusTestYes");
-                    When(() => Ctl<Button>(w, "buttonApertureTest").Enabled, () =>
-                    {
-                        int photos = 0;
-                        w.nikonCamera.nikonDevice.ImageReady += (d, image) =>
-                        {
-                            if (++photos == 4)
-                                Ctl<Button>(w, "buttonCancel").PerformClick();
-                        };
-                        Ctl<Button>(w, "buttonApertureTest").PerformClick();
-                    });
+                    When(() => Ctl<Button>(w, "buttonApertureTest").Enabled, () => Ctl<Button>(w, "buttonApertureTest").PerformClick());
                     When(() => yes.Enabled, () => yes.PerformClick());
+                    When(() => Photos(wall).Length == 2, () => w.BeginInvoke(new Action(() => Ctl<Button>(w, "buttonCancel").PerformClick())));
                     w.ShowDialog();
 
                     Assert.True(w.canceledByUser);
                     Assert.Contains("Canceled by user.", Ctl<RichTextBox>(w, "richTextBoxLog").Text);
                 }
                 Assert.Equal(new[] { "00000000.jpg", "00000001.jpg" }, Photos(wall));
-                Assert.Equal("SET_PROJECTOR_PATTERN projector 0 pattern 1", Screens(wall).Last());
+                Assert.Equal("SET_PROJECTOR_PATTERN projector 0 pattern 2", Screens(wall).Last());
             }
         }
 

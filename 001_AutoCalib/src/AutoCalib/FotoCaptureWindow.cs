@@ -413,16 +413,12 @@ namespace AutoCalib
         /// <summary>
         /// Shows what the photo needs and takes it into toFile ("" keeps it only in the box).
         /// Pattern 0 takes what is on screen, 5 the focus grid, 3 the screen colour; 1 and 2 are
-        /// the line patterns of one projector on a screen of that colour. A run that was cancelled
-        /// or whose window closes ends here with the "Cancel_by_User" exception the callers catch,
-        /// since no photo arrives after the window closed.
+        /// the line patterns of one projector on a screen of that colour. Once the run was cancelled
+        /// or the window closes, no photo is taken (none would arrive after the closing): the
+        /// "Cancel_by_User" exception the callers catch ends the run.
         /// </summary>
         private bool doRecordSingleCalibImage(int projectorIndex, int pattern, PatternColors color, System.Windows.Forms.PictureBox pictureBox, string toFile, string textMessage)
         {
-            if (canceledByUser || closing)
-            {
-                throw new Exception("Cancel_by_User");
-            }
             setMessageBoxText(textBoxStatusImageRecording, textMessage);
             if (aconf.CamLog)
             {
@@ -445,6 +441,10 @@ namespace AutoCalib
                 aconf.netCommands.doCalviewFlush();
                 // The wall needs a moment to show the new picture before the shutter fires.
                 Module1.mySleep(1000);
+            }
+            if (canceledByUser || closing)
+            {
+                throw new Exception("Cancel_by_User");
             }
             if (doCaptureAndUpdatePictureBoxFromFile(pictureBox, toFile))
             {
