@@ -266,7 +266,7 @@ namespace AutoCalib
                 // Needs an image in the picture box; with none loaded, Image is null and this line
                 // throws.
                 pictureBoxOverallImage.Size = pictureBoxOverallImage.Image.Size;
-                Module1.updateButton(buttonZoomFull, 2);
+                Module1.updateButton(buttonZoomFull, 1);
                 panelPictureBox.AutoScroll = true;
             }
             GC.KeepAlive(this);
@@ -519,7 +519,7 @@ namespace AutoCalib
                 // The stream is kept open on purpose: an image from Image.FromStream needs its
                 // stream for as long as the image is in use.
                 memStr = new MemoryStream(lv.JpegBuffer);
-                this.pictureBoxOverallImage.Image = Image.FromStream(memStr);
+                this.pictureBoxOverAllImageExpertMode.Image = Image.FromStream(memStr);
             }
             GC.KeepAlive(this);
         }
