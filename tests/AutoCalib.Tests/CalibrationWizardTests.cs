@@ -20,7 +20,7 @@ namespace AutoCalib.Tests
         // the wall in the all-yellow photo: top left, top right, bottom right, bottom left
         static readonly Point[] Quad = { new Point(250, 200), new Point(800, 220), new Point(780, 600), new Point(230, 580) };
 
-        static T Get<T>(object form, string field)
+        internal static T Get<T>(object form, string field)
         {
             return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
         }
@@ -53,7 +53,7 @@ namespace AutoCalib.Tests
         /// Opens the wizard with the right PIN and runs the steps in it; it is closed afterwards if
         /// the steps left it open.
         /// </summary>
-        static void Wizard(Wall wall, Action<NewCalibrationWindow> steps)
+        internal static void Wizard(Wall wall, Action<NewCalibrationWindow> steps)
         {
             Exception failure = null;
             Wall.Click(wall.Window.buttonCalibrationMangement);

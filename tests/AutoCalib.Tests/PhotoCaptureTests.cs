@@ -273,6 +273,37 @@ namespace AutoCalib.Tests
         }
 
         [Fact]
+        public void TheWizardsAutomaticCalibrationRecordsTheSetAndFindsTheCornersInIt()
+        {
+            using (Wall wall = new Wall())
+            {
+                // the exposure test's photo and the last of the set (the 12th capture) show the
+                // wall, the ten between show nothing
+                Camera(wall, new[] { Right }.Concat(Enumerable.Repeat(20, 10)).ToArray());
+                CalibrationWizardTests.Wizard(wall, wizard =>
+                {
+                    // the camera window asks before it focuses and before it records the set
+                    Wall.WhenShown<FotoCaptureWindow>(w =>
+                    {
+                        Wall.AnswerMessageBox("Yes");
+                        Button yes = Ctl<Button>(w, "buttonFocusTestYes");
+                        When(() => yes.Enabled, () => { Wall.AnswerMessageBox("Yes"); yes.PerformClick(); });
+                    });
+                    Wall.Click(CalibrationWizardTests.Get<Button>(wizard, "buttonAutoCalibration"));
+                    Wall.Until(() => wizard.numValidWallCorners == 4);
+
+                    Assert.Equal(Enumerable.Range(0, 10).Select(i => i.ToString("D8") + ".jpg"),
+                        Directory.GetFiles(wizard.photodir).Select(Path.GetFileName).OrderBy(n => n));
+                    // the wall of the photo: (80,60) to (559,365); top left, top right, bottom left, bottom right
+                    Point[] expected = { new Point(80, 60), new Point(559, 60), new Point(80, 365), new Point(559, 365) };
+                    for (int i = 0; i < 4; i++)
+                        Assert.True(Math.Abs(wizard.wallCorners[i].X - expected[i].X) <= 2 && Math.Abs(wizard.wallCorners[i].Y - expected[i].Y) <= 2,
+                            String.Format("corner {0}: {1}", i, wizard.wallCorners[i]));
+                });
+            }
+        }
+
+        [Fact]
         public void CancelStopsTheRecording()
         {
             using (Wall wall = new Wall(false))

@@ -2574,6 +2574,7 @@ namespace AutoCalib
                 else // automatic mode
                 {
                     jpgphotos = System.IO.Directory.GetFiles(photodir);
+                    Array.Sort(jpgphotos);
                     if (jpgphotos.Length > 0)
                         yellowWallPicture = jpgphotos[jpgphotos.Length - 1];
                 }
