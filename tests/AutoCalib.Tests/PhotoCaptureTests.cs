@@ -70,7 +70,7 @@ namespace AutoCalib.Tests
         {
             FotoCaptureWindow w = new FotoCaptureWindow(wall.Aconf, PhotoDir(wall), 0);
             w.Show();
-            Wall.Until(() => Ctl<Button>(w, "buttonApertureTest").Enabled);
+            Wall.Until(() => Ctl<Button>(w, "buttonApertureTest").Enabled && w.ViewConfigPopUp.IsDisposed);
             return w;
         }
 
