@@ -30,22 +30,12 @@ namespace AutoCalib.Tests
             Wall.Click(Get<Button>(w, button));
         }
 
-        static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control child in All(c))
-                    yield return child;
-            }
-        }
-
         static void EnterPin(string pin)
         {
             Wall.WhenShown<PasswordWindow>(p =>
             {
-                All(p).OfType<TextBox>().First().Text = pin;
-                All(p).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                Wall.Controls(p).OfType<TextBox>().First().Text = pin;
+                Wall.Controls(p).OfType<Button>().First(b => b.Text == "OK").PerformClick();
             });
         }
 
@@ -110,8 +100,8 @@ namespace AutoCalib.Tests
         {
             Wall.WhenShown<Form>(d =>
             {
-                ComboBox name = All(d).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                Button open = All(d).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open");
+                ComboBox name = Wall.Controls(d).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                Button open = Wall.Controls(d).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open");
                 // first into a folder that stays, as Mono's dialog starts in the last one it was in
                 name.Text = Path.GetTempPath();
                 open.PerformClick();
@@ -153,7 +143,7 @@ namespace AutoCalib.Tests
                 string button = buttons[texts.Count - 1];
                 if (texts.Count < buttons.Length)
                     next();
-                All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                Wall.Controls(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
             }, f => f != answered && f.GetType().Name.Contains("MessageBox"));
             next();
             return texts;

@@ -87,24 +87,6 @@ namespace AutoCalib.Tests
         }
 
         /// <summary>
-        /// Runs the action from the message loop once the condition holds.
-        /// </summary>
-        static void When(Func<bool> condition, Action action)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                if (condition())
-                {
-                    timer.Stop();
-                    timer.Dispose();
-                    action();
-                }
-            };
-            timer.Start();
-        }
-
-        /// <summary>
         /// The lines of the stand-in that changed what the wall shows, shortened to their command.
         /// </summary>
         static string[] Screens(Wall wall)
@@ -199,7 +181,7 @@ namespace AutoCalib.Tests
                 Button no = Ctl<Button>(w, "buttonFocusTestNo"), yes = Ctl<Button>(w, "buttonFocusTestYes"), zoom = Ctl<Button>(w, "buttonZoomFull");
                 Size zoomed = Size.Empty, back = Size.Empty;
                 Func<string> refocus = null;
-                When(() => no.Enabled, () =>
+                Wall.When(() => no.Enabled, () =>
                 {
                     zoom.PerformClick();
                     zoomed = picture.Size;
@@ -207,7 +189,7 @@ namespace AutoCalib.Tests
                     back = picture.Size;
                     refocus = Wall.AnswerMessageBox("Yes");
                     no.PerformClick();
-                    When(() => yes.Enabled, () => yes.PerformClick());
+                    Wall.When(() => yes.Enabled, () => yes.PerformClick());
                 });
                 Wall.Click(apertureTest);
                 Assert.Equal(1, w.apertureTestState);
@@ -254,7 +236,7 @@ namespace AutoCalib.Tests
                     Func<string> focusQuestion = Wall.AnswerMessageBox("Yes");
                     Func<string> recordQuestion = null;
                     Button yes = Ctl<Button>(w, "buttonFocusTestYes");
-                    When(() => yes.Enabled, () => { recordQuestion = Wall.AnswerMessageBox("Yes"); yes.PerformClick(); });
+                    Wall.When(() => yes.Enabled, () => { recordQuestion = Wall.AnswerMessageBox("Yes"); yes.PerformClick(); });
                     w.ShowDialog();
 
                     Assert.Contains("focus automatically", focusQuestion());
@@ -287,7 +269,7 @@ namespace AutoCalib.Tests
                     {
                         Wall.AnswerMessageBox("Yes");
                         Button yes = Ctl<Button>(w, "buttonFocusTestYes");
-                        When(() => yes.Enabled, () => { Wall.AnswerMessageBox("Yes"); yes.PerformClick(); });
+                        Wall.When(() => yes.Enabled, () => { Wall.AnswerMessageBox("Yes"); yes.PerformClick(); });
                     });
                     Wall.Click(CalibrationWizardTests.Get<Button>(wizard, "buttonAutoCalibration"));
                     Wall.Until(() => wizard.numValidWallCorners == 4);
@@ -315,9 +297,9 @@ namespace AutoCalib.Tests
                     // clicked while the wall shows the pattern of the third photo (its exception
                     // goes, as for a mouse click, to the message loop and not into the recording)
                     Button yes = Ctl<Button>(w, "buttonFocusTestYes");
-                    When(() => Ctl<Button>(w, "buttonApertureTest").Enabled, () => Ctl<Button>(w, "buttonApertureTest").PerformClick());
-                    When(() => yes.Enabled, () => yes.PerformClick());
-                    When(() => Photos(wall).Length == 2, () => w.BeginInvoke(new Action(() => Ctl<Button>(w, "buttonCancel").PerformClick())));
+                    Wall.When(() => Ctl<Button>(w, "buttonApertureTest").Enabled, () => Ctl<Button>(w, "buttonApertureTest").PerformClick());
+                    Wall.When(() => yes.Enabled, () => yes.PerformClick());
+                    Wall.When(() => Photos(wall).Length == 2, () => w.BeginInvoke(new Action(() => Ctl<Button>(w, "buttonCancel").PerformClick())));
                     w.ShowDialog();
 
                     Assert.True(w.canceledByUser);

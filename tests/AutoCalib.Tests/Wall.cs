@@ -103,23 +103,33 @@ namespace AutoCalib.Tests
         }
 
         /// <summary>
-        /// Answers the next dialog the program opens (a message box, or a form of type T) with
-        /// the action, from a timer of the message loop that runs while the dialog is modal.
+        /// Runs the action from the message loop once the condition holds; this also runs while a
+        /// dialog is modal.
         /// </summary>
-        public static void WhenShown<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
+        public static void When(Func<bool> condition, Action action)
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
-                if (form != null)
+                if (condition())
                 {
                     timer.Stop();
                     timer.Dispose();
-                    answer(form);
+                    action();
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>
+        /// Answers the next dialog the program opens (a message box, or a form of type T) with
+        /// the action.
+        /// </summary>
+        public static void WhenShown<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
+        {
+            T form = null;
+            When(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)))) != null,
+                () => answer(form));
         }
 
         /// <summary>
@@ -138,7 +148,10 @@ namespace AutoCalib.Tests
             return () => text;
         }
 
-        static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        /// <summary>
+        /// The controls of a form or control, and theirs, in turn.
+        /// </summary>
+        public static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
         {
             foreach (Control c in parent.Controls)
             {
