@@ -345,11 +345,13 @@ public static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Button styles: -1 disabled, 0 available, 1 current or done, 2 running, 5 to be repeated.
+    /// Button styles: -1 disabled, 0 available, 1 current or done, 2 active (running, selected or
+    /// pressed in), 5 to be repeated. Only -1 disables: a caller that wants an active button
+    /// disabled says so (as the wizard does), and an active toggle stays clickable.
     /// </summary>
     public static void updateButton(Button button, int state)
     {
-        button.Enabled = (state != -1 && state != 2);
+        button.Enabled = (state != -1);
         switch (state)
         {
             case 1:

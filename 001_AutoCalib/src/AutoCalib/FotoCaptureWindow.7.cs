@@ -266,7 +266,7 @@ namespace AutoCalib
                 // Needs an image in the picture box; with none loaded, Image is null and this line
                 // throws.
                 pictureBoxOverallImage.Size = pictureBoxOverallImage.Image.Size;
-                Module1.updateButton(buttonZoomFull, 1);
+                Module1.updateButton(buttonZoomFull, 2);
                 panelPictureBox.AutoScroll = true;
             }
             GC.KeepAlive(this);
