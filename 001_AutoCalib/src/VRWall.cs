@@ -123,6 +123,8 @@ public unsafe class VRWall
             }
             field.SetValue(this, field.FieldType.IsArray ? parsed : parsed.GetValue(0));
         }
+        // the photo folders are built under it with backslashes, which Mono maps alike only on a full path
+        currentDirectory = System.IO.Path.GetFullPath(currentDirectory);
 
         // presets not in the file stay empty
         Array.Resize(ref ViewConfigs, 9);

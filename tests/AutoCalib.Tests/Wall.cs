@@ -34,7 +34,6 @@ namespace AutoCalib.Tests
             ChunkBlock config = settings.getBlock("config", 0);
             foreach (string port in new[] { "calviewPort", "calutilPort", "net2serialPort", "WoL_Port" })
                 config.setOption(port, FreePort());
-            config.setOption("currentDirectory", Path.Combine(Dir, "calibrations"));
             config.setOption("pictureViewerPath2D", Path.Combine(Dir, "pictures2D"));
             config.setOption("pictureViewerPath3D", Path.Combine(Dir, "pictures3D"));
             config.setOption("CamLogfile", Path.Combine(Dir, "camera.log"));
@@ -45,6 +44,8 @@ namespace AutoCalib.Tests
             Engine = new VisionEngine.Server(SettingsFile, Path.Combine(Dir, "vedata"));
             Engine.Start();
 
+            // the shipped, relative currentDirectory, under the test's folder
+            Directory.SetCurrentDirectory(Dir);
             Aconf = new VRWall(SettingsFile);
             if (openWindow)
             {
