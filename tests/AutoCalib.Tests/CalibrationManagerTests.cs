@@ -80,6 +80,21 @@ namespace AutoCalib.Tests
         }
 
         [Fact]
+        public void WithNoDefaultNothingIsSelectedAndMakeDefaultAndRenameDoNothing()
+        {
+            using (Wall wall = new Wall())
+            {
+                File.Delete(Path.Combine(wall.Dir, "vedata", "calibrations.cfg"));
+                MainWindow w = Open(wall);
+                Assert.Equal(-1, w.listBoxAvailableCalibs.SelectedIndex);
+                Wall.Click(w.buttonmakedefault);
+                Wall.Click(w.buttonrenameconfig);
+                Assert.DoesNotContain(wall.Engine.Lines, l => l.Contains("SET_DEFAULT_CALIB") || l.Contains("RENAME_CALIB"));
+                Assert.Empty(Application.OpenForms.OfType<RenameWindow>());
+            }
+        }
+
+        [Fact]
         public void DeleteRemovesTheSelectedCalibration()
         {
             using (Wall wall = new Wall())

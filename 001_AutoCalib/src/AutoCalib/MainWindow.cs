@@ -3388,9 +3388,8 @@ namespace AutoCalib
 		/// </summary>
 		public void buttonmakedefault_Click(object sender, System.EventArgs e)
 		{
-			// A selection is required, because index -1 would throw here. The same holds for
-			// delete and rename.
-			if (this.calibnames[this.listBoxAvailableCalibs.SelectedIndex] != null)
+			// Nothing is selected when no listed calibration is the active one.
+			if ((this.listBoxAvailableCalibs.SelectedIndex != -1) && (this.calibnames[this.listBoxAvailableCalibs.SelectedIndex] != null))
 			{
 				aconf.netCommands.switchToCalibratedViewMode();
 				aconf.netCommands.setDefaultCalib(this.calibnames[this.listBoxAvailableCalibs.SelectedIndex]);
@@ -3403,7 +3402,7 @@ namespace AutoCalib
 		/// </summary>
 		public void buttondeletecalib_Click(object sender, System.EventArgs e)
 		{
-			if (this.calibnames[this.listBoxAvailableCalibs.SelectedIndex] != null)
+			if ((this.listBoxAvailableCalibs.SelectedIndex != -1) && (this.calibnames[this.listBoxAvailableCalibs.SelectedIndex] != null))
 			{
 				aconf.netCommands.switchToCalibratedViewMode();
 				aconf.netCommands.deleteCalib(this.calibnames[this.listBoxAvailableCalibs.SelectedIndex]);
@@ -3417,9 +3416,12 @@ namespace AutoCalib
 		public void buttonrenameconfig_Click(object sender, System.EventArgs e)
 		{
 			RenameWindow renameConfig = null;
+			if (this.listBoxAvailableCalibs.SelectedIndex == -1)
+				return;
 			renameConfig = new RenameWindow(this.aconf, this.calibnames[this.listBoxAvailableCalibs.SelectedIndex], 15u);
 			renameConfig.ShowDialog();
 			while (renameConfig.Modal) ;
+			renameConfig.Dispose();
 
 			this.GetCalibs();
 		}
