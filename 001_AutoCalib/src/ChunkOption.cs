@@ -300,7 +300,7 @@ public class ChunkBlock : IDisposable
                     // The split on a single space assumes the joined form written by ChunkOption.
                     // A parse failure is caught, and the method then returns false with values set
                     // to null.
-                    valuesStr = options[i].value.Split(' ');
+                    valuesStr = options[i].value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     values = new double[valuesStr.Length];
                     for (int j = 0; j < valuesStr.Length; j++)
                         values[j] = Double.Parse(valuesStr[j], System.Globalization.CultureInfo.InvariantCulture);
@@ -346,7 +346,7 @@ public class ChunkBlock : IDisposable
             {
                 if (options[i].option == option)
                 {
-                    valuesStr = options[i].value.Split(' ');
+                    valuesStr = options[i].value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     values = new UInt32[valuesStr.Length];
                     for (int j = 0; j < valuesStr.Length; j++)
                         values[j] = UInt32.Parse(valuesStr[j]);
@@ -374,7 +374,7 @@ public class ChunkBlock : IDisposable
             {
                 if (options[i].option == option)
                 {
-                    valuesStr = options[i].value.Split(' ');
+                    valuesStr = options[i].value.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     values = new int[valuesStr.Length];
                     for (int j = 0; j < valuesStr.Length; j++)
                         values[j] = int.Parse(valuesStr[j]);
@@ -655,7 +655,7 @@ public class ChunkFile : IDisposable
 {
     private string filename;
 
-    private ChunkBlock[] chunkBlocks;
+    private ChunkBlock[] chunkBlocks = new ChunkBlock[0];
 
     //Constructors
     //Default constructor
@@ -754,7 +754,6 @@ public class ChunkFile : IDisposable
     public ChunkBlock getBlock(string type, UInt32 id)
     {
         int count;
-        // Throws if no block has been added yet, because chunkBlocks stays null until addBlock.
         for (count = 0; count < chunkBlocks.Length; count++)
         {
             if (chunkBlocks[count].type == type && chunkBlocks[count].id == id)

@@ -224,10 +224,12 @@ internal partial class SimpleNetConnection : IDisposable
 
         port = 0;
 
-        // Frees the unmanaged copies of the address and port. These pointers must not be used
-        // after release.
+        // Frees the unmanaged copies of the address and port and clears them, so a second
+        // release frees nothing.
         Module1.free(ipString);
         Module1.free(portString);
+        ipString = null;
+        portString = null;
 
         GC.KeepAlive(this);
     }
@@ -316,6 +318,7 @@ internal partial class SimpleNetConnection : IDisposable
             iar.AsyncWaitHandle.WaitOne(span);
             if (!tmp_client.Connected)
             {
+                tmp_client.Close();
                 return false;
             }
             else
@@ -326,6 +329,8 @@ internal partial class SimpleNetConnection : IDisposable
         }
         catch (Exception e)
         {
+            if (tmp_client != null)
+                tmp_client.Close();
             return false;
         }
     }

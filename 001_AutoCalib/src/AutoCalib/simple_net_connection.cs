@@ -30,11 +30,12 @@ namespace AutoCalib
         #region Check_Connection
         unsafe public bool check_connection(UInt32 timeout)
         {
+            TcpClient checkClient = null;
             try
             {
                 // A throwaway client probes reachability, so the long-lived socket handle is never
                 // touched by this check.
-                TcpClient checkClient = new TcpClient();
+                checkClient = new TcpClient();
 
                 IAsyncResult result = checkClient.BeginConnect(ip, (int)port, new AsyncCallback(Code.check_connection_callback), checkClient);
                 // The timeout is in whole seconds, so 3 means a wait of up to 3 s.
@@ -44,14 +45,18 @@ namespace AutoCalib
                 result.AsyncWaitHandle.WaitOne(span);
 
                 if (!checkClient.Connected)
+                {
+                    checkClient.Close();
                     return false;
+                }
 
                 checkClient.Close();
                 return true;
             }
             catch (Exception e)
             {
-                ;
+                if (checkClient != null)
+                    checkClient.Close();
             }
             return false;
         }
