@@ -2581,14 +2581,14 @@ namespace AutoCalib
 
                 if (null != yellowWallPicture)
                 {
-                    System.IO.Stream imageStream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open);
                     System.Drawing.Image image;
-                    image = System.Drawing.Image.FromStream(imageStream);
+                    using (System.IO.Stream imageStream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                    using (System.Drawing.Image decoded = System.Drawing.Image.FromStream(imageStream))
+                        image = new System.Drawing.Bitmap(decoded);
                     pictureBoxWallCorners.Size = image.Size;
                     pictureBoxWallCorners.Image = image;
                     panelPictureBox.HorizontalScroll.Maximum = image.Size.Width;
                     panelPictureBox.VerticalScroll.Maximum = image.Size.Height;
-                    imageStream.Close();
                 }
 
                 if (AllPhotosAreCaptured)
@@ -2778,9 +2778,9 @@ namespace AutoCalib
             listBoxWallCorners.Items.Clear();
             if (yellowWallPicture.Length > 0)
             {
-                System.IO.Stream imageStream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open);
-                image = System.Drawing.Image.FromStream(imageStream);
-                imageStream.Close();
+                using (System.IO.Stream imageStream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                using (Image decoded = System.Drawing.Image.FromStream(imageStream))
+                    image = new Bitmap(decoded);
                 pictureBoxWallCorners.Size = image.Size;
                 pictureBoxWallCorners.Image = image;
             }
