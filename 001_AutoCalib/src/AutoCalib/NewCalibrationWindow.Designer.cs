@@ -2932,6 +2932,7 @@ namespace AutoCalib
                 }
                 
                 snakein.Dispose();
+                greyBitmap.Dispose();
             }
 
             Module1.updateButton(buttonStartFindWallCorners, 0);
@@ -2979,7 +2980,9 @@ namespace AutoCalib
                         (float)(this.scaley * wallCorners[i].Y - d),
                         (float)(this.scalex * wallCorners[i].X - d),
                         (float)(this.scaley * wallCorners[i].Y + d));
+                    pen.Dispose();
                 }
+                g.Dispose();
             }
         }
 
