@@ -2294,7 +2294,6 @@ namespace AutoCalib
                 aconf.netCommands.switchToCalibHelperDIRECTMode();
                 aconf.setScreenColor(NikonCSWrapper.PatternColors.Black);
                 patterncnt = UInt32.MaxValue;
-                buttonNextFinish.Enabled = false;
                 if (photoCaptureMode == 0)
                     textBoxSystemMessage.Text = String.Format("Start the automatic recording sequence or add {0} images manually.", (aconf.numProjs * 2 + 2).ToString());
                 else
@@ -2352,7 +2351,7 @@ namespace AutoCalib
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { cameraError = true; }
             if (!cameraError)
             {
                 if (!canceledByUser)
@@ -2417,7 +2416,7 @@ namespace AutoCalib
         private void listBoxManualPhotosIndexChanged(object sender, EventArgs e)
         {
             if (-1 == listBoxManualPhotos.SelectedIndex)
-                buttonRemoveManualPhoto.Enabled = true;
+                buttonRemoveManualPhoto.Enabled = false;
             else
                 buttonRemoveManualPhoto.Enabled = true;
         }
