@@ -2294,7 +2294,6 @@ namespace AutoCalib
                 aconf.netCommands.switchToCalibHelperDIRECTMode();
                 aconf.setScreenColor(NikonCSWrapper.PatternColors.Black);
                 patterncnt = UInt32.MaxValue;
-                buttonNextFinish.Enabled = false;
                 if (photoCaptureMode == 0)
                     textBoxSystemMessage.Text = String.Format("Start the automatic recording sequence or add {0} images manually.", (aconf.numProjs * 2 + 2).ToString());
                 else
@@ -2352,7 +2351,7 @@ namespace AutoCalib
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { cameraError = true; }
             if (!cameraError)
             {
                 if (!canceledByUser)
@@ -2417,7 +2416,7 @@ namespace AutoCalib
         private void listBoxManualPhotosIndexChanged(object sender, EventArgs e)
         {
             if (-1 == listBoxManualPhotos.SelectedIndex)
-                buttonRemoveManualPhoto.Enabled = true;
+                buttonRemoveManualPhoto.Enabled = false;
             else
                 buttonRemoveManualPhoto.Enabled = true;
         }
@@ -2581,14 +2580,14 @@ namespace AutoCalib
 
                 if (null != yellowWallPicture)
                 {
-                    System.IO.Stream imageStream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open);
                     System.Drawing.Image image;
-                    image = System.Drawing.Image.FromStream(imageStream);
+                    using (System.IO.Stream imageStream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                    using (System.Drawing.Image decoded = System.Drawing.Image.FromStream(imageStream))
+                        image = new System.Drawing.Bitmap(decoded);
                     pictureBoxWallCorners.Size = image.Size;
                     pictureBoxWallCorners.Image = image;
                     panelPictureBox.HorizontalScroll.Maximum = image.Size.Width;
                     panelPictureBox.VerticalScroll.Maximum = image.Size.Height;
-                    imageStream.Close();
                 }
 
                 if (AllPhotosAreCaptured)
@@ -2778,9 +2777,9 @@ namespace AutoCalib
             listBoxWallCorners.Items.Clear();
             if (yellowWallPicture.Length > 0)
             {
-                System.IO.Stream imageStream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open);
-                image = System.Drawing.Image.FromStream(imageStream);
-                imageStream.Close();
+                using (System.IO.Stream imageStream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                using (Image decoded = System.Drawing.Image.FromStream(imageStream))
+                    image = new Bitmap(decoded);
                 pictureBoxWallCorners.Size = image.Size;
                 pictureBoxWallCorners.Image = image;
             }
@@ -2932,6 +2931,7 @@ namespace AutoCalib
                 }
                 
                 snakein.Dispose();
+                greyBitmap.Dispose();
             }
 
             Module1.updateButton(buttonStartFindWallCorners, 0);
@@ -2979,7 +2979,9 @@ namespace AutoCalib
                         (float)(this.scaley * wallCorners[i].Y - d),
                         (float)(this.scalex * wallCorners[i].X - d),
                         (float)(this.scaley * wallCorners[i].Y + d));
+                    pen.Dispose();
                 }
+                g.Dispose();
             }
         }
 
