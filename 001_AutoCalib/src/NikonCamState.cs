@@ -231,10 +231,15 @@ public class NikonCamState
 		m.WaitOne();
 		retval = null;
 
-		if (isSupported(cap))
-			retval = nikonDevice.GetString(cap);
-
-		m.ReleaseMutex();
+		try
+		{
+			if (isSupported(cap))
+				retval = nikonDevice.GetString(cap);
+		}
+		finally
+		{
+			m.ReleaseMutex();
+		}
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -246,10 +251,15 @@ public class NikonCamState
 		m.WaitOne();
 		retval = null;
 
-		if (isSupported(cap))
-			retval = nikonDevice.GetEnum(cap);
-
-		m.ReleaseMutex();
+		try
+		{
+			if (isSupported(cap))
+				retval = nikonDevice.GetEnum(cap);
+		}
+		finally
+		{
+			m.ReleaseMutex();
+		}
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -261,10 +271,15 @@ public class NikonCamState
 		m.WaitOne();
 		retval = null;
 
-		if (isSupported(cap))
-			retval = nikonDevice.GetRange(cap);
-
-		m.ReleaseMutex();
+		try
+		{
+			if (isSupported(cap))
+				retval = nikonDevice.GetRange(cap);
+		}
+		finally
+		{
+			m.ReleaseMutex();
+		}
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -275,10 +290,15 @@ public class NikonCamState
 		m.WaitOne();
 		double retval = 0.0;
 
-		if (isSupported(cap))
-			retval = nikonDevice.GetFloat(cap);
-
-		m.ReleaseMutex();
+		try
+		{
+			if (isSupported(cap))
+				retval = nikonDevice.GetFloat(cap);
+		}
+		finally
+		{
+			m.ReleaseMutex();
+		}
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -289,10 +309,15 @@ public class NikonCamState
 		m.WaitOne();
 		uint retval = 0;
 
-		if (isSupported(cap))
-			retval = nikonDevice.GetUnsigned(cap);
-
-		m.ReleaseMutex();
+		try
+		{
+			if (isSupported(cap))
+				retval = nikonDevice.GetUnsigned(cap);
+		}
+		finally
+		{
+			m.ReleaseMutex();
+		}
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -303,10 +328,15 @@ public class NikonCamState
 		m.WaitOne();
 		int retval = 0;
 
-		if (isSupported(cap))
-			retval = nikonDevice.GetInteger(cap);
-
-		m.ReleaseMutex();
+		try
+		{
+			if (isSupported(cap))
+				retval = nikonDevice.GetInteger(cap);
+		}
+		finally
+		{
+			m.ReleaseMutex();
+		}
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -317,10 +347,15 @@ public class NikonCamState
 		m.WaitOne();
 		bool retval = false;
 
-		if (isSupported(cap))
-			retval = nikonDevice.GetBoolean(cap);
-
-		m.ReleaseMutex();
+		try
+		{
+			if (isSupported(cap))
+				retval = nikonDevice.GetBoolean(cap);
+		}
+		finally
+		{
+			m.ReleaseMutex();
+		}
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -812,16 +847,19 @@ public class NikonCamState
 		// manual added enums in getDecriptions() do not have enums anyway
 		if (e == null)
 		{
-			// create manual added string
+			// create manual added string; a capability without names gets none and keeps ""
 			arrayenum = getDescriptions(e, cap);
 
-			// fetch the string of the array by using the index
-			obj = arrayenum.GetValue(index);
-			// The same prefix is stripped a second time here. This has no effect on names already
-			// shortened by getDescriptions.
-			str = ((eNkMAIDCapability)cap).ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
-			str = str.Insert(str.Length, "_");
-			retval = obj.ToString().Replace(str, "");
+			if (arrayenum != null)
+			{
+				// fetch the string of the array by using the index
+				obj = arrayenum.GetValue(index);
+				// The same prefix is stripped a second time here. This has no effect on names already
+				// shortened by getDescriptions.
+				str = ((eNkMAIDCapability)cap).ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
+				str = str.Insert(str.Length, "_");
+				retval = obj.ToString().Replace(str, "");
+			}
 		}
 		else
 		{
@@ -840,17 +878,17 @@ public class NikonCamState
 	{
 		m.WaitOne();
 		bool retval = false;
-		if (this != null)
+		try
 		{
 			if(!switchesToLiveviewMode)
 			{
 				// On reReadCAP re-read capability
 				// This is part of the STATUS Callback
-				if (reReadCAP)
+				if (reReadCAP && isSupported(cap))
 				{
 					// Replaces the stored entry in place through a ref local so later CanSet
-					// checks see the new state. getCapIndex must find cap, because index -1
-					// throws.
+					// checks see the new state. A capability missing from the stored array (or
+					// no array, after a failed getCaps) has no entry to replace.
 					NkMAIDCapInfo tempCapInfo = nikonDevice.GetCapabilityInfo(cap);
 					ref NkMAIDCapInfo capinfo = ref capabilities[getCapIndex(cap)];
 					capinfo = tempCapInfo;
@@ -978,8 +1016,10 @@ public class NikonCamState
 			// signal change
 			retval = true;
 		}
-
-		m.ReleaseMutex();
+		finally
+		{
+			m.ReleaseMutex();
+		}
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -1020,6 +1060,8 @@ public class NikonCamState
 					else
 						isFocussed = false;
 				}
+				else
+					isFocussed = false;
 			}
 		}
 		catch (NikonException excepc)
@@ -1028,12 +1070,8 @@ public class NikonCamState
 			Console.WriteLine(ex.Message);
 			if (richTextBoxLog != null)
 				richTextBoxLog.AppendText(string.Format("buttonFocus_Click: {0}\n", ex.Message));
-			// Only this error code clears isFocussed. Other NikonExceptions are logged and the
-			// method still returns true.
-			if ((int)ex.ErrorCode == 137)
-			{
-				isFocussed = false;
-			}
+			// Every camera error, out of focus (137) or another, means the camera did not focus.
+			isFocussed = false;
 		}
 
 		m.ReleaseMutex();
@@ -1129,7 +1167,7 @@ public class NikonCamState
 			if (richTextBoxLog != null)
 				richTextBoxLog.AppendText("A\n");
 
-			if (aconf.CamLog)
+			if (aconf != null && aconf.CamLog)
 				Module1.WriteLogfile(aconf.CamLogfile, String.Format("A\n"));
 
 			// The AF mode selecting switch is on the lens already required
@@ -1138,8 +1176,8 @@ public class NikonCamState
 				// check if focus switch is set properly
 				do
 				{
-					// Loops on the user's switch setting. Each OK rereads capabilities. Cancel, or
-					// any afmode other than 3, ends setup with false.
+					// Asks while the lens switch is at M (afmode 3, M-FIX). Each OK rereads
+					// capabilities; Cancel ends setup with false.
 					if (3 == afmode)
 					{
 						if (DialogResult.Cancel == 
@@ -1158,16 +1196,10 @@ public class NikonCamState
 							updateRelatedCaps(eNkMAIDCapability.kNkMAIDCapability_AFMode);
 						}
 					}
-					else
-					{
-						m.ReleaseMutex();
-						return false;
-					}
 				} while (3 == afmode);	// AFMode cannot be set.
 			}
-
-			// Set AF mode to 0.
-			if(setNikonCap(eNkMAIDCapability.kNkMAIDCapability_AFMode, (uint)0, richTextBoxLog))
+			// Otherwise set AF mode to 0.
+			else if(setNikonCap(eNkMAIDCapability.kNkMAIDCapability_AFMode, (uint)0, richTextBoxLog))
 			{
 				// AF mode has not updated yet, so you have to read capability manually, 
 				// n any other cases when change the other modes.
@@ -1188,7 +1220,7 @@ public class NikonCamState
 			if (richTextBoxLog != null)
 				richTextBoxLog.AppendText("B\n");
 
-			if (aconf.CamLog)
+			if (aconf != null && aconf.CamLog)
 				Module1.WriteLogfile(aconf.CamLogfile, String.Format("B\n"));
 
 			// check if the AF mode selecting switch is set properly
@@ -1221,7 +1253,7 @@ public class NikonCamState
 		if (richTextBoxLog != null)
 			richTextBoxLog.AppendText("Camera autosetup: Focus Mode is AF\n");
 
-		if (aconf.CamLog)
+		if (aconf != null && aconf.CamLog)
 			Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Focus Mode is AF\n"));
 
 		// Set Shooting Mode==Single
@@ -1245,10 +1277,9 @@ public class NikonCamState
 		{
 			do
 			{
-				// Non-settable case: setup only continues if the loop condition leaves, which
-				// requires Index to become nonzero after a reread. An Index that is already
-				// nonzero returns false at once.
-				if (0 == shootingmode.Index)
+				// Non-settable case: asks the user until a reread reports single (index 0);
+				// Cancel ends setup with false.
+				if (0 != shootingmode.Index)
 				{
 					if (DialogResult.Cancel == MessageBox.Show("Please set the SHOOTING MODE to [S] manually.", "SHOOTING MODE", MessageBoxButtons.OKCancel))
 					{
@@ -1260,17 +1291,12 @@ public class NikonCamState
 						updateRelatedCaps(eNkMAIDCapability.kNkMAIDCapability_ShootingMode);
 					}
 				}
-				else
-				{
-					m.ReleaseMutex();
-					return false;
-				}
 			} while (0 != shootingmode.Index);
 		}
 
 		if (richTextBoxLog != null)
 			richTextBoxLog.AppendText("Camera autosetup: Shooting Mode is Single\n");
-		if (aconf.CamLog)
+		if (aconf != null && aconf.CamLog)
 			Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Shooting Mode is Single\n"));
 
 		// Set Camera Exposure Mode to Manual if not Manual
@@ -1306,16 +1332,11 @@ public class NikonCamState
 						updateRelatedCaps(eNkMAIDCapability.kNkMAIDCapability_ExposureMode);
 					}
 				}
-				else
-				{
-					m.ReleaseMutex();
-					return false;
-				}
 			} while (3 != exposuremode.Index);
 		}
 		if (richTextBoxLog != null)
 			richTextBoxLog.AppendText("Camera autosetup: Exposure Mode is M, next is setting the CAPS\n");
-		if (aconf.CamLog)
+		if (aconf != null && aconf.CamLog)
 			Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Exposure Mode is M, next is setting the CAPS\n"));
 
 		// Set further Caps
@@ -1332,7 +1353,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_AFsPriority.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_AFsPriority.\n"));
 			}
 		}
@@ -1345,7 +1366,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_AFcPriority.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_AFcPriority.\n"));
 			}
 		}
@@ -1358,7 +1379,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_AFLockOnEx.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_AFLockOnEx.\n"));
 			}
 		}
@@ -1371,7 +1392,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_FocusAreaMode.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_FocusAreaMode.\n"));
 			}
 		}
@@ -1384,7 +1405,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_FocusPreferredArea.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_FocusPreferredArea.\n"));
 			}
 		}
@@ -1397,7 +1418,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_MeteringMode.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_MeteringMode.\n"));
 			}
 		}
@@ -1410,7 +1431,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_EnableBracketing.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_EnableBracketing.\n"));
 			}
 		}
@@ -1423,7 +1444,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_ShootNoCard.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_ShootNoCard.\n"));
 			}
 		}
@@ -1436,7 +1457,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_PictureControl.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_PictureControl.\n"));
 			}
 		}
@@ -1449,7 +1470,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_Active_D_Lighting.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_Active_D_Lighting.\n"));
 			}
 		}
@@ -1462,7 +1483,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_IsoControl.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_IsoControl.\n"));
 			}
 		}
@@ -1475,7 +1496,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_AutoDistortion.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_AutoDistortion.\n"));
 			}
 		}
@@ -1488,7 +1509,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_VignetteControl.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_VignetteControl.\n"));
 			}
 		}
@@ -1501,7 +1522,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_WBMode.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_WBMode.\n"));
 			}
 		}
@@ -1514,7 +1535,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_JpegCompressionPolicy.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_JpegCompressionPolicy.\n"));
 			}
 		}
@@ -1527,7 +1548,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_ImageColorSpace.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_ImageColorSpace.\n"));
 			}
 		}
@@ -1540,7 +1561,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_NoiseReduction.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_NoiseReduction.\n"));
 			}
 		}
@@ -1553,7 +1574,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_HDRMode.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_HDRMode.\n"));
 			}
 		}
@@ -1565,7 +1586,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_UserComment.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_UserComment.\n"));
 			}
 		}
@@ -1577,7 +1598,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_EnableComment.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_EnableComment.\n"));
 			}
 		}
@@ -1590,7 +1611,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_ContinuousShootingNum.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_ContinuousShootingNum.\n"));
 			}
 		}
@@ -1605,7 +1626,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_CompressionLevel.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_CompressionLevel.\n"));
 			}
 		}
@@ -1618,7 +1639,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_ImageSize.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_ImageSize.\n"));
 			}
 		}
@@ -1631,7 +1652,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_ShutterSpeed.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_ShutterSpeed.\n"));
 			}
 		}
@@ -1643,7 +1664,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_Sensitivity.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_Sensitivity.\n"));
 			}
 		}
@@ -1661,7 +1682,7 @@ public class NikonCamState
 						error++;
 						if (richTextBoxLog != null)
 							richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_Aperture.\n");
-						if (aconf.CamLog)
+						if (aconf != null && aconf.CamLog)
 							Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_Aperture.\n"));
 					}
 			}
@@ -1675,7 +1696,7 @@ public class NikonCamState
 				error++;
 				if (richTextBoxLog != null)
 					richTextBoxLog.AppendText("Camera autosetup: Failed shuttter kNkMAIDCapability_ExposureComp.\n");
-				if (aconf.CamLog)
+				if (aconf != null && aconf.CamLog)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed kNkMAIDCapability_ExposureComp.\n"));
 			}
 		}
@@ -1684,7 +1705,7 @@ public class NikonCamState
 		{
 			if (richTextBoxLog != null)
 				richTextBoxLog.AppendText("Camera autosetup: Failed while setting the CAPS.\n");
-			if (aconf.CamLog)
+			if (aconf != null && aconf.CamLog)
 				Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed while setting the CAPS.\n"));
 			m.ReleaseMutex();
 			GC.KeepAlive(this);
@@ -1694,7 +1715,7 @@ public class NikonCamState
 		{
 			if (richTextBoxLog != null)
 				richTextBoxLog.AppendText("Camera autosetup: Finished setting CAPS, start tuning the EV values.\n");
-			if (aconf.CamLog)
+			if (aconf != null && aconf.CamLog)
 				Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Finished setting CAPS, start tuning the EV values.\n"));
 
 			// Set direct mode and switch focusgrid on

@@ -352,5 +352,50 @@ namespace AutoCalib.Tests
                 Assert.False(set);
             }
         }
+
+        [Fact]
+        public void AReadTheCameraRefusesLeavesTheCameraStateFreeForOtherThreads()
+        {
+            using (Wall wall = new Wall(false))
+            using (FotoCaptureWindow w = Open(wall))
+            {
+                NikonCamState camera = w.nikonCamera;
+                // the aperture is a list, not a number
+                Assert.Throws<NikonException>(() => camera.getNikonUnsignedCap(eNkMAIDCapability.kNkMAIDCapability_Aperture));
+                Assert.True(System.Threading.Tasks.Task.Run(() => { bool free = camera.m.WaitOne(1000); if (free) camera.m.ReleaseMutex(); return free; }).Result);
+            }
+        }
+
+        [Fact]
+        public void AStatusCallbackAfterTheCameraStateWasResetIsTaken()
+        {
+            using (Wall wall = new Wall(false))
+            using (FotoCaptureWindow w = Open(wall))
+            {
+                // as a failed getCaps leaves it: no capabilities
+                w.nikonCamera.resetCaps();
+                Assert.True(w.nikonCamera.nikonCapChanged(true, eNkMAIDCapability.kNkMAIDCapability_Aperture));
+            }
+        }
+
+        [Fact]
+        public void FocusingFailsWhenTheCameraRefusesTheFocusDrive()
+        {
+            using (Wall wall = new Wall(false))
+            using (FotoCaptureWindow w = Open(wall))
+            {
+                // the state last read says live view, but the camera has left it
+                w.nikonCamera.isLiveView = 1;
+                Assert.False(w.nikonCamera.doFocus(null));
+            }
+        }
+
+        [Fact]
+        public void TheCameraIsSetUpWithoutASettingsObject()
+        {
+            using (Wall wall = new Wall(false))
+            using (FotoCaptureWindow w = Open(wall))
+                Assert.True(w.nikonCamera.cameraAutoSetup(0, 0, null, null));
+        }
     }
 }
