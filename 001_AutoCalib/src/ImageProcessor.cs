@@ -56,13 +56,13 @@ internal class ImageProcessor
 	public static Bitmap CreateAndDrawHistogramImage(Bitmap image)
 	{
 		int num;
-		byte[] array = null;
+		int[] array = null;
 		BitmapData bitmapData = null;
 		byte[] array2 = null;
 		Bitmap bitmap = null;
 		Graphics graphics = null;
 		Pen pen = null;
-		array = new byte[256];
+		array = new int[256];
 		Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
 		bitmapData = image.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 		int result;
@@ -79,10 +79,7 @@ internal class ImageProcessor
 				byte b2 = array2[num + 1];
 				byte b3 = array2[num + 2];
 				int num2 = (int)(0.299 * (double)b3 + 0.587 * (double)b2 + 0.114 * (double)b);
-				// Counts are bytes and wrap past 255, so on any image larger than 255 pixels per
-				// gray level the bar heights can be wrong; CreateHistogramImage1 and
-				// CreateHistogramImage use wider counters.
-				array[num2] = (byte)(array[num2] + 1);
+				array[num2]++;
 			}
 		}
 		finally
