@@ -48,8 +48,12 @@ public class Projector
         id = prj.id;
         orientation = prj.orientation;
 
-        // polygonPoints is not copied, so the copy's array is null even when numPolyPoints is
-        // non-zero.
+        // polygonPoints stays null when the source has none.
+        if (prj.polygonPoints != null)
+        {
+            polygonPoints = new double[prj.polygonPoints.Length];
+            Array.Copy(prj.polygonPoints, polygonPoints, polygonPoints.Length);
+        }
         numPolyPoints = prj.numPolyPoints;
     }
 
