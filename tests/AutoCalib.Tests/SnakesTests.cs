@@ -188,5 +188,28 @@ namespace AutoCalib.Tests
                              contour.Cast<Point>().Distinct().OrderBy(p => p.X).ThenBy(p => p.Y));
             }
         }
+
+        [Fact]
+        public void Dilation_DoesNotDependOnWhetherTheWidthIsAMultipleOf8()
+        {
+            // The same two pixels, one of them on the left edge, in a 64 and a 43 pixel wide mask.
+            Func<int, bool[]> dilate = width =>
+            {
+                using (var mask = new BinaryBitmap(width, 12))
+                {
+                    mask.Lock();
+                    mask.Clear(0);
+                    mask.SetBit(0, 5);
+                    mask.SetBit(4, 5);
+                    mask.Unlock();
+                    mask.Dilate_Ones();
+                    mask.Lock();
+                    var pixels = Enumerable.Range(0, 12 * 40).Select(i => mask.CheckBit(i % 40, i / 40)).ToArray();
+                    mask.Unlock();
+                    return pixels;
+                }
+            };
+            Assert.Equal(dilate(64), dilate(43));
+        }
     }
 }

@@ -224,6 +224,12 @@ namespace Snakes.ImageHandling
 				}
 			}
 
+			if (max_x < min_x) // no pixel set: empty box
+			{
+				foreGroundRectangle = Rectangle.Empty;
+				return;
+			}
+
 			// The maxima are made exclusive and the box is grown by one on each side, clamped to 0
 			// and to the stride and height.
 			max_x++; // correct bounding box 
@@ -298,10 +304,10 @@ namespace Snakes.ImageHandling
 			// Each row is handled byte by byte: bits 1-6 by the inner function, bit 0 and bit 7 by
 			// the border functions because they need the neighbouring byte.
 			w    = internalWidthBits; // w = width with zeros up to next byte
-			w8   = w / 8;             // w8 = number of bytes in the image lines
+			w8   = width / 8;         // w8 = number of whole bytes in the image lines
 
-            rest = (width - w)&7; // rest = number of zeros in the last byte
-			                      // of the line
+            rest = (width - w)&7; // rest = number of pixels in the last,
+			                      // partial byte of the line
 
 			ibmp = new BinaryBitmap( width, height ); // allocate new bitmap
 			ibmp.Lock(); // lock new bitmap for fast work on bits onwards
