@@ -79,8 +79,8 @@ namespace System.Threading
 
 		private void ReleaseThread()
 		{
-			// The kill event is only seen between runs, so Join waits until a running Execute loop
-			// has been stopped.
+			// The run loop also sees the kill event after each Execute call, so Join waits at most
+			// until the running Execute returns.
 			threadKillEvent.Set();
 			thread.Join();
 
@@ -140,12 +140,14 @@ namespace System.Threading
 		}
 
 		/// <summary>
-		/// In Continously mode this is the only way to leave the run loop; the flag is checked only
-		/// after a whole Execute call, never during one.
+		/// In Continously mode this (or Dispose) leaves the run loop; the flag is checked only
+		/// after a whole Execute call, never during one. While idle there is nothing to stop, so no
+		/// stop is kept for the next start.
 		/// </summary>
 		public void StopExecution()
 		{
-			threadStopEvent.Set();
+			if (!threadIdleEvent.WaitOne(0, false))
+				threadStopEvent.Set();
 		}
 
 		private void ThreadProc()
@@ -164,7 +166,7 @@ namespace System.Threading
 
 				// WaitOne(0) polls without blocking; being an auto-reset event, a stop request is
 				// consumed here and does not carry into the next run.
-				while (!threadStopEvent.WaitOne(0, false))
+				while (!threadStopEvent.WaitOne(0, false) && !threadKillEvent.WaitOne(0, false))
 				{
 					Execute();
 					OnOneExecutionComplete(this, EventArgs.Empty);
