@@ -63,104 +63,110 @@ namespace C4
                 // point however many clients attach.
                 add
                 {
-                    // Once Destroy has released the last reference, the point is detached from its
-                    // owner and refuses new handlers.
-                    if (Destroyed_)
+                    lock (Com_.SynchObject_)
                     {
-                        throw new COMException("Connection Point has been destroyed", -2147220728); // CCAA_END_USER_EVENTS_NOT_SUPPORTED
+                        // Once Destroy has released the last reference, the point is detached from its
+                        // owner and refuses new handlers.
+                        if (Destroyed_)
+                        {
+                            throw new COMException("Connection Point has been destroyed", -2147220728); // CCAA_END_USER_EVENTS_NOT_SUPPORTED
+                        }
+
+                        // Runtime events are forwarded straight to the owner's matching event, which
+                        // FireLanguageChanged, FireRuntimeChanged and FireRuntimeUpdated raise.
+                        switch (EventType_)
+                        {
+                            // EventType_ holds either enum as an int, so these cases only stay apart
+                            // while the two enums' values stay distinct.
+                            case (int)C4RuntimeEventType.EVENT_LANGUAGE_CHANGED:
+                                Com_.LanguageChangedEvent_ += value;
+                                break;
+
+                            case (int)C4RuntimeEventType.EVENT_RUNTIME_CHANGED:
+                                Com_.RuntimeChangedEvent_ += value;
+                                break;
+
+                            case (int)C4RuntimeEventType.EVENT_RUNTIME_UPDATED:
+                                Com_.RuntimeUpdatedEvent_ += value;
+                                break;
+
+                            case (int)C4ValueEventType.EVENT_VALUE_UPDATED:
+                                // A null HandleEvent_ here means this is the first handler; checking
+                                // before the add below is what makes the runtime subscription happen
+                                // once.
+                                if (HandleEvent_ == null)
+                                {
+                                    SubscribeToValueUpdatedEvent();
+                                }
+                                break;
+
+                            case (int)C4ValueEventType.EVENT_END_USER_CHANGED:
+                                if (HandleEvent_ == null)
+                                {
+                                    SubscribeToValueChangesEvent();
+                                }
+                                break;
+
+                            default:
+                                break;
+                        }
+
+                        // Every handler is also kept locally, runtime events included, so Destroy can
+                        // tell whether anything is still attached.
+                        HandleEvent_ += value;
+
+                        return;
                     }
-
-                    // Runtime events are forwarded straight to the owner's matching event, which
-                    // FireLanguageChanged, FireRuntimeChanged and FireRuntimeUpdated raise.
-                    switch (EventType_)
-                    {
-                        // EventType_ holds either enum as an int, so these cases only stay apart
-                        // while the two enums' values stay distinct.
-                        case (int)C4RuntimeEventType.EVENT_LANGUAGE_CHANGED:
-                            Com_.LanguageChangedEvent_ += value;
-                            break;
-
-                        case (int)C4RuntimeEventType.EVENT_RUNTIME_CHANGED:
-                            Com_.RuntimeChangedEvent_ += value;
-                            break;
-
-                        case (int)C4RuntimeEventType.EVENT_RUNTIME_UPDATED:
-                            Com_.RuntimeUpdatedEvent_ += value;
-                            break;
-
-                        case (int)C4ValueEventType.EVENT_VALUE_UPDATED:
-                            // A null HandleEvent_ here means this is the first handler; checking
-                            // before the add below is what makes the runtime subscription happen
-                            // once.
-                            if (HandleEvent_ == null)
-                            {
-                                SubscribeToValueUpdatedEvent();
-                            }
-                            break;
-
-                        case (int)C4ValueEventType.EVENT_END_USER_CHANGED:
-                            if (HandleEvent_ == null)
-                            {
-                                SubscribeToValueChangesEvent();
-                            }
-                            break;
-
-                        default:
-                            break;
-                    }
-
-                    // Every handler is also kept locally, runtime events included, so Destroy can
-                    // tell whether anything is still attached.
-                    HandleEvent_ += value;
-
-                    return;
                 }
 
                 // Mirrors add: the runtime subscription for value events is dropped only when the
                 // last local handler goes.
                 remove
                 {
-                    if (Destroyed_)
+                    lock (Com_.SynchObject_)
                     {
-                        throw new COMException("Connection Point has been destroyed", -2147220728); // CCAA_END_USER_EVENTS_NOT_SUPPORTED
-                    }
+                        if (Destroyed_)
+                        {
+                            throw new COMException("Connection Point has been destroyed", -2147220728); // CCAA_END_USER_EVENTS_NOT_SUPPORTED
+                        }
 
-                    // The local handler is removed before the switch so the null checks below see
-                    // whether it was the last one.
-                    HandleEvent_ -= value;
+                        // The local handler is removed before the switch so the null checks below see
+                        // whether it was the last one.
+                        HandleEvent_ -= value;
 
-                    switch (EventType_)
-                    {
-                        case (int)C4RuntimeEventType.EVENT_LANGUAGE_CHANGED:
-                            Com_.LanguageChangedEvent_ -= value;
-                            break;
+                        switch (EventType_)
+                        {
+                            case (int)C4RuntimeEventType.EVENT_LANGUAGE_CHANGED:
+                                Com_.LanguageChangedEvent_ -= value;
+                                break;
 
-                        case (int)C4RuntimeEventType.EVENT_RUNTIME_CHANGED:
-                            Com_.RuntimeChangedEvent_ -= value;
-                            break;
+                            case (int)C4RuntimeEventType.EVENT_RUNTIME_CHANGED:
+                                Com_.RuntimeChangedEvent_ -= value;
+                                break;
 
-                        case (int)C4RuntimeEventType.EVENT_RUNTIME_UPDATED:
-                            Com_.RuntimeUpdatedEvent_ -= value;
-                            break;
+                            case (int)C4RuntimeEventType.EVENT_RUNTIME_UPDATED:
+                                Com_.RuntimeUpdatedEvent_ -= value;
+                                break;
 
-                        case (int)C4ValueEventType.EVENT_VALUE_UPDATED:
-                            // Only the last removal unsubscribes from the runtime, matching the
-                            // single subscription made by the first add.
-                            if (HandleEvent_ == null)
-                            {
-                                UnSubscribeFromValueUpdatedEvent();
-                            }
-                            break;
+                            case (int)C4ValueEventType.EVENT_VALUE_UPDATED:
+                                // Only the last removal unsubscribes from the runtime, matching the
+                                // single subscription made by the first add.
+                                if (HandleEvent_ == null)
+                                {
+                                    UnSubscribeFromValueUpdatedEvent();
+                                }
+                                break;
 
-                        case (int)C4ValueEventType.EVENT_END_USER_CHANGED:
-                            if (HandleEvent_ == null)
-                            {
-                                UnSubscribeFromValueChangesEvent();
-                            }
-                            break;
+                            case (int)C4ValueEventType.EVENT_END_USER_CHANGED:
+                                if (HandleEvent_ == null)
+                                {
+                                    UnSubscribeFromValueChangesEvent();
+                                }
+                                break;
 
-                        default:
-                            break;
+                            default:
+                                break;
+                        }
                     }
                 }
             }
@@ -266,18 +272,21 @@ namespace C4
 							switch (EventType_)
 							{
 								case (int)C4RuntimeEventType.EVENT_LANGUAGE_CHANGED:
-									// Assigning null clears every handler on the owner's event,
-									// including handlers added through any other connection point
-									// for the same runtime event type.
-									Com_.LanguageChangedEvent_ = null;
+									// Only this point's handlers leave the owner's event; those
+									// added through any other connection point for the same
+									// runtime event type stay.
+									foreach (RuntimeEventDelegate handler in HandleEvent_.GetInvocationList())
+										Com_.LanguageChangedEvent_ -= handler;
 									break;
 
 								case (int)C4RuntimeEventType.EVENT_RUNTIME_CHANGED:
-									Com_.RuntimeChangedEvent_ = null;
+									foreach (RuntimeEventDelegate handler in HandleEvent_.GetInvocationList())
+										Com_.RuntimeChangedEvent_ -= handler;
 									break;
 
 								case (int)C4RuntimeEventType.EVENT_RUNTIME_UPDATED:
-									Com_.RuntimeUpdatedEvent_ = null;
+									foreach (RuntimeEventDelegate handler in HandleEvent_.GetInvocationList())
+										Com_.RuntimeUpdatedEvent_ -= handler;
 									break;
 
 								case (int)C4ValueEventType.EVENT_END_USER_CHANGED:
