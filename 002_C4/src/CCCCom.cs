@@ -266,18 +266,21 @@ namespace C4
 							switch (EventType_)
 							{
 								case (int)C4RuntimeEventType.EVENT_LANGUAGE_CHANGED:
-									// Assigning null clears every handler on the owner's event,
-									// including handlers added through any other connection point
-									// for the same runtime event type.
-									Com_.LanguageChangedEvent_ = null;
+									// Only this point's handlers leave the owner's event; those
+									// added through any other connection point for the same
+									// runtime event type stay.
+									foreach (RuntimeEventDelegate handler in HandleEvent_.GetInvocationList())
+										Com_.LanguageChangedEvent_ -= handler;
 									break;
 
 								case (int)C4RuntimeEventType.EVENT_RUNTIME_CHANGED:
-									Com_.RuntimeChangedEvent_ = null;
+									foreach (RuntimeEventDelegate handler in HandleEvent_.GetInvocationList())
+										Com_.RuntimeChangedEvent_ -= handler;
 									break;
 
 								case (int)C4RuntimeEventType.EVENT_RUNTIME_UPDATED:
-									Com_.RuntimeUpdatedEvent_ = null;
+									foreach (RuntimeEventDelegate handler in HandleEvent_.GetInvocationList())
+										Com_.RuntimeUpdatedEvent_ -= handler;
 									break;
 
 								case (int)C4ValueEventType.EVENT_END_USER_CHANGED:
