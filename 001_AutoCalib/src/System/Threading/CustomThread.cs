@@ -159,8 +159,8 @@ namespace System.Threading {
     // Threadendroutine - beendet den Thread und alle Resourcen
     private void DisposeResources() {
 
-      // The kill signal is only seen while the worker waits for a start. If Execute is running in
-      // Continously mode, Join blocks until StopExecution is called as well.
+      // The run loop also sees the kill signal after each Execute call, so Join waits at most
+      // until the running Execute returns.
       threadKillEvent.Set();
       thread.Join();
 
@@ -209,7 +209,9 @@ namespace System.Threading {
     /// Beendet die Ausführung des Thread
     /// </summary>
     public void StopExecution() {
-      threadStopEvent.Set();
+      // While idle there is nothing to stop, so no stop is kept for the next start.
+      if (!threadIdleEvent.WaitOne(0, false))
+        threadStopEvent.Set();
     }
 
     #endregion
@@ -236,8 +238,8 @@ namespace System.Threading {
         raise_ExecutionStarted(this, EventArgs.Empty);
 
         // The stop check happens only between runs of Execute, so a stop never interrupts a run in
-        // progress. A stop set while idle is consumed right here, before the first run.
-        while (!threadStopEvent.WaitOne(0, false)) {
+        // progress; Dispose's kill signal ends the loop the same way.
+        while (!threadStopEvent.WaitOne(0, false) && !threadKillEvent.WaitOne(0, false)) {
 
           // Die praktische Methode wird gestartet!
           Execute();
