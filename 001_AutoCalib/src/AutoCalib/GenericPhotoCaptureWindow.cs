@@ -827,10 +827,13 @@ namespace AutoCalib
             bool result;
             if (File.Exists(fileName))
             {
-                // The stream is closed before the optional delete, so the file is no longer held
-                // open when File.Delete runs.
+                // A bitmap read from a stream needs it as long as it is used, so a copy is kept. The
+                // stream is closed before the optional delete, so the file is no longer held open
+                // when File.Delete runs.
                 Stream stream = File.Open(fileName, FileMode.Open);
-                Bitmap bitmap = new Bitmap(stream);
+                Bitmap loaded = new Bitmap(stream);
+                Bitmap bitmap = new Bitmap(loaded);
+                loaded.Dispose();
                 stream.Close();
                 if (deleteFile)
                 {
@@ -1127,6 +1130,7 @@ namespace AutoCalib
                 graphic.DrawLine(whitePen, (float)i, 256f, (float)i, (float)num2);
                 i++;
             } while (i < 256);
+            whitePen.Dispose();
             // The dashed blue min/max markers are drawn only when idxMax is non-zero. A histogram
             // whose only populated bin is 0 therefore shows bars without markers.
             if (idxMax > 0u)
@@ -1142,7 +1146,9 @@ namespace AutoCalib
                 dashedPen.DashPattern = dashValues;
                 graphic.DrawLine(dashedPen, (float)idxMin, 256f, (float)idxMin, 0f);
                 graphic.DrawLine(dashedPen, (float)idxMax, 256f, (float)idxMax, 0f);
+                dashedPen.Dispose();
             }
+            graphic.Dispose();
             return image;
         }
         #endregion
@@ -1801,6 +1807,7 @@ namespace AutoCalib
                         if (!Info.FileName.ToLower().Contains("jpg"))
                         {
                             this.LOG("\tMainCameraDownloadReady: aborting due to an invalid filename exception (not jpg)!");
+                            throw new Exception("The camera did not deliver a JPEG image.");
                         }
                         // imageState stays -1 while the download is running and becomes 1 only
                         // after DownloadFile returns. doCapture treats anything other than 1 as a
@@ -1824,6 +1831,8 @@ namespace AutoCalib
             {
                 ReportError(ex.Message, false);
                 imageState = -1;
+                // No file arrives for this shot, so doCapture stops waiting and reports the failure.
+                captureInProgress = false;
             }
             this.LOG("MainCameraDownloadReady: finished.");
         }
@@ -1856,12 +1865,15 @@ namespace AutoCalib
 
         /// <summary>
         /// The exception text "Cancel_by_User" is matched literally in doCaptureCalibPhotos to
-        /// return quietly. Both places must keep the same string.
+        /// return quietly. Both places must keep the same string. It is thrown only while doCapture
+        /// waits for a photo, whose catch ends the capture; at other times nothing would catch it,
+        /// and the steps stop on canceledByUser alone.
         /// </summary>
         private void buttonCancel_Click(object sender, EventArgs e)
         {
             canceledByUser = true;
-            throw new Exception("Cancel_by_User");
+            if (captureInProgress)
+                throw new Exception("Cancel_by_User");
         }
 
         private void buttonFocusTestNo_Click(object sender, EventArgs e)
@@ -1996,6 +2008,7 @@ namespace AutoCalib
                         lock (inProgressLock)
                         {
                             captureInProgress = true;
+                            imageState = -1;
                         }
                         // Cameras that report IsOldCanon, and configurations with legacy focus
                         // mode, use the plain TakePhotoAsync. Newer bodies use the shutter command
@@ -2019,13 +2032,16 @@ namespace AutoCalib
                         System.Threading.Thread.Sleep(250);
                         num++;
                         retry = (num < 10);
+                        // No download follows the last failed attempt, so nothing is waited for.
+                        captureInProgress = retry;
                     }
                 }
                 while (retry);
                 LOG(string.Format("\tdoCapture: waiting for the download of {0}...", this.currentFile));
                 // This loop returns only after MainCamera_DownloadReady, or a non-severe SDK
-                // error, clears captureInProgress. imageState then tells the two cases apart: 1
-                // means a file was downloaded.
+                // error, clears captureInProgress (or at once when all ten attempts failed).
+                // imageState then tells the cases apart: 1 means a file of this shot was
+                // downloaded.
                 while (captureInProgress)
                 {
                     Module1.mySleep(50u);
@@ -2187,9 +2203,12 @@ namespace AutoCalib
                     this.setMessageBoxText(this.textBoxStatusImageRecording, "The aperture test photo has been recorded. Please check the historgram.");
                     this.LOG("\tThe aperture test photo has been recorded. Computing the histogram...");
                     // The bitmap is copied out of the loaded image before the histogram is
-                    // computed from it.
-                    Bitmap bitmap = new Bitmap(Bitmap.FromFile(this.currentFile));
+                    // computed from it; both are released, so the file is free for the next test.
+                    Image photo = Bitmap.FromFile(this.currentFile);
+                    Bitmap bitmap = new Bitmap(photo);
+                    photo.Dispose();
                     double[] histogram = this.computeHistogram(bitmap);
+                    bitmap.Dispose();
                     uint minIndex = 0u;
                     uint maxIndex = 9999u;
                     int index = 0;
@@ -2215,6 +2234,8 @@ namespace AutoCalib
                     if (maxIndex != 9999u)
                     {
                         Bitmap image = this.renderHistorgramBitmap(histogram, minIndex, maxIndex);
+                        if (this.pictureBoxHistogramm.Image != null)
+                            this.pictureBoxHistogramm.Image.Dispose();
                         this.pictureBoxHistogramm.Image = image;
                     }
                     else
@@ -2287,7 +2308,7 @@ namespace AutoCalib
             aconf.showFocusGrid();
             LOG("Starting the camera autofocus, Focus grid is visible.");
             // The loop repeats until the operator either confirms focus or accepts manual
-            // focusing. Each pass takes a new AFTest.jpg.
+            // focusing, or cancels. Each pass takes a new AFTest.jpg.
             do
             {
                 this.isFocussed = false;
@@ -2362,7 +2383,7 @@ namespace AutoCalib
                 else
                 {
                     this.LOG("Error durring the recording of the focus test image.");
-                    throw new Exception("The system did not receive a valid photo!");
+                    break;
                 }
                 this.LOG("Message: Please check the image : Use the Zoom button to enlarge the image.");
                 this.setMessageBoxText(this.textBoxStatusImageRecording, "Please check the image: Use the Zoom button to enlarge the image.");
@@ -2371,24 +2392,25 @@ namespace AutoCalib
                 this.setButton(this.buttonZoomFull, true);
                 this.setButton(this.buttonCancel, true);
                 // -1 means "no answer yet". The Yes and No buttons set 1 and 0, and the loop below
-                // polls every 10 ms until one is clicked or the form starts closing.
+                // polls every 10 ms until one is clicked, Cancel is clicked or the form starts
+                // closing.
                 this.focusOKQuestionButtonState = -1;
                 if (!GenericPhotoCaptureWindow.closing)
                 {
                     while (this.focusOKQuestionButtonState == -1)
                     {
                         Module1.mySleep(10u);
-                        if (GenericPhotoCaptureWindow.closing)
+                        if (GenericPhotoCaptureWindow.closing || canceledByUser)
                         {
                             break;
                         }
                     }
                 }
-                // A cancel during the question aborts the focus test by throwing, so the capture
-                // timer is never started.
+                // A cancel during the question ends the focus test here, so the capture timer is
+                // never started.
                 if (canceledByUser)
                 {
-                    throw new Exception("CANCEL_MESSAGE");
+                    break;
                 }
                 this.setButton(this.buttonZoomFull, false);
                 this.setButton(this.buttonFocusTestNo, false);
@@ -2438,7 +2460,7 @@ namespace AutoCalib
                 }
                 this.updateGUI();
             }
-            while (!this.isFocussed);
+            while (!this.isFocussed && !canceledByUser);
             this.setPanelVisibility(this.panelFocusQuestion, false);
 
             this.panelPictureBox.AutoScroll = false;
