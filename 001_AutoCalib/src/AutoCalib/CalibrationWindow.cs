@@ -74,6 +74,9 @@ namespace AutoCalib
         public bool cancelFired;
         public bool calibError;
 
+        // True while redrawWallCorners repaints the wall corner image box
+        public bool redrawingWallCorners;
+
         private Timer timerAutosave;
         private BackgroundWorker backgroundWorkersSendCalibData;
         private Button buttonProgressbarRed;
@@ -270,6 +273,8 @@ namespace AutoCalib
             if (this.listBoxManualPhotos.Items.Count > 0)
                 this.buttonRemoveManualPhoto.Enabled = true;
 
+            // start with disabled buttons
+            this.buttonNextFinish.Enabled = false;
 
             if (!this.ManualCaptureModeSelected && !this.AllPhotosAreCaptured)
                 this.buttonNextFinish.Enabled = false;
@@ -285,9 +290,6 @@ namespace AutoCalib
             // clear projectors (difference patterns)
             aconf.setScreenColor(PatternColors.White);
             this.patterncnt = -1;
-
-            // start with disabled buttons
-            this.buttonNextFinish.Enabled = false;
 
             textBoxSystemMessage.Text = String.Format("Start with Automatic Recording or add {0} photos manually.", (aconf.numProjs * 2 + 2).ToString());
         }
@@ -699,7 +701,11 @@ namespace AutoCalib
             if (yellowWallPicture != null)
             {
                 System.IO.Stream stream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open);
-                Image image = Image.FromStream(stream);
+                // An image read from a stream needs it as long as it is used, so a copy is kept
+                // and the stream is closed.
+                Image loaded = Image.FromStream(stream);
+                Image image = new Bitmap(loaded);
+                loaded.Dispose();
 
                 stream.Close();
 
@@ -974,7 +980,9 @@ namespace AutoCalib
         {
             if (pictureBoxWallCorners != null)
             {
+                redrawingWallCorners = true;
                 pictureBoxWallCorners.Refresh();
+                redrawingWallCorners = false;
                 // Markers are drawn straight onto the control after Refresh has repainted the
                 // image. They are not part of the image, so the Paint and scroll handlers draw
                 // them again.
@@ -1016,6 +1024,7 @@ namespace AutoCalib
                             (float)((float)wallCorners[i].Y * (float)this.scaley - epsilon),
                             (float)((float)wallCorners[i].X * (float)this.scalex - epsilon),
                             (float)((float)wallCorners[i].Y * (float)this.scaley + epsilon));
+                        pen.Dispose();
                     }
                     else // Set Selected Index Marker to Blue
                     {
@@ -1033,8 +1042,10 @@ namespace AutoCalib
                             (float)((float)wallCorners[i].Y * (float)this.scaley - epsilon),
                             (float)((float)wallCorners[i].X * (float)this.scalex - epsilon),
                             (float)((float)wallCorners[i].Y * (float)this.scaley + epsilon));
+                        pen.Dispose();
                     }
                 }
+                g.Dispose();
             }
         }
 
@@ -1263,7 +1274,9 @@ namespace AutoCalib
             if (yellowWallPicture.Length > 0)
             {
                 System.IO.Stream stream = System.IO.File.Open(yellowWallPicture, System.IO.FileMode.Open);
-                Image image = Image.FromStream(stream);
+                Image loaded = Image.FromStream(stream);
+                Image image = new Bitmap(loaded);
+                loaded.Dispose();
 
                 stream.Close();
 
@@ -1340,8 +1353,9 @@ namespace AutoCalib
 
         private void pictureBoxWallCorners_Paint(object sender, PaintEventArgs e)
         {
-            // Only redraws markers when there is at least one corner to show.
-            if (numValidWallCorners > 0)
+            // Only redraws markers when there is at least one corner to show, and not for the
+            // repaint that redrawWallCorners forces itself, which would force it again without end.
+            if (numValidWallCorners > 0 && !redrawingWallCorners)
                 RefreshWallCornersImageBox();
         }
 
