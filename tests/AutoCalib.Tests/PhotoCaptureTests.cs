@@ -304,9 +304,49 @@ namespace AutoCalib.Tests
 
                     Assert.True(w.canceledByUser);
                     Assert.Contains("Canceled by user.", Ctl<RichTextBox>(w, "richTextBoxLog").Text);
+                    // the window is back as before the recording
+                    Assert.Equal(0, w.takePhotosState);
+                    Assert.Equal(343, Ctl<Panel>(w, "panelPictureBox").Height);
                 }
                 Assert.Equal(new[] { "00000000.jpg", "00000001.jpg" }, Photos(wall));
-                Assert.Equal("SET_PROJECTOR_PATTERN projector 0 pattern 2", Screens(wall).Last());
+                // the pattern of the third photo was shown, then the wall is black again
+                string[] screens = Screens(wall);
+                Assert.Equal(new[] { "SET_PROJECTOR_PATTERN projector 0 pattern 2", "SET_SCREEN_COLOR 0 (Black)" }, screens.Skip(screens.Length - 2));
+            }
+        }
+
+        [Fact]
+        public void ACancelWhileTheExposurePhotoIsTakenIsNoCameraError()
+        {
+            using (Wall wall = new Wall(false))
+            {
+                Camera(wall, Right);
+                using (FotoCaptureWindow w = new FotoCaptureWindow(wall.Aconf, PhotoDir(wall), 0))
+                {
+                    // Cancel is queued before the exposure test starts, so it comes while the
+                    // camera takes the photo; a message box of this window is closed and kept
+                    Button apertureTest = Ctl<Button>(w, "buttonApertureTest");
+                    Func<Form> box = () => Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+                    string shown = null;
+                    Wall.When(() => w.IsDisposed || box() != null, () =>
+                    {
+                        if (!w.IsDisposed)
+                        {
+                            shown = box().Text;
+                            box().Close();
+                        }
+                    });
+                    Wall.When(() => apertureTest.Enabled && w.ViewConfigPopUp.IsDisposed, () =>
+                    {
+                        w.BeginInvoke(new Action(() => Ctl<Button>(w, "buttonCancel").PerformClick()));
+                        apertureTest.PerformClick();
+                    });
+                    w.ShowDialog();
+
+                    Assert.Null(shown);
+                    Assert.Contains("Canceled by user.", Ctl<RichTextBox>(w, "richTextBoxLog").Text);
+                    Assert.Equal(0, w.apertureTestState);
+                }
             }
         }
 

@@ -580,9 +580,9 @@ namespace AutoCalib
 
 
         /// <summary>
-        /// Exposure test. apertureTestState goes to 2 while the test runs, to 1 when it passes, and
-        /// to 5 when the image is too dark or too bright. A pass starts the focus test by timer;
-        /// any NikonException closes the form.
+        /// Exposure test. apertureTestState goes to 2 while the test runs, to 1 when it passes, to
+        /// 5 when the image is too dark or too bright, and back to 0 on a cancel. A pass starts the
+        /// focus test by timer; any NikonException closes the form.
         /// </summary>
         private unsafe void doApertureTestPhoto()
         {
@@ -675,14 +675,19 @@ namespace AutoCalib
                         }
                     
                 }
+                else if (canceledByUser)
+                {
+                    throw new Exception("Cancel_by_User");
+                }
                 else
                 {
                     if (aconf.CamLog)
                     {
                         Module1.WriteLogfile(aconf.CamLogfile, "The aperture test photo was NOT taken!");
                     }
-                    // A capture that returns false is turned into a NikonException, so it goes
-                    // through the same close-the-form path as an SDK error.
+                    // A capture that returns false without a cancel is turned into a
+                    // NikonException, so it goes through the same close-the-form path as an SDK
+                    // error.
                     throw new NikonException("System did not receive a valid photo!");
                 }
             }
@@ -698,6 +703,20 @@ namespace AutoCalib
                 setMessageBoxText(textBoxStatusImageRecording, "Camera error: Please check the camera connection.");
                 // Any camera error during the exposure test closes the whole window.
                 this.Close();
+            }
+            catch (Exception mye)
+            {
+                if (mye.Message == "Cancel_by_User")
+                {
+                    appendMessageToTextBox(richTextBoxLog, "Canceled by user.\n");
+                    scrollTextBoxtoEnd(richTextBoxLog);
+                    apertureTestState = 0;
+                    enableGUI();
+                }
+                else
+                {
+                    throw;
+                }
             }
             // The screen is set to black after every outcome that does not throw out of this
             // method.
@@ -803,6 +822,10 @@ namespace AutoCalib
                                 // is in view when zoomed.
                                 panelPictureBox.HorizontalScroll.Value = panelPictureBox.HorizontalScroll.Minimum + (panelPictureBox.HorizontalScroll.Maximum - panelPictureBox.HorizontalScroll.Minimum) / 2;
                                 doCaptureandUpdatePicBox = true;
+                            }
+                            else if (canceledByUser)
+                            {
+                                throw new System.Exception("Cancel_by_User");
                             }
                             else
                             {

@@ -169,11 +169,19 @@ namespace AutoCalib
             {
                 eEx = ex;
                 // A user cancel reaches this method as an exception carrying this exact message
-                // text. If the text changes, a cancel is rethrown like any other error.
+                // text. If the text changes, a cancel is rethrown like any other error. A cancel
+                // ends the recording as its normal end does: black wall, window back as before.
                 if(eEx.Message == "Cancel_by_User")
                 {
                     appendMessageToTextBox(richTextBoxLog, "Canceled by user." + "\n");
                     scrollTextBoxtoEnd(richTextBoxLog);
+                    aconf.setScreenColor(PatternColors.Black);
+                    aconf.netCommands.doCalviewFlush();
+                    progressBarImageRecording.Visible = false;
+                    buttonTakePhotos.FlatStyle = FlatStyle.System;
+                    this.panelPictureBox.Size = new Size(this.panelPictureBox.Size.Width, 343);
+                    takePhotosState = 0;
+                    enableGUI();
                 }
                 else
                 {
@@ -229,8 +237,11 @@ namespace AutoCalib
                             updateComboBox(comboBoxApertureMain, nikonCamera, nikonCamera.aperture, eNkMAIDCapability.kNkMAIDCapability_Aperture);
                             updateComboBox(comboBoxISOMain, nikonCamera, nikonCamera.sensitivity, eNkMAIDCapability.kNkMAIDCapability_Sensitivity);
                             updateGUI();
-                            // This early return skips the cleanup at the end of the method, so the
-                            // screen stays white.
+                            // The early return does the cleanup of the method's end itself.
+                            aconf.setScreenColor(PatternColors.Black);
+                            aconf.netCommands.doCalviewFlush();
+                            aconf.netCommands.switchToCalibratedViewMode();
+                            resetButtons();
                             return;
                         }
                     }
