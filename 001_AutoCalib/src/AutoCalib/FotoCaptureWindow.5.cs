@@ -86,7 +86,12 @@ namespace AutoCalib
             if (File.Exists(fileName))
             {
                 stream = File.Open(fileName, FileMode.Open);
-                bitmap = new Bitmap(stream);
+                // A bitmap read from a stream needs the stream while it is shown, so a copy
+                // is kept and the stream closed.
+                using (Bitmap read = new Bitmap(stream))
+                {
+                    bitmap = new Bitmap(read);
+                }
                 stream.Close();
                 // The file is deleted only after decoding, so the bitmap is already in memory when
                 // the file goes away.
@@ -322,9 +327,9 @@ namespace AutoCalib
         // ========================================
         unsafe private double[] computeHistogram(Bitmap sourceBMP)
         {
-            // Builds a 256-bin brightness histogram from a grayscale copy of the bitmap. Any
-            // exception is swallowed, and the array is returned as filled so far, all zeros if the
-            // failure happened before counting.
+            // Builds a 256-bin brightness histogram from a grayscale copy of the bitmap, scaled so
+            // that the fullest bin is 1.0. Any exception is swallowed, and the array is returned as
+            // filled so far, all zeros if the failure happened before counting.
             Byte* bPtr;
             Bitmap grbmp = null;
             Int32 stride;
@@ -361,12 +366,8 @@ namespace AutoCalib
                     {
                         // The pixel byte (0..255) indexes its bin directly.
                         histogram[*bPtr]++;
-                        int tempVar;
-                        if (clippedPixels < *bPtr)
-                            tempVar = 1;
-                        else
-                            tempVar = 0;
-                        if (histogram[tempVar] != 0)
+                        // The count of the fullest bin is the divisor below.
+                        if (clippedPixels < histogram[*bPtr])
                         {
                             clippedPixels = (UInt32)histogram[*bPtr];
                         }
@@ -377,7 +378,7 @@ namespace AutoCalib
                 }
 
                 // The bits are unlocked before normalisation. If an exception occurs earlier, this
-                // line is skipped.
+                // line is skipped, and the grayscale copy is disposed locked.
                 grbmp.UnlockBits(sourceData);
 
                 for (var idx = 0; idx < 256; idx++)
@@ -387,6 +388,13 @@ namespace AutoCalib
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (grbmp != null)
+                {
+                    grbmp.Dispose();
+                }
             }
 
             GC.KeepAlive(this);
@@ -431,7 +439,10 @@ namespace AutoCalib
 
                 g.DrawLine(RedPen, (int)idxMin, 256, (int)idxMin, 0);
                 g.DrawLine(RedPen, (int)idxMax, 256, (int)idxMax, 0);
+                RedPen.Dispose();
             }
+            APen.Dispose();
+            g.Dispose();
 
             GC.KeepAlive(this);
             return result;
@@ -451,9 +462,14 @@ namespace AutoCalib
             {
                 if (this.currentPictureBox != null)
                 {
-                    // Display image in Picturebox
+                    // Display image in Picturebox; the image it replaces is released
+                    Image previous = this.currentPictureBox.Image;
                     memStream = new MemoryStream(image.Buffer);
                     this.currentPictureBox.Image = System.Drawing.Image.FromStream(memStream);
+                    if (previous != null)
+                    {
+                        previous.Dispose();
+                    }
                 }
                 // A JPEG with no target file counts as done as soon as it is shown.
                 if (this.currentFile.Length == 0)

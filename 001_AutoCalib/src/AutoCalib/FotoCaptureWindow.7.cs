@@ -517,9 +517,14 @@ namespace AutoCalib
                 // A frame has arrived, so the camera has finished switching to live view.
                 nikonCamera.switchesToLiveviewMode = false;
                 // The stream is kept open on purpose: an image from Image.FromStream needs its
-                // stream for as long as the image is in use.
+                // stream for as long as the image is in use. The frame it replaces is released.
+                Image previous = this.pictureBoxOverAllImageExpertMode.Image;
                 memStr = new MemoryStream(lv.JpegBuffer);
                 this.pictureBoxOverAllImageExpertMode.Image = Image.FromStream(memStr);
+                if (previous != null)
+                {
+                    previous.Dispose();
+                }
             }
             GC.KeepAlive(this);
         }
@@ -617,15 +622,27 @@ namespace AutoCalib
                         Module1.WriteLogfile(aconf.CamLogfile, "Aperture test photo was captured. Computing the histogram...");
                     }
                     // Brightness is judged only on the cropped inner area, so dark edges don't
-                    // push the result toward too dark.
-                    mybitmapInnerArea = ImageProcessor.CropInnerArea(new Bitmap(pictureBoxOverallImage.Image));//crop the inner area
-                    mybitmapInnerHist = ImageProcessor.CreateHistogramImage(new Bitmap(mybitmapInnerArea));
+                    // push the result toward too dark. The copies are released once used.
+                    using (Bitmap photo = new Bitmap(pictureBoxOverallImage.Image))
+                    {
+                        mybitmapInnerArea = ImageProcessor.CropInnerArea(photo);//crop the inner area
+                    }
+                    using (Bitmap innerArea = new Bitmap(mybitmapInnerArea))
+                    {
+                        mybitmapInnerHist = ImageProcessor.CreateHistogramImage(innerArea);
+                    }
+                    if (pictureBoxHistogramm.Image != null)
+                    {
+                        pictureBoxHistogramm.Image.Dispose();
+                    }
                     pictureBoxHistogramm.Image = new Bitmap(mybitmapInnerHist);
+                    mybitmapInnerHist.Dispose();
 
                     ExposureResult result;
                     ExposureInfo info;
                   
                     info = ImageProcessor.EvaluateExposure(mybitmapInnerArea);
+                    mybitmapInnerArea.Dispose();
                     result = info.Result ;
            
                         switch (result)
