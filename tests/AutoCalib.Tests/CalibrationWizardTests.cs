@@ -131,7 +131,7 @@ namespace AutoCalib.Tests
         /// Each answer is set up before the box before it is closed, as the program may open the
         /// next one from there.
         /// </summary>
-        static List<string> Answer(params string[] buttons)
+        internal static List<string> Answer(params string[] buttons)
         {
             List<string> texts = new List<string>();
             Form answered = null;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,11 +15,6 @@ namespace AutoCalib.Tests
     /// </summary>
     public class OlderScreensTests
     {
-        static T Ctl<T>(GenericPhotoCaptureWindow w, string name)
-        {
-            return (T)typeof(GenericPhotoCaptureWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(w);
-        }
-
         /// <summary>
         /// The window in mode 0 once the camera is ready; the camera's photos show a wall that the
         /// aperture test accepts, so the focus test follows it.
@@ -41,31 +35,8 @@ namespace AutoCalib.Tests
             Environment.SetEnvironmentVariable("AUTOCALIB_CAMERA_IMAGES", camera);
             GenericPhotoCaptureWindow w = new GenericPhotoCaptureWindow(wall.Aconf, Directory.CreateDirectory(Path.Combine(wall.Dir, "photos")).FullName, 0);
             w.Show();
-            Wall.Until(() => Ctl<Button>(w, "buttonApertureTest").Enabled && w.ViewConfigPopUp != null && w.ViewConfigPopUp.IsDisposed);
+            Wall.Until(() => CalibrationWizardTests.Get<Button>(w, "buttonApertureTest").Enabled && w.ViewConfigPopUp != null && w.ViewConfigPopUp.IsDisposed);
             return w;
-        }
-
-        /// <summary>
-        /// Answers the message boxes in turn with these buttons, the last one for any more, until the
-        /// window is disposed; the list gets their texts.
-        /// </summary>
-        static List<string> Answer(Form w, params string[] buttons)
-        {
-            List<string> texts = new List<string>();
-            Form answered = null;
-            Action next = null;
-            next = () => Wall.When(() => w.IsDisposed || Application.OpenForms.OfType<Form>().Any(f => f != answered && f.Visible && f.GetType().Name.Contains("MessageBox")), () =>
-            {
-                if (w.IsDisposed)
-                    return;
-                answered = Application.OpenForms.OfType<Form>().First(f => f != answered && f.Visible && f.GetType().Name.Contains("MessageBox"));
-                texts.Add((string)answered.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(answered));
-                string button = buttons[Math.Min(texts.Count, buttons.Length) - 1];
-                next();
-                Wall.Controls(answered).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-            });
-            next();
-            return texts;
         }
 
         [Fact]
@@ -74,7 +45,7 @@ namespace AutoCalib.Tests
             using (Wall wall = new Wall(false))
             using (GenericPhotoCaptureWindow w = Open(wall))
             {
-                Wall.Click(Ctl<Button>(w, "buttonCancel"));
+                Wall.Click(CalibrationWizardTests.Get<Button>(w, "buttonCancel"));
                 Assert.True(w.canceledByUser);
             }
         }
@@ -86,16 +57,16 @@ namespace AutoCalib.Tests
             using (GenericPhotoCaptureWindow w = Open(wall))
             {
                 // Cancel in the autofocus prompt; were it asked again, OK, and the photo is focussed
-                Panel question = Ctl<Panel>(w, "panelFocusQuestion");
-                Button yes = Ctl<Button>(w, "buttonFocusTestYes");
-                List<string> prompts = Answer(w, "Cancel", "OK");
+                Panel question = CalibrationWizardTests.Get<Panel>(w, "panelFocusQuestion");
+                Button yes = CalibrationWizardTests.Get<Button>(w, "buttonFocusTestYes");
+                List<string> prompts = CalibrationWizardTests.Answer("Cancel", "OK");
                 Wall.When(() => w.IsDisposed || yes.Enabled, () => { if (!w.IsDisposed) yes.PerformClick(); });
-                Wall.Click(Ctl<Button>(w, "buttonApertureTest"));
+                Wall.Click(CalibrationWizardTests.Get<Button>(w, "buttonApertureTest"));
                 Wall.Until(() => prompts.Count > 0 && !question.Visible);
 
                 Assert.Single(prompts);
                 Assert.False(w.isFocussed);
-                Assert.True(Ctl<Button>(w, "buttonFocusTest").Enabled);
+                Assert.True(CalibrationWizardTests.Get<Button>(w, "buttonFocusTest").Enabled);
             }
         }
 
@@ -107,22 +78,22 @@ namespace AutoCalib.Tests
             {
                 // OK in the autofocus prompt; Cancel is clicked while the question waits (its
                 // exception goes, as for a mouse click, to the message loop), then Yes
-                Panel question = Ctl<Panel>(w, "panelFocusQuestion");
-                Button yes = Ctl<Button>(w, "buttonFocusTestYes");
-                List<string> prompts = Answer(w, "OK");
+                Panel question = CalibrationWizardTests.Get<Panel>(w, "panelFocusQuestion");
+                Button yes = CalibrationWizardTests.Get<Button>(w, "buttonFocusTestYes");
+                List<string> prompts = CalibrationWizardTests.Answer("OK");
                 Wall.When(() => w.IsDisposed || yes.Enabled, () =>
                 {
                     if (w.IsDisposed)
                         return;
-                    w.BeginInvoke(new Action(() => Ctl<Button>(w, "buttonCancel").PerformClick()));
+                    w.BeginInvoke(new Action(() => CalibrationWizardTests.Get<Button>(w, "buttonCancel").PerformClick()));
                     Wall.When(() => w.IsDisposed || w.canceledByUser, () => { if (!w.IsDisposed) yes.PerformClick(); });
                 });
-                Wall.Click(Ctl<Button>(w, "buttonApertureTest"));
+                Wall.Click(CalibrationWizardTests.Get<Button>(w, "buttonApertureTest"));
                 Wall.Until(() => prompts.Count > 0 && !question.Visible);
 
                 Assert.False(w.isFocussed);
                 Assert.NotEqual(1, w.focusTestState);
-                Assert.True(Ctl<Button>(w, "buttonFocusTest").Enabled);
+                Assert.True(CalibrationWizardTests.Get<Button>(w, "buttonFocusTest").Enabled);
             }
         }
     }
