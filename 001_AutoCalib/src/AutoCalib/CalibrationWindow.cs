@@ -273,9 +273,6 @@ namespace AutoCalib
             if (this.listBoxManualPhotos.Items.Count > 0)
                 this.buttonRemoveManualPhoto.Enabled = true;
 
-            // start with disabled buttons
-            this.buttonNextFinish.Enabled = false;
-
             if (!this.ManualCaptureModeSelected && !this.AllPhotosAreCaptured)
                 this.buttonNextFinish.Enabled = false;
             else if (this.ManualCaptureModeSelected && listBoxManualPhotos.Items.Count != aconf.numProjs * 2 + 2)
