@@ -103,6 +103,9 @@ namespace AutoCalib.Tests
             Module1.mySleep(50);
         }
 
+        // the waits of When that did not run yet; a test's end stops them
+        static readonly System.Collections.Generic.List<Timer> waiting = new System.Collections.Generic.List<Timer>();
+
         /// <summary>
         /// Runs the action from the message loop once the condition holds; this also runs while a
         /// dialog is modal.
@@ -110,11 +113,13 @@ namespace AutoCalib.Tests
         public static void When(Func<bool> condition, Action action)
         {
             Timer timer = new Timer { Interval = 50 };
+            waiting.Add(timer);
             timer.Tick += (s, e) =>
             {
                 if (condition())
                 {
                     timer.Stop();
+                    waiting.Remove(timer);
                     timer.Dispose();
                     action();
                 }
@@ -169,6 +174,9 @@ namespace AutoCalib.Tests
                 Window.Close();
                 Window.Dispose();
             }
+            foreach (Timer timer in waiting)
+                timer.Dispose();
+            waiting.Clear();
             Engine.Stop();
             try
             {
