@@ -49,7 +49,7 @@ namespace Snakes.ImageHandling
 		private void inline_dispose()
 		{
 			if (bitmap != null)
-				((IDisposable)bitmap).Dispose();
+				bitmap.Dispose();
 		}
 
 		/// <summary>
@@ -97,7 +97,7 @@ namespace Snakes.ImageHandling
 			// Bits are packed most significant first, so x = 10 on row 0 lands in byte 1 with mask
 			// 0x20.
 			index = internalWidthBits * y + x;
-			(*bytePtr) = (byte *) (pixels + (index >> 3));   // index / 8
+			(*bytePtr) = pixels + (index >> 3);   // index / 8
 			(*mask)    = (byte) (1 <<  (7 - (index & 7 )));  // index % 8
 		}
 
@@ -373,13 +373,13 @@ namespace Snakes.ImageHandling
 			ibmp.pixels = null;
 
 			if (bitmap != null)
-				((IDisposable)bitmap).Dispose();
+				bitmap.Dispose();
 			bitmap = hlp_bmp;
 		}
   
 		private void Erode_Ones_First(byte* Im,  byte* Om,  int w )
 		{
-			byte *up= (byte *)(Im - w);
+			byte *up= Im - w;
 
 			// Bit 7 survives erosion only if the 3x3 block is set: bit 0 of the left bytes and
 			// bits 7 and 6 of this byte in all three rows.
@@ -474,7 +474,7 @@ namespace Snakes.ImageHandling
 			if (disposing)
 			{
 				if (bitmap != null)
-					((IDisposable)bitmap).Dispose();
+					bitmap.Dispose();
 			}
 		}
 
