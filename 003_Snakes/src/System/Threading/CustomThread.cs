@@ -85,13 +85,13 @@ namespace System.Threading
 			thread.Join();
 
 			if (threadIdleEvent != null)
-				((IDisposable)threadIdleEvent).Dispose();
+				threadIdleEvent.Dispose();
 			if (threadKillEvent != null)
-				((IDisposable)threadKillEvent).Dispose();
+				threadKillEvent.Dispose();
 			if (threadStartEvent != null)
-				((IDisposable)threadStartEvent).Dispose();
+				threadStartEvent.Dispose();
 			if (threadStopEvent != null)
-				((IDisposable)threadStopEvent).Dispose();
+				threadStopEvent.Dispose();
 		}
 
 		private void OnThreadCreate(object sender, EventArgs e)
@@ -160,7 +160,7 @@ namespace System.Threading
 			waitHandles[1] = threadKillEvent;
 
 			// index 0 = start requested, index 1 = thread shall terminate
-			while (WaitHandle.WaitAny(waitHandles, -1, false) == 0)
+			while (WaitHandle.WaitAny(waitHandles, Timeout.Infinite, false) == 0)
 			{
 				OnExecutionStarted(this, EventArgs.Empty);
 
