@@ -402,17 +402,17 @@ namespace C4
 			/// <summary> Invokes the event delegates. </summary>
 			private void InvokeEventDelegates(SCCAA sccaa, RuntimeEventDelegate delegates)
 			{
-				string str = "";
+				string eventData = "";
 				// Subscribers receive one string of level name and instance name, e.g.
 				// "EVENT_LEVEL_ADAPTER:" followed by sccaa.InstanceName for an adapter-level
 				// point.
-				str = Enum.GetName(typeof(EventLevel), EventLevel_) + ":" + sccaa.InstanceName;
+				eventData = Enum.GetName(typeof(EventLevel), EventLevel_) + ":" + sccaa.InstanceName;
 				// Each subscriber is invoked on its own so an exception from one is logged and the
 				// rest still run.
 				foreach (Delegate d in delegates.GetInvocationList())
 				{
 					// A new argument array is built per call in case a callee alters it.
-					Object[] parameters = new Object[] { str};
+					Object[] parameters = new Object[] { eventData};
 					try
 					{
 						d.DynamicInvoke(parameters);
