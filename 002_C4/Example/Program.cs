@@ -1,5 +1,5 @@
 // Example: plays the PRIRETIA ACE runtime's part for CCCCom (an in-memory ICOM, the connected flag, runtime events)
-// and calls CCCCom through IC4User as a client would, printing what happens for each job of issue 8.
+// and calls CCCCom through IC4User as a client would, printing what happens for each of its jobs.
 
 using System;
 using System.Runtime.InteropServices;

@@ -12,7 +12,7 @@ using Xunit;
 namespace AutoCalib.Tests
 {
     /// <summary>
-    /// The jobs of CCCCom (issue 8), run through CCCCom against the example's in-memory runtime (MemoryRuntime):
+    /// The jobs of CCCCom, run through CCCCom against the example's in-memory runtime (MemoryRuntime):
     /// the runtime's reference and connected flag, values and commands, GetFullData, connection points and null
     /// arguments.
     /// </summary>
