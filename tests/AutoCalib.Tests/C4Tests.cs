@@ -32,7 +32,7 @@ namespace AutoCalib.Tests
         }
 
         [Fact]
-        public void Job1_RuntimeHandsInItsReferenceAndSetsConnected()
+        public void RuntimeHandsInItsReferenceAndSetsConnected()
         {
             ICCCComRuntime host = new CCCCom();
             Assert.Equal("iRuntime", Assert.Throws<Exception>(() => host.SetCCCReference(null)).Message);
@@ -43,7 +43,7 @@ namespace AutoCalib.Tests
         }
 
         [Fact]
-        public void Job2_ValuesAndCommandsReachTheRuntime()
+        public void ValuesAndCommandsReachTheRuntime()
         {
             MemoryRuntime runtime;
             IC4User client = Connect(out runtime);
@@ -77,7 +77,7 @@ namespace AutoCalib.Tests
         }
 
         [Fact]
-        public void Job3_GetFullDataIsTheXmlOfAllCastes()
+        public void GetFullDataIsTheXmlOfAllCastes()
         {
             MemoryRuntime runtime;
             IC4User client = Connect(out runtime);
@@ -112,7 +112,7 @@ namespace AutoCalib.Tests
         [InlineData(C4ValueEventType.EVENT_END_USER_CHANGED, 1, "ValueChangesEvent", "EVENT_LEVEL_CAST:Wall")]
         [InlineData(C4ValueEventType.EVENT_END_USER_CHANGED, 2, "ValueChangesEvent", "EVENT_LEVEL_ADAPTER:Projector1")]
         [InlineData(C4ValueEventType.EVENT_END_USER_CHANGED, 3, "ValueChangesEvent", "EVENT_LEVEL_ASPECT:Lens")]
-        public void Job4_ValuePointIsSharedSubscribesOnceAndReachesEveryHandler(C4ValueEventType eventType, int level, string runtimeEvent, string data)
+        public void ValuePointIsSharedSubscribesOnceAndReachesEveryHandler(C4ValueEventType eventType, int level, string runtimeEvent, string data)
         {
             MemoryRuntime runtime;
             IC4User client = Connect(out runtime);
@@ -151,7 +151,7 @@ namespace AutoCalib.Tests
         }
 
         [Fact]
-        public void Job4_RuntimeEventsReachTheirHandlersUntilDestroyed()
+        public void RuntimeEventsReachTheirHandlersUntilDestroyed()
         {
             MemoryRuntime runtime;
             CCCCom com = Connect(out runtime);
@@ -178,7 +178,7 @@ namespace AutoCalib.Tests
         }
 
         [Fact]
-        public void Job4_PointRefusesHandlersAfterTheLastDestroy()
+        public void PointRefusesHandlersAfterTheLastDestroy()
         {
             MemoryRuntime runtime;
             IC4User client = Connect(out runtime);
@@ -201,7 +201,7 @@ namespace AutoCalib.Tests
         // Every string argument of every IC4User call, set to null in turn (the others valid), is refused before
         // anything reaches the runtime, with COMException CCAA_E_INVALIDARG naming the argument.
         [Fact]
-        public void Job5_NullArgumentIsRefusedWithInvalidArg()
+        public void NullArgumentIsRefusedWithInvalidArg()
         {
             MemoryRuntime runtime;
             CCCCom com = Connect(out runtime);
