@@ -118,9 +118,9 @@ public class ChunkOption : IDisposable
         value = String.Empty;
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             CleanUpManaged();
         }
@@ -631,9 +631,9 @@ public class ChunkBlock : IDisposable
         System.GC.KeepAlive(this);
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             CleanUpManaged();
         }
@@ -857,9 +857,9 @@ public class ChunkFile : IDisposable
         System.GC.KeepAlive(this);
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             CleanUpManaged();
         }
