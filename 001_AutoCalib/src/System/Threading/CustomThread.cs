@@ -30,40 +30,40 @@ namespace System.Threading {
 
     public event EventHandler OneExecutionComplete; // Eine Ausführung der Arbeitsmethode ist beendet worden (Wichtig für ununterbrochene Ausführung)
 
-    protected void raise_ThreadCreate(object value0, EventArgs value1) {
+    protected void raise_ThreadCreate(object sender, EventArgs e) {
       // The handler is copied to a local first, so an unsubscribe on another thread cannot null it
       // between the check and the call.
       EventHandler handler = ThreadCreate;
       if (handler != null) {
-        handler(value0, value1);
+        handler(sender, e);
       }
     }
 
-    protected void raise_ThreadDestroy(object value0, EventArgs value1) {
+    protected void raise_ThreadDestroy(object sender, EventArgs e) {
       EventHandler handler = ThreadDestroy;
       if (handler != null) {
-        handler(value0, value1);
+        handler(sender, e);
       }
     }
 
-    protected void raise_ExecutionStarted(object value0, EventArgs value1) {
+    protected void raise_ExecutionStarted(object sender, EventArgs e) {
       EventHandler handler = ExecutionStarted;
       if (handler != null) {
-        handler(value0, value1);
+        handler(sender, e);
       }
     }
 
-    protected void raise_ExecutionStopped(object value0, EventArgs value1) {
+    protected void raise_ExecutionStopped(object sender, EventArgs e) {
       EventHandler handler = ExecutionStopped;
       if (handler != null) {
-        handler(value0, value1);
+        handler(sender, e);
       }
     }
 
-    protected void raise_OneExecutionComplete(object value0, EventArgs value1) {
+    protected void raise_OneExecutionComplete(object sender, EventArgs e) {
       EventHandler handler = OneExecutionComplete;
       if (handler != null) {
-        handler(value0, value1);
+        handler(sender, e);
       }
     }
 
