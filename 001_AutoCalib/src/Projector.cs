@@ -122,7 +122,7 @@ public class Projector
     {
         for (int i = 0; i < this.resolution.Length; i++)
         {
-            this.resolution[i] = (UInt32)(resolution[i]);
+            this.resolution[i] = resolution[i];
         }
     }
 
@@ -176,7 +176,7 @@ public class Projector
     {
         for (int i = 0; i < this.offset.Length; i++)
         {
-            this.offset[i] = (UInt32)(offset[i]);
+            this.offset[i] = offset[i];
         }
     }
 
@@ -283,7 +283,7 @@ public class Projector
 
             for (int i = 0; i < count * 2; i++)
             {
-                polygonPoints[i] = (double)buffer[i];
+                polygonPoints[i] = buffer[i];
             }
         }
         catch (Exception ex)
