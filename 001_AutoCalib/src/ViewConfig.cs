@@ -148,7 +148,6 @@ public partial class ViewConfig
 	{
 		// update position of framebuffer segments
 		ChunkBlock blockPtr = null;
-		blockPtr = null;
 		for (int nV = 0; nV < this.views.Length; nV++) // single view
 		{
 			for (int nS = 0; nS < this.views[nV].segments.Length; nS++)
