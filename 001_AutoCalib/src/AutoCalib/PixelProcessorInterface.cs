@@ -42,10 +42,10 @@ namespace AutoCalib
             // this processor.
             this.IP = String.Copy(IP);
             // MAC must not be null, or reading Length throws before any link is built.
-            int macc = MAC.Length;
-            byte[] macc2 = new byte[macc];
-            Array.Copy(MAC, macc2, macc);
-            this.MAC = macc2;
+            int macLength = MAC.Length;
+            byte[] macCopy = new byte[macLength];
+            Array.Copy(MAC, macCopy, macLength);
+            this.MAC = macCopy;
             this.calutilPort = calutilPort;
             this.calviewPort = calviewPort;
             this.net2serialPort = net2serialPort;
