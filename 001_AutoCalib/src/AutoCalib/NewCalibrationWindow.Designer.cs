@@ -2558,13 +2558,13 @@ namespace AutoCalib
 
                     char[] splitChar = new char[1];
                     splitChar[0] = '.';
-                    string bimal, bim3;
+                    string targetPath, extension;
                     for (i = 0; i < images.Length; ++i)
                     {
-                        string[] tmp = images[i].Split(splitChar);
-                        bim3 = tmp[tmp.Length - 1].ToUpper();
-                        bimal = string.Format("{0}\\{1}.{2}", photodir, ((uint)i).ToString("D8"), bim3);
-                        System.IO.File.Copy(images[i], bimal, true);
+                        string[] nameParts = images[i].Split(splitChar);
+                        extension = nameParts[nameParts.Length - 1].ToUpper();
+                        targetPath = string.Format("{0}\\{1}.{2}", photodir, ((uint)i).ToString("D8"), extension);
+                        System.IO.File.Copy(images[i], targetPath, true);
                     }
                     if (listBoxManualPhotos.Items.Count > 0)
                         yellowWallPicture = images[listBoxManualPhotos.Items.Count - 1];
