@@ -2993,7 +2993,7 @@ namespace AutoCalib
         private void refreshListboxWallCornersAndAspectBox()
         {
             int i, idx;
-            double aspectRatio, bimalFormat;
+            double aspectRatio;
             if (this.numValidWallCorners > 0)
             {
                 idx = listBoxWallCorners.SelectedIndex;
@@ -3027,8 +3027,7 @@ namespace AutoCalib
                             maxY = wallCorners[i].Y;
                     }
                     aspectRatio = (double)(maxX - minX) / (double)(maxY - minY);
-                    bimalFormat = aspectRatio;
-                    textBoxaswpectratio.Text = "Aspect ratio: " + bimalFormat.ToString("#.##") + ": 1";
+                    textBoxaswpectratio.Text = "Aspect ratio: " + aspectRatio.ToString("#.##") + ": 1";
                 }
                 else
                 {
