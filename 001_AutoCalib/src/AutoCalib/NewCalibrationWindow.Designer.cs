@@ -1874,13 +1874,11 @@ namespace AutoCalib
             buttonStartRecordingAssistant.Enabled = false;
             buttonStartAutomaticRecording.Enabled = false;
             buttonStartAutomaticRecording.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            Color color = Color.MediumSeaGreen; 
-            buttonStartAutomaticRecording.BackColor = color;
+            buttonStartAutomaticRecording.BackColor = Color.MediumSeaGreen;
             updateMainButtons(-1, -1, 1, -1, 0, 0, -1);
             updateMainPanels(0, 0, 1, 0, 0);
             buttonStartAutomaticRecording.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            color = System.Drawing.SystemColors.Control;
-            buttonStartAutomaticRecording.BackColor = color;
+            buttonStartAutomaticRecording.BackColor = System.Drawing.SystemColors.Control;
         }
 
         private void buttonBack_Click(object sender, EventArgs e)
@@ -1934,9 +1932,7 @@ namespace AutoCalib
             {
                 if (i == idxCamera)
                 {
-                    Color color;
-                    color = Color.MediumSeaGreen;
-                    camerabuttons[i].BackColor = color;
+                    camerabuttons[i].BackColor = Color.MediumSeaGreen;
                     camerabuttons[i].FlatStyle = FlatStyle.Flat;
 
                     currentResolution = Module1.pn(nikonCamSpec,
@@ -1944,9 +1940,7 @@ namespace AutoCalib
                 }
                 else
                 {
-                    Color color;
-                    color = System.Drawing.SystemColors.Control;
-                    camerabuttons[i].BackColor = color;
+                    camerabuttons[i].BackColor = System.Drawing.SystemColors.Control;
                     camerabuttons[i].FlatStyle = FlatStyle.System;
                 }
 
@@ -2039,17 +2033,13 @@ namespace AutoCalib
                         camerabuttons[i].Visible = true;
                         if (isSelected)
                         {
-                            Color color;
-                            color = Color.MediumSeaGreen;
-                            camerabuttons[i].BackColor = color;
+                            camerabuttons[i].BackColor = Color.MediumSeaGreen;
                             camerabuttons[i].FlatStyle = FlatStyle.Flat;
                             selectedCameraIDX = i;
                         }
                         else
                         {
-                            Color color;
-                            color = System.Drawing.SystemColors.Control;
-                            camerabuttons[i].BackColor = color;
+                            camerabuttons[i].BackColor = System.Drawing.SystemColors.Control;
                             camerabuttons[i].FlatStyle = FlatStyle.System;
                         }
                     }
@@ -2168,17 +2158,13 @@ namespace AutoCalib
             if (showallpressed)
             {
                 buttonShowAllProjectors.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-                Color color;
-                color = System.Drawing.SystemColors.ControlDark;
-                buttonShowAllProjectors.BackColor = color;
+                buttonShowAllProjectors.BackColor = System.Drawing.SystemColors.ControlDark;
 
             }
             else
             {
                 buttonShowAllProjectors.FlatStyle = System.Windows.Forms.FlatStyle.System;
-                Color color;
-                color = System.Drawing.SystemColors.Control;
-                buttonShowAllProjectors.BackColor = color;
+                buttonShowAllProjectors.BackColor = System.Drawing.SystemColors.Control;
             }
         }
 
@@ -3278,8 +3264,7 @@ namespace AutoCalib
                 buttonCancel.Enabled = true;
                 buttonNextFinish.Text = "Finish";
                 buttonNextFinish.Enabled = true;
-                Color color = Color.Green;
-                buttonNextFinish.BackColor = color;
+                buttonNextFinish.BackColor = Color.Green;
 
                 if (autoFinishIsEnabled)
                 {
