@@ -3264,9 +3264,7 @@ namespace AutoCalib
 		/// </summary>
 		public void backgroundWorkerDeleteOldCalibs_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
-			string[] currentDirectories = null;
-			currentDirectories = null;
-			currentDirectories = Directory.GetDirectories(this.aconf.currentDirectory);
+			string[] currentDirectories = Directory.GetDirectories(this.aconf.currentDirectory);
 			// An empty name list skips the whole cleanup.
 			if (this.calibnames.Length > 0)
 			{

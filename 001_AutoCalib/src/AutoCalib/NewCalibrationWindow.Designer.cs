@@ -2065,8 +2065,7 @@ namespace AutoCalib
 
         private unsafe void buttonCamera_i_Click(object sender, EventArgs e)
         {
-            Button currentButton = null;
-            currentButton = (Button)sender;
+            Button currentButton = (Button)sender;
             selectedCameraIDX = Module1.pm(nikonCamSpec, currentButton.Text);
             currentResolution = Module1.pn(nikonCamSpec, currentButton.Text, selectedCaptureMode);
             updateCameraPanel((UInt32)selectedCameraIDX);
@@ -2342,8 +2341,7 @@ namespace AutoCalib
             {
                 if (!canceledByUser)
                 {
-                    string[] jpgphotos = null;
-                    jpgphotos = System.IO.Directory.GetFiles(photodir);
+                    string[] jpgphotos = System.IO.Directory.GetFiles(photodir);
                     for (int i = 0; i < jpgphotos.Length; i++)
                     {
                         for (int j = 0; j < (aconf.numProjs * 2 + 1); j++)
@@ -2450,8 +2448,7 @@ namespace AutoCalib
 
         private void buttonAddManualPhoto_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.OpenFileDialog openFileDialog = null;
-            openFileDialog = new System.Windows.Forms.OpenFileDialog();
+            System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
             openFileDialog.Filter = "Images (*.jpg) | *.JPG";
             openFileDialog.Multiselect = true;
             if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
