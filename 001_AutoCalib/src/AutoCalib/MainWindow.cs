@@ -1632,7 +1632,7 @@ namespace AutoCalib
 		/// <param name="m"></param>
 		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
-			if (m.Msg == (int)0x112)
+			if (m.Msg == 0x112)
 			{
 				if (m.WParam == (IntPtr)0xF012)
                 {

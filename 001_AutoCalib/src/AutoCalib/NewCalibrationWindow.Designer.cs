@@ -2985,7 +2985,7 @@ namespace AutoCalib
                 listBoxWallCorners.Items.Clear();
                 for (i = 0; i < this.numValidWallCorners; i++)
                 {
-                    listBoxWallCorners.Items.Add(string.Format("({0},{1})", ((int)(this.wallCorners[i].X)).ToString(), ((int)(this.wallCorners[i].Y)).ToString()));
+                    listBoxWallCorners.Items.Add(string.Format("({0},{1})", this.wallCorners[i].X.ToString(), this.wallCorners[i].Y.ToString()));
                 }
                 if (listBoxWallCorners.Items.Count > idx)
                     listBoxWallCorners.SelectedIndex = idx;
