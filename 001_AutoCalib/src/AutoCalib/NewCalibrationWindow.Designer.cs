@@ -3154,11 +3154,11 @@ namespace AutoCalib
             if (listBoxWallCorners.SelectedIndex != -1)
             {
                 int selectedx, selectedy;
-                System.Drawing.Point refresh = wallCorners[listBoxWallCorners.SelectedIndex];
+                System.Drawing.Point selectedCorner = wallCorners[listBoxWallCorners.SelectedIndex];
                 if (!showFullCornerImage)
                 {
-                    selectedx = refresh.X - 300;
-                    selectedy = refresh.Y - 100;
+                    selectedx = selectedCorner.X - 300;
+                    selectedy = selectedCorner.Y - 100;
                     if (selectedx < panelPictureBox.HorizontalScroll.Minimum)
                         selectedx = panelPictureBox.HorizontalScroll.Minimum;
                     if (selectedy < panelPictureBox.VerticalScroll.Minimum)
