@@ -551,9 +551,7 @@ namespace AutoCalib
 			// 
 			// buttonFreeze
 			// 
-			System.Drawing.Color buttonFreeze_buttonFreeze_SystemCoreLibraryDrawing_Color;
-			buttonFreeze_buttonFreeze_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonFreeze.BackColor = buttonFreeze_buttonFreeze_SystemCoreLibraryDrawing_Color;
+			this.buttonFreeze.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonFreeze.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonFreeze.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
 			this.buttonFreeze.Location = new System.Drawing.Point(14, 312);
@@ -601,9 +599,7 @@ namespace AutoCalib
 			// 
 			// buttonPosEx
 			// 
-			System.Drawing.Color buttonPosEx_buttonPosEx_SystemCoreLibraryDrawing_Color;
-			buttonPosEx_buttonPosEx_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPosEx.BackColor = buttonPosEx_buttonPosEx_SystemCoreLibraryDrawing_Color;
+			this.buttonPosEx.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPosEx.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPosEx.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
 			this.buttonPosEx.Location = new System.Drawing.Point(268, 20);
@@ -617,9 +613,7 @@ namespace AutoCalib
 			// 
 			// buttonPictureViewerDynamic
 			// 
-			System.Drawing.Color buttonPictureViewerDynamic_buttonPictureViewerDynamic_SystemCoreLibraryDrawing_Color;
-			buttonPictureViewerDynamic_buttonPictureViewerDynamic_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPictureViewerDynamic.BackColor = buttonPictureViewerDynamic_buttonPictureViewerDynamic_SystemCoreLibraryDrawing_Color;
+			this.buttonPictureViewerDynamic.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPictureViewerDynamic.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPictureViewerDynamic.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
 			this.buttonPictureViewerDynamic.Location = new System.Drawing.Point(268, 20);
@@ -634,9 +628,7 @@ namespace AutoCalib
 			// 
 			// buttonSwapEyes
 			// 
-			System.Drawing.Color buttonSwapEyes_buttonSwapEyes_SystemCoreLibraryDrawing_Color;
-			buttonSwapEyes_buttonSwapEyes_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonSwapEyes.BackColor = buttonSwapEyes_buttonSwapEyes_SystemCoreLibraryDrawing_Color;
+			this.buttonSwapEyes.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonSwapEyes.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonSwapEyes.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
 			this.buttonSwapEyes.Location = new System.Drawing.Point(14, 20);
@@ -650,9 +642,7 @@ namespace AutoCalib
 			// 
 			// buttonpictureViewerClose
 			// 
-			System.Drawing.Color buttonpictureViewerClose_buttonpictureViewerClose_SystemCoreLibraryDrawing_Color;
-			buttonpictureViewerClose_buttonpictureViewerClose_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonpictureViewerClose.BackColor = buttonpictureViewerClose_buttonpictureViewerClose_SystemCoreLibraryDrawing_Color;
+			this.buttonpictureViewerClose.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonpictureViewerClose.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonpictureViewerClose.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
 			this.buttonpictureViewerClose.Location = new System.Drawing.Point(394, 20);
@@ -667,9 +657,7 @@ namespace AutoCalib
 			// 
 			// buttonStereoMode
 			// 
-			System.Drawing.Color buttonStereoMode_buttonStereoMode_SystemCoreLibraryDrawing_Color;
-			buttonStereoMode_buttonStereoMode_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonStereoMode.BackColor = buttonStereoMode_buttonStereoMode_SystemCoreLibraryDrawing_Color;
+			this.buttonStereoMode.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonStereoMode.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonStereoMode.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
 			this.buttonStereoMode.Location = new System.Drawing.Point(141, 20);
@@ -722,9 +710,7 @@ namespace AutoCalib
 			// 
 			// buttonPreset1
 			// 
-			System.Drawing.Color buttonPreset1_buttonPreset1_SystemCoreLibraryDrawing_Color;
-			buttonPreset1_buttonPreset1_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPreset1.BackColor = buttonPreset1_buttonPreset1_SystemCoreLibraryDrawing_Color;
+			this.buttonPreset1.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPreset1.Enabled = false;
 			this.buttonPreset1.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPreset1.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -739,9 +725,7 @@ namespace AutoCalib
 			// 
 			// buttonPreset2
 			// 
-			System.Drawing.Color buttonPreset2_buttonPreset2_SystemCoreLibraryDrawing_Color;
-			buttonPreset2_buttonPreset2_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPreset2.BackColor = buttonPreset2_buttonPreset2_SystemCoreLibraryDrawing_Color;
+			this.buttonPreset2.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPreset2.Enabled = false;
 			this.buttonPreset2.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPreset2.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -756,9 +740,7 @@ namespace AutoCalib
 			// 
 			// buttonPreset3
 			// 
-			System.Drawing.Color buttonPreset3_buttonPreset3_SystemCoreLibraryDrawing_Color;
-			buttonPreset3_buttonPreset3_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPreset3.BackColor = buttonPreset3_buttonPreset3_SystemCoreLibraryDrawing_Color;
+			this.buttonPreset3.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPreset3.Enabled = false;
 			this.buttonPreset3.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPreset3.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -773,9 +755,7 @@ namespace AutoCalib
 			// 
 			// buttonPreset4
 			// 
-			System.Drawing.Color buttonPreset4_buttonPreset4_SystemCoreLibraryDrawing_Color;
-			buttonPreset4_buttonPreset4_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPreset4.BackColor = buttonPreset4_buttonPreset4_SystemCoreLibraryDrawing_Color;
+			this.buttonPreset4.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPreset4.Enabled = false;
 			this.buttonPreset4.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPreset4.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -790,9 +770,7 @@ namespace AutoCalib
 			// 
 			// buttonPreset5
 			// 
-			System.Drawing.Color buttonPreset5_buttonPreset5_SystemCoreLibraryDrawing_Color;
-			buttonPreset5_buttonPreset5_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPreset5.BackColor = buttonPreset5_buttonPreset5_SystemCoreLibraryDrawing_Color;
+			this.buttonPreset5.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPreset5.Enabled = false;
 			this.buttonPreset5.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPreset5.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -807,9 +785,7 @@ namespace AutoCalib
 			// 
 			// buttonPreset6
 			// 
-			System.Drawing.Color buttonPreset6_buttonPreset6_SystemCoreLibraryDrawing_Color;
-			buttonPreset6_buttonPreset6_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPreset6.BackColor = buttonPreset6_buttonPreset6_SystemCoreLibraryDrawing_Color;
+			this.buttonPreset6.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPreset6.Enabled = false;
 			this.buttonPreset6.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPreset6.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -824,9 +800,7 @@ namespace AutoCalib
 			// 
 			// buttonPreset7
 			// 
-			System.Drawing.Color buttonPreset7_buttonPreset7_SystemCoreLibraryDrawing_Color;
-			buttonPreset7_buttonPreset7_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPreset7.BackColor = buttonPreset7_buttonPreset7_SystemCoreLibraryDrawing_Color;
+			this.buttonPreset7.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPreset7.Enabled = false;
 			this.buttonPreset7.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPreset7.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -841,9 +815,7 @@ namespace AutoCalib
 			// 
 			// buttonPreset8
 			// 
-			System.Drawing.Color buttonPreset8_buttonPreset8_SystemCoreLibraryDrawing_Color;
-			buttonPreset8_buttonPreset8_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPreset8.BackColor = buttonPreset8_buttonPreset8_SystemCoreLibraryDrawing_Color;
+			this.buttonPreset8.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPreset8.Enabled = false;
 			this.buttonPreset8.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPreset8.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -858,9 +830,7 @@ namespace AutoCalib
 			// 
 			// buttonPreset9
 			// 
-			System.Drawing.Color buttonPreset9_buttonPreset9_SystemCoreLibraryDrawing_Color;
-			buttonPreset9_buttonPreset9_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPreset9.BackColor = buttonPreset9_buttonPreset9_SystemCoreLibraryDrawing_Color;
+			this.buttonPreset9.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPreset9.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPreset9.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
 			this.buttonPreset9.Location = new System.Drawing.Point(15, 332);
@@ -1061,9 +1031,7 @@ namespace AutoCalib
 			// 
 			// buttonPower
 			// 
-			System.Drawing.Color buttonPower_buttonPower_SystemCoreLibraryDrawing_Color;
-			buttonPower_buttonPower_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonPower.BackColor = buttonPower_buttonPower_SystemCoreLibraryDrawing_Color;
+			this.buttonPower.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonPower.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonPower.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
 			this.buttonPower.Location = new System.Drawing.Point(14, 160);
@@ -1079,9 +1047,7 @@ namespace AutoCalib
 			// 
 			this.labelSmartVRWALL.AutoSize = true;
 			this.labelSmartVRWALL.Font = new System.Drawing.Font("Microsoft Sans Serif", 24F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
-			System.Drawing.Color labelSmartVRWALL_labelSmartVRWALL_SystemCoreLibraryDrawing_Color;
-			labelSmartVRWALL_labelSmartVRWALL_SystemCoreLibraryDrawing_Color = System.Drawing.Color.Black;
-			this.labelSmartVRWALL.ForeColor = labelSmartVRWALL_labelSmartVRWALL_SystemCoreLibraryDrawing_Color;
+			this.labelSmartVRWALL.ForeColor = System.Drawing.Color.Black;
 			this.labelSmartVRWALL.Location = new System.Drawing.Point(3, 12);
 			this.labelSmartVRWALL.Name = "labelSmartVRWALL";
 			this.labelSmartVRWALL.Size = new System.Drawing.Size(221, 37);
@@ -1090,9 +1056,7 @@ namespace AutoCalib
 			// 
 			// buttonBlank
 			// 
-			System.Drawing.Color buttonBlank_buttonBlank_SystemCoreLibraryDrawing_Color;
-			buttonBlank_buttonBlank_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonBlank.BackColor = buttonBlank_buttonBlank_SystemCoreLibraryDrawing_Color;
+			this.buttonBlank.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonBlank.Enabled = false;
 			this.buttonBlank.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonBlank.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -1107,9 +1071,7 @@ namespace AutoCalib
 			// 
 			// buttonMediaControl
 			// 
-			System.Drawing.Color buttonMediaControl_buttonMediaControl_SystemCoreLibraryDrawing_Color;
-			buttonMediaControl_buttonMediaControl_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonMediaControl.BackColor = buttonMediaControl_buttonMediaControl_SystemCoreLibraryDrawing_Color;
+			this.buttonMediaControl.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonMediaControl.Enabled = false;
 			this.buttonMediaControl.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonMediaControl.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -1406,9 +1368,7 @@ namespace AutoCalib
 			//
 			// buttonCalibrationMangement
 			//
-			System.Drawing.Color buttonCalibrationMangement_ButtonCalibrationMangement_Color_SystemCoreLibraryDrawing_Color;
-			buttonCalibrationMangement_ButtonCalibrationMangement_Color_SystemCoreLibraryDrawing_Color = System.Drawing.SystemColors.Control;
-			this.buttonCalibrationMangement.BackColor = buttonCalibrationMangement_ButtonCalibrationMangement_Color_SystemCoreLibraryDrawing_Color;
+			this.buttonCalibrationMangement.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonCalibrationMangement.Enabled = false;
 			this.buttonCalibrationMangement.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.buttonCalibrationMangement.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
@@ -1430,9 +1390,7 @@ namespace AutoCalib
 			// 
 			this.labelManager.AutoSize = true;
 			this.labelManager.Font = new System.Drawing.Font("Microsoft Sans Serif", 24F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte) (0)));
-			System.Drawing.Color labelManager_labelManager_SystemCoreLibraryDrawing_Color;
-			labelManager_labelManager_SystemCoreLibraryDrawing_Color = System.Drawing.Color.Black;
-			this.labelManager.ForeColor = labelManager_labelManager_SystemCoreLibraryDrawing_Color;
+			this.labelManager.ForeColor = System.Drawing.Color.Black;
 			this.labelManager.Location = new System.Drawing.Point(33, 49);
 			this.labelManager.Name = "labelManager";
 			this.labelManager.Size = new System.Drawing.Size(150, 37);
