@@ -1874,13 +1874,11 @@ namespace AutoCalib
             buttonStartRecordingAssistant.Enabled = false;
             buttonStartAutomaticRecording.Enabled = false;
             buttonStartAutomaticRecording.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            Color color = Color.MediumSeaGreen; 
-            buttonStartAutomaticRecording.BackColor = color;
+            buttonStartAutomaticRecording.BackColor = Color.MediumSeaGreen;
             updateMainButtons(-1, -1, 1, -1, 0, 0, -1);
             updateMainPanels(0, 0, 1, 0, 0);
             buttonStartAutomaticRecording.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            color = System.Drawing.SystemColors.Control;
-            buttonStartAutomaticRecording.BackColor = color;
+            buttonStartAutomaticRecording.BackColor = System.Drawing.SystemColors.Control;
         }
 
         private void buttonBack_Click(object sender, EventArgs e)
@@ -1934,9 +1932,7 @@ namespace AutoCalib
             {
                 if (i == idxCamera)
                 {
-                    Color color;
-                    color = Color.MediumSeaGreen;
-                    camerabuttons[i].BackColor = color;
+                    camerabuttons[i].BackColor = Color.MediumSeaGreen;
                     camerabuttons[i].FlatStyle = FlatStyle.Flat;
 
                     currentResolution = Module1.pn(nikonCamSpec,
@@ -1944,9 +1940,7 @@ namespace AutoCalib
                 }
                 else
                 {
-                    Color color;
-                    color = System.Drawing.SystemColors.Control;
-                    camerabuttons[i].BackColor = color;
+                    camerabuttons[i].BackColor = System.Drawing.SystemColors.Control;
                     camerabuttons[i].FlatStyle = FlatStyle.System;
                 }
 
@@ -2039,17 +2033,13 @@ namespace AutoCalib
                         camerabuttons[i].Visible = true;
                         if (isSelected)
                         {
-                            Color color;
-                            color = Color.MediumSeaGreen;
-                            camerabuttons[i].BackColor = color;
+                            camerabuttons[i].BackColor = Color.MediumSeaGreen;
                             camerabuttons[i].FlatStyle = FlatStyle.Flat;
                             selectedCameraIDX = i;
                         }
                         else
                         {
-                            Color color;
-                            color = System.Drawing.SystemColors.Control;
-                            camerabuttons[i].BackColor = color;
+                            camerabuttons[i].BackColor = System.Drawing.SystemColors.Control;
                             camerabuttons[i].FlatStyle = FlatStyle.System;
                         }
                     }
@@ -2075,8 +2065,7 @@ namespace AutoCalib
 
         private unsafe void buttonCamera_i_Click(object sender, EventArgs e)
         {
-            Button currentButton = null;
-            currentButton = (Button)sender;
+            Button currentButton = (Button)sender;
             selectedCameraIDX = Module1.pm(nikonCamSpec, currentButton.Text);
             currentResolution = Module1.pn(nikonCamSpec, currentButton.Text, selectedCaptureMode);
             updateCameraPanel((UInt32)selectedCameraIDX);
@@ -2168,17 +2157,13 @@ namespace AutoCalib
             if (showallpressed)
             {
                 buttonShowAllProjectors.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-                Color color;
-                color = System.Drawing.SystemColors.ControlDark;
-                buttonShowAllProjectors.BackColor = color;
+                buttonShowAllProjectors.BackColor = System.Drawing.SystemColors.ControlDark;
 
             }
             else
             {
                 buttonShowAllProjectors.FlatStyle = System.Windows.Forms.FlatStyle.System;
-                Color color;
-                color = System.Drawing.SystemColors.Control;
-                buttonShowAllProjectors.BackColor = color;
+                buttonShowAllProjectors.BackColor = System.Drawing.SystemColors.Control;
             }
         }
 
@@ -2356,8 +2341,7 @@ namespace AutoCalib
             {
                 if (!canceledByUser)
                 {
-                    string[] jpgphotos = null;
-                    jpgphotos = System.IO.Directory.GetFiles(photodir);
+                    string[] jpgphotos = System.IO.Directory.GetFiles(photodir);
                     for (int i = 0; i < jpgphotos.Length; i++)
                     {
                         for (int j = 0; j < (aconf.numProjs * 2 + 1); j++)
@@ -2464,8 +2448,7 @@ namespace AutoCalib
 
         private void buttonAddManualPhoto_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.OpenFileDialog openFileDialog = null;
-            openFileDialog = new System.Windows.Forms.OpenFileDialog();
+            System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
             openFileDialog.Filter = "Images (*.jpg) | *.JPG";
             openFileDialog.Multiselect = true;
             if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -2558,13 +2541,13 @@ namespace AutoCalib
 
                     char[] splitChar = new char[1];
                     splitChar[0] = '.';
-                    string bimal, bim3;
+                    string targetPath, extension;
                     for (i = 0; i < images.Length; ++i)
                     {
-                        string[] tmp = images[i].Split(splitChar);
-                        bim3 = tmp[tmp.Length - 1].ToUpper();
-                        bimal = string.Format("{0}\\{1}.{2}", photodir, ((uint)i).ToString("D8"), bim3);
-                        System.IO.File.Copy(images[i], bimal, true);
+                        string[] nameParts = images[i].Split(splitChar);
+                        extension = nameParts[nameParts.Length - 1].ToUpper();
+                        targetPath = string.Format("{0}\\{1}.{2}", photodir, ((uint)i).ToString("D8"), extension);
+                        System.IO.File.Copy(images[i], targetPath, true);
                     }
                     if (listBoxManualPhotos.Items.Count > 0)
                         yellowWallPicture = images[listBoxManualPhotos.Items.Count - 1];
@@ -2993,7 +2976,7 @@ namespace AutoCalib
         private void refreshListboxWallCornersAndAspectBox()
         {
             int i, idx;
-            double aspectRatio, bimalFormat;
+            double aspectRatio;
             if (this.numValidWallCorners > 0)
             {
                 idx = listBoxWallCorners.SelectedIndex;
@@ -3002,7 +2985,7 @@ namespace AutoCalib
                 listBoxWallCorners.Items.Clear();
                 for (i = 0; i < this.numValidWallCorners; i++)
                 {
-                    listBoxWallCorners.Items.Add(string.Format("({0},{1})", ((int)(this.wallCorners[i].X)).ToString(), ((int)(this.wallCorners[i].Y)).ToString()));
+                    listBoxWallCorners.Items.Add(string.Format("({0},{1})", this.wallCorners[i].X.ToString(), this.wallCorners[i].Y.ToString()));
                 }
                 if (listBoxWallCorners.Items.Count > idx)
                     listBoxWallCorners.SelectedIndex = idx;
@@ -3027,8 +3010,7 @@ namespace AutoCalib
                             maxY = wallCorners[i].Y;
                     }
                     aspectRatio = (double)(maxX - minX) / (double)(maxY - minY);
-                    bimalFormat = aspectRatio;
-                    textBoxaswpectratio.Text = "Aspect ratio: " + bimalFormat.ToString("#.##") + ": 1";
+                    textBoxaswpectratio.Text = "Aspect ratio: " + aspectRatio.ToString("#.##") + ": 1";
                 }
                 else
                 {
@@ -3172,11 +3154,11 @@ namespace AutoCalib
             if (listBoxWallCorners.SelectedIndex != -1)
             {
                 int selectedx, selectedy;
-                System.Drawing.Point refresh = wallCorners[listBoxWallCorners.SelectedIndex];
+                System.Drawing.Point selectedCorner = wallCorners[listBoxWallCorners.SelectedIndex];
                 if (!showFullCornerImage)
                 {
-                    selectedx = refresh.X - 300;
-                    selectedy = refresh.Y - 100;
+                    selectedx = selectedCorner.X - 300;
+                    selectedy = selectedCorner.Y - 100;
                     if (selectedx < panelPictureBox.HorizontalScroll.Minimum)
                         selectedx = panelPictureBox.HorizontalScroll.Minimum;
                     if (selectedy < panelPictureBox.VerticalScroll.Minimum)
@@ -3279,8 +3261,7 @@ namespace AutoCalib
                 buttonCancel.Enabled = true;
                 buttonNextFinish.Text = "Finish";
                 buttonNextFinish.Enabled = true;
-                Color color = Color.Green;
-                buttonNextFinish.BackColor = color;
+                buttonNextFinish.BackColor = Color.Green;
 
                 if (autoFinishIsEnabled)
                 {
