@@ -662,7 +662,7 @@ namespace AutoCalib
             // Message 274 is WM_SYSCOMMAND and 61458 is SC_MOVE combined with the caption
             // hit-test, so swallowing it stops the operator from dragging the dialog by its title
             // bar; every other system command still reaches the base handler.
-            if (m.Msg == 274 && (long)m.WParam == (long)((ulong)61458))
+            if (m.Msg == 274 && (long)m.WParam == 61458)
             {
                 return;
             }
@@ -767,8 +767,7 @@ namespace AutoCalib
         private void updateComboBox(ComboBox box, string[] _items, int selectedIndex)
         {
             // A combo box with no entries is always disabled.
-            byte enabled = _items.Length > 0 ? (byte)1 : (byte)0;
-            this.setComboBox(box, _items, selectedIndex, enabled != 0);
+            this.setComboBox(box, _items, selectedIndex, _items.Length > 0);
         }
 
         private void pictureBoxSetter(PictureBox box, Bitmap bitmap, PictureBoxSizeMode sizeMode, Size size)
@@ -782,9 +781,9 @@ namespace AutoCalib
                 {
                     if (box.Image != null)
                     {
-                        Image value = box.Image;
-                        IDisposable disposable = value;
-                        if (value != null)
+                        Image oldImage = box.Image;
+                        IDisposable disposable = oldImage;
+                        if (oldImage != null)
                         {
                             disposable.Dispose();
                         }
@@ -1116,18 +1115,18 @@ namespace AutoCalib
             {
                 // Each bar is drawn from the bottom edge (y = 256) up to 256 minus the scaled
                 // height. The result is clamped at 0 so a bin at 1.0 reaches exactly the top edge.
-                int num2 = 256 - (int)(histogram[i] * 256.0);
-                int num3;
-                if (num2 >= 0)
+                int barTop = 256 - (int)(histogram[i] * 256.0);
+                int clampedTop;
+                if (barTop >= 0)
                 {
-                    num3 = num2;
+                    clampedTop = barTop;
                 }
                 else
                 {
-                    num3 = 0;
+                    clampedTop = 0;
                 }
-                num2 = num3;
-                graphic.DrawLine(whitePen, (float)i, 256f, (float)i, (float)num2);
+                barTop = clampedTop;
+                graphic.DrawLine(whitePen, (float)i, 256f, (float)i, (float)barTop);
                 i++;
             } while (i < 256);
             whitePen.Dispose();
@@ -1156,7 +1155,7 @@ namespace AutoCalib
         #region Control flow
         private void unloadModule()
         {
-            bool flag = true;
+            bool retryOnFailure = true;
             this.LOG("Unloading camera control module...");
             try
             {
@@ -1192,8 +1191,8 @@ namespace AutoCalib
                         // UILock(false) and CloseSession are retried together, 50 ms apart, for up
                         // to 20 attempts until one pass completes without an exception. The camera
                         // object is disposed after this either way.
-                        bool flag3 = false;
-                        int num = 0;
+                        bool closeFailed = false;
+                        int attempt = 0;
                         do
                         {
                             try
@@ -1204,17 +1203,17 @@ namespace AutoCalib
                                 this.LOG("\tClosing camera session...");
                                 MainCamera.CloseSession();
                                 this.LOG("\tCamera session closed.");
-                                flag3 = false;
+                                closeFailed = false;
                             }
                             catch (Exception ex)
                             {
                                 this.LOG(string.Format("\tException {0}: ", ex.Message));
-                                flag3 = true;
+                                closeFailed = true;
                             }
-                            num += 1;
+                            attempt += 1;
                             Module1.mySleep(50u);
                         }
-                        while (flag3 == flag && num < 20);
+                        while (closeFailed == retryOnFailure && attempt < 20);
                         this.LOG("\tDeleting camera object...");
                         MainCamera.Dispose();
                         this.LOG("\tCamera object deleted.");
@@ -1240,7 +1239,7 @@ namespace AutoCalib
         /// </summary>
         private void timerManagerInit_Tick(object sender, EventArgs e)
         {
-            string text = "Generic";
+            string model = "Generic";
             timerManagerInit.Stop();
 
             LOG("Initializing Camera SDK...");
@@ -1254,8 +1253,8 @@ namespace AutoCalib
             this.LOG("\tSwitching to DIRECT CALIBRATION MODE.");
             this.aconf.netCommands.switchToCalibHelperDIRECTMode();
 
-            this.LOG(string.Format("Model = {0}", text));
-            if (text.Length > 0)
+            this.LOG(string.Format("Model = {0}", model));
+            if (model.Length > 0)
             {
                 try
                 {
@@ -1281,9 +1280,9 @@ namespace AutoCalib
                 // This log line and the start of timerCameraInit run even when SDK loading failed
                 // above. The init timer then retries until a camera is found or the operator gives
                 // up.
-                this.LOG(string.Format("Module loaded successfully: {0}", text));
+                this.LOG(string.Format("Module loaded successfully: {0}", model));
                 cameraError = false;
-                this.LOG(string.Format("Starting camera initialization: {0}...", text));
+                this.LOG(string.Format("Starting camera initialization: {0}...", model));
                 // timerCameraInit ticks every 400 ms. With the limit of 10 retries below, the
                 // operator is asked to retry after roughly four seconds without a camera.
                 this.timerCameraInit.Start();
@@ -1316,16 +1315,16 @@ namespace AutoCalib
             lock (cameraPresentLock)
             {
                 LOG("Query list of connected camera devices...");
-                var camera = APIHandler.GetCameraList();
-                CamList = camera;
-                if (camera.Count > 0)
+                var cameras = APIHandler.GetCameraList();
+                CamList = cameras;
+                if (cameras.Count > 0)
                 {
                     LOG("\tList of connected camera devices received...");
                     // Only the first device in the list is used. Additional cameras are kept in
                     // CamList but never opened.
-                    Camera camera2 = camera[0];
-                    MainCamera = camera2;
-                    LOG(string.Format("Opening session to camera device: {0}", camera2.DeviceName));
+                    Camera firstCamera = cameras[0];
+                    MainCamera = firstCamera;
+                    LOG(string.Format("Opening session to camera device: {0}", firstCamera.DeviceName));
                     OpenSessionToCamera();
                     LOG(string.Format("\tSession to camera device is open: {0}", MainCamera.DeviceName));
                     cameraIsPresent = true;
@@ -1387,21 +1386,21 @@ namespace AutoCalib
             if (!closing)
             {
                 LOG(string.Format("\tException {0}: ", message));
-                int num;
+                int openReports;
                 lock (ErrLock)
                 {
                     this.ErrCount++;
-                    num = ErrCount;
+                    openReports = ErrCount;
                 }
                 if (lockdown)
                 {
                     this.disableGUI();
                 }
-                if (num < 4)
+                if (openReports < 4)
                 {
                     MessageBox.Show(message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
-                else if (num == 4)
+                else if (openReports == 4)
                 {
                     MessageBox.Show("Many errors happened!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
@@ -1438,14 +1437,14 @@ namespace AutoCalib
             else
             {
                 LOG("\tCamera initialization handler : camera not ready yet.");
-                int num = cameraInitRetryCount + 1;
-                cameraInitRetryCount = num;
+                int retryCount = cameraInitRetryCount + 1;
+                cameraInitRetryCount = retryCount;
                 // After more than 10 missed ticks the timer stops and the operator chooses. "Yes"
                 // resets the counter and restarts the timer, and the popup progress drops back to
                 // 15.
-                if (num > 10)
+                if (retryCount > 10)
                 {
-                    LOG(string.Format("\tThe camera was not ready for initialization after {0} retries. Aborting...", num - 1));
+                    LOG(string.Format("\tThe camera was not ready for initialization after {0} retries. Aborting...", retryCount - 1));
                     this.timerCameraInit.Stop();
                     this.ViewConfigPopUp.SetError();
                     Module1.mySleep(1000u);
@@ -1474,7 +1473,7 @@ namespace AutoCalib
                 }
                 else
                 {
-                    LOG(string.Format("\tCamera initialization handler : The camera is not yet ready for initialization - retry count: {0}", num));
+                    LOG(string.Format("\tCamera initialization handler : The camera is not yet ready for initialization - retry count: {0}", retryCount));
                 }
             }
             this.LOG("\tCamera initialization handler : finished.");
@@ -1529,7 +1528,7 @@ namespace AutoCalib
                     LOG("\tOpenSessionToCamera: callbacks assigned.");
                     LOG("\tOpenSessionToCamera: setting image destination to host...");
                     MainCamera.SetSetting(PropertyID.SaveTo, 2, 0);
-                    MainCamera.SetCapacity(2147483647, 2147483647);
+                    MainCamera.SetCapacity(int.MaxValue, int.MaxValue);
                     LOG("\tOpenSessionToCamera: image destination set to host.");
 
                     int imageQuality = 0;
@@ -1913,18 +1912,18 @@ namespace AutoCalib
                 {
                     // SelectedIndex is used as an index here, so this handler relies on never
                     // running with -1 while updateGUIinProgress is false.
-                    string text = this.comboBoxApertureMain.Items[this.comboBoxApertureMain.SelectedIndex].ToString();
-                    MainCamera.SetSetting(PropertyID.Av, AvValues.GetValue(text).IntValue, 0);
+                    string avText = this.comboBoxApertureMain.Items[this.comboBoxApertureMain.SelectedIndex].ToString();
+                    MainCamera.SetSetting(PropertyID.Av, AvValues.GetValue(avText).IntValue, 0);
                 }
                 if (sender == this.comboBoxShutterMain)
                 {
-                    string text2 = this.comboBoxShutterMain.Items[this.comboBoxShutterMain.SelectedIndex].ToString();
-                    MainCamera.SetSetting(PropertyID.Tv, TvValues.GetValue(text2).IntValue, 0);
+                    string tvText = this.comboBoxShutterMain.Items[this.comboBoxShutterMain.SelectedIndex].ToString();
+                    MainCamera.SetSetting(PropertyID.Tv, TvValues.GetValue(tvText).IntValue, 0);
                 }
                 if (sender == this.comboBoxISOMain)
                 {
-                    string text3 = this.comboBoxISOMain.Items[this.comboBoxISOMain.SelectedIndex].ToString();
-                    MainCamera.SetSetting(PropertyID.ISO, ISOValues.GetValue(text3).IntValue, 0);
+                    string isoText = this.comboBoxISOMain.Items[this.comboBoxISOMain.SelectedIndex].ToString();
+                    MainCamera.SetSetting(PropertyID.ISO, ISOValues.GetValue(isoText).IntValue, 0);
                 }
                 Module1.mySleep(400u);
             }
@@ -1993,7 +1992,7 @@ namespace AutoCalib
             {
                 currentFile = toFile;
             }
-            int num = 0;
+            int attempt = 0;
             try
             {
                 bool retry;
@@ -2001,7 +2000,7 @@ namespace AutoCalib
                 // trigger leaves the loop through the break, not through the retry flag.
                 do
                 {
-                    LOG(string.Format("\tdoCapture: attempt {0} to capture file {1} ...", num, toFile));
+                    LOG(string.Format("\tdoCapture: attempt {0} to capture file {1} ...", attempt, toFile));
                     retry = false;
                     try
                     {
@@ -2030,8 +2029,8 @@ namespace AutoCalib
                     {
                         LOG(string.Format("\tdoCapture: Exception {0}", ex.Message));
                         System.Threading.Thread.Sleep(250);
-                        num++;
-                        retry = (num < 10);
+                        attempt++;
+                        retry = (attempt < 10);
                         // No download follows the last failed attempt, so nothing is waited for.
                         captureInProgress = retry;
                     }
@@ -2072,7 +2071,7 @@ namespace AutoCalib
             {
                 while (true)
                 {
-                    bool flag = false;
+                    bool restart = false;
                     // Only the aperture test shot triggers an autofocus first, and only on newer
                     // bodies outside legacy mode. Focus and calibration shots keep the current
                     // focus.
@@ -2115,12 +2114,12 @@ namespace AutoCalib
                     if (!canceledByUser && DialogResult.Yes == MessageBox.Show("The camera didn't deliver a usable image.\n\nRetry?\n\nIf so, please check the camera settings!", "Recording Error", MessageBoxButtons.YesNo))
                     {
                         LOG("doCaptureAndUpdatePictureBoxFromFile: restarting.");
-                        flag = true;
+                        restart = true;
                     }
                     else
                     {
                         LOG("doCaptureAndUpdatePictureBoxFromFile: cancelling.");
-                        if (!flag)
+                        if (!restart)
                         {
                             break;
                         }
@@ -2312,7 +2311,7 @@ namespace AutoCalib
             do
             {
                 this.isFocussed = false;
-                bool flag = false;
+                bool focusReady = false;
                 this.setMessageBoxText(this.textBoxStatusImageRecording, "Starting the camera autofocus.");
                 this.LOG("Starting the autofocus adjustment.");
                 if (!aconf.CamLegacyFocusMode && !MainCamera.IsOldCanon())
@@ -2326,12 +2325,12 @@ namespace AutoCalib
                             LOG("Modern Canon camera: starting the AF command.");
                             MainCamera.AutoFocus();
                             LOG("Modern Canon camera: AF command done.");
-                            flag = true;
+                            focusReady = true;
                         }
                         catch (Exception ex)
                         {
                             LOG(string.Format("\tModern Canon camera: AF Exception {0}: ", ex.Message));
-                            flag = (DialogResult.OK == MessageBox.Show("Please focus the camera manually.\n\nPress OK to when finished.\n", "Autofocus", MessageBoxButtons.OKCancel));
+                            focusReady = (DialogResult.OK == MessageBox.Show("Please focus the camera manually.\n\nPress OK to when finished.\n", "Autofocus", MessageBoxButtons.OKCancel));
                         }
                     }
                     else
@@ -2344,7 +2343,7 @@ namespace AutoCalib
                     if (DialogResult.OK == MessageBox.Show("The older Canon DSLR does not support remote driven Autofocus.\nSo, Please focus the camera manually and then press OK to continue.\n", "Manual focus", MessageBoxButtons.OKCancel))
                     {
                         LOG("Legacy Canon camera: user pressed OK to proceed with manual focus.");
-                        flag = true;
+                        focusReady = true;
                     }
                     else
                     {
@@ -2352,15 +2351,15 @@ namespace AutoCalib
                         canceledByUser = true;
                     }
                 }
-                if (!flag)
+                if (!focusReady)
                 {
                     this.updateGUI();
                     continue;
                 }
                 LOG("Start recording of the autofocus test image.");
-                string text = "AFTest.jpg";
-                currentFile = text;
-                if (this.doCaptureAndUpdatePictureBoxFromFile(text))
+                string toFile = "AFTest.jpg";
+                currentFile = toFile;
+                if (this.doCaptureAndUpdatePictureBoxFromFile(toFile))
                 {
                     LOG("The focus test image was recorded successfully.");
                     if (!zoomenabled)
