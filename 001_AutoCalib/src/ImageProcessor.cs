@@ -12,57 +12,57 @@ internal class ImageProcessor
 	/// </summary>
 	public static Bitmap CropInnerArea(Bitmap source)
 	{
-		int num;
-		Bitmap bitmap = null;
-		BitmapData bitmapData = null;
-		BitmapData bitmapData2 = null;
-		int num2 = (int)((double)source.Width * 0.2);
-		int num3 = (int)((double)source.Width * 0.8);
-		int num4 = (int)((double)source.Height * 0.2);
-		int num5 = (int)((double)source.Height * 0.8);
-		int num6 = num3 - num2;
-		int num7 = num5 - num4;
-		bitmap = new Bitmap(num6, num7, source.PixelFormat);
-		Rectangle rect = new Rectangle(num2, num4, num6, num7);
-		Rectangle rect2 = new Rectangle(0, 0, num6, num7);
-		bitmapData = source.LockBits(rect, ImageLockMode.ReadOnly, source.PixelFormat);
-		bitmapData2 = bitmap.LockBits(rect2, ImageLockMode.WriteOnly, bitmap.PixelFormat);
+		int y;
+		Bitmap cropped = null;
+		BitmapData sourceData = null;
+		BitmapData targetData = null;
+		int left = (int)(source.Width * 0.2);
+		int right = (int)(source.Width * 0.8);
+		int top = (int)(source.Height * 0.2);
+		int bottom = (int)(source.Height * 0.8);
+		int width = right - left;
+		int height = bottom - top;
+		cropped = new Bitmap(width, height, source.PixelFormat);
+		Rectangle sourceRect = new Rectangle(left, top, width, height);
+		Rectangle targetRect = new Rectangle(0, 0, width, height);
+		sourceData = source.LockBits(sourceRect, ImageLockMode.ReadOnly, source.PixelFormat);
+		targetData = cropped.LockBits(targetRect, ImageLockMode.WriteOnly, cropped.PixelFormat);
 		try
 		{
 			int pixelFormatSize = Image.GetPixelFormatSize(source.PixelFormat);
 			// Bytes per row of the crop rounded up to whole bytes, so formats below 8 bits per
 			// pixel also copy complete rows; 600 pixels at 24 bpp give 1800 bytes.
-			int num8 = (num6 * pixelFormatSize + 7) / 8;
-			byte[] array = new byte[num8];
-			for (num = 0; num < num7; num++)
+			int rowBytes = (width * pixelFormatSize + 7) / 8;
+			byte[] rowBuffer = new byte[rowBytes];
+			for (y = 0; y < height; y++)
 			{
 				// Each row starts at its own Stride offset, because the source and target strides
 				// can differ.
-				IntPtr pointer = new IntPtr(bitmapData.Scan0.ToInt64() + (long)(num * bitmapData.Stride));
-				IntPtr pointer2 = new IntPtr(bitmapData2.Scan0.ToInt64() + (long)(num * bitmapData2.Stride));
-				Marshal.Copy(pointer, array, 0, num8);
-				Marshal.Copy(array, 0, pointer2, num8);
+				IntPtr sourceRow = new IntPtr(sourceData.Scan0.ToInt64() + y * sourceData.Stride);
+				IntPtr targetRow = new IntPtr(targetData.Scan0.ToInt64() + y * targetData.Stride);
+				Marshal.Copy(sourceRow, rowBuffer, 0, rowBytes);
+				Marshal.Copy(rowBuffer, 0, targetRow, rowBytes);
 			}
 		}
 		finally
 		{
 			// Both bitmaps are unlocked even when a copy throws, so the source stays usable.
-			source.UnlockBits(bitmapData);
-			bitmap.UnlockBits(bitmapData2);
+			source.UnlockBits(sourceData);
+			cropped.UnlockBits(targetData);
 		}
-		return bitmap;
+		return cropped;
 	}
 
 	public static Bitmap CreateAndDrawHistogramImage(Bitmap image)
 	{
-		int num;
-		int[] array = null;
+		int i;
+		int[] counts = null;
 		BitmapData bitmapData = null;
-		byte[] array2 = null;
+		byte[] pixels = null;
 		Bitmap bitmap = null;
 		Graphics graphics = null;
 		Pen pen = null;
-		array = new int[256];
+		counts = new int[256];
 		Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
 		bitmapData = image.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 		int result;
@@ -71,134 +71,132 @@ internal class ImageProcessor
 			// Assumes rows have no padding; this holds for Format32bppArgb because every row of
 			// 4-byte pixels is already a multiple of four bytes.
 			result = image.Width * image.Height * 4;
-			array2 = new byte[result];
-			Marshal.Copy(bitmapData.Scan0, array2, 0, result);
-			for (num = 0; num < result; num += 4)
+			pixels = new byte[result];
+			Marshal.Copy(bitmapData.Scan0, pixels, 0, result);
+			for (i = 0; i < result; i += 4)
 			{
-				byte b = array2[num];
-				byte b2 = array2[num + 1];
-				byte b3 = array2[num + 2];
-				int num2 = (int)(0.299 * (double)b3 + 0.587 * (double)b2 + 0.114 * (double)b);
-				array[num2]++;
+				byte blue = pixels[i];
+				byte green = pixels[i + 1];
+				byte red = pixels[i + 2];
+				int gray = (int)(0.299 * red + 0.587 * green + 0.114 * blue);
+				counts[gray]++;
 			}
 		}
 		finally
 		{
 			image.UnlockBits(bitmapData);
 		}
-		int num3 = 0;
-		for (num = 0; num < 256; num++)
+		int maxCount = 0;
+		for (i = 0; i < 256; i++)
 		{
-			if (array[num] > num3)
+			if (counts[i] > maxCount)
 			{
-				num3 = (int)array[num];
+				maxCount = counts[i];
 			}
 		}
 		result = 256;
-		int num4 = 150;
-		bitmap = new Bitmap(result, num4);
+		int imageHeight = 150;
+		bitmap = new Bitmap(result, imageHeight);
 		graphics = Graphics.FromImage(bitmap);
-		Color white = Color.White;
-		graphics.Clear(white);
+		graphics.Clear(Color.White);
 		// An image with no pixels leaves every count at zero, so only the white background is
 		// returned and no division by zero occurs.
-		if (num3 > 0)
+		if (maxCount > 0)
 		{
 			pen = new Pen(Color.Black);
-			for (num = 0; num < 256; num++)
+			for (i = 0; i < 256; i++)
 			{
 				// Bars are scaled so the highest count reaches 140 of the 150 pixel rows; a count
 				// of half the peak draws a bar 70 pixels tall.
-				int num5 = (int)((double)array[num] / (double)num3 * (double)(num4 - 10));
-				graphics.DrawLine(pen, num, num4 - 1, num, num4 - 1 - num5);
+				int barHeight = (int)((double)counts[i] / maxCount * (imageHeight - 10));
+				graphics.DrawLine(pen, i, imageHeight - 1, i, imageHeight - 1 - barHeight);
 			}
 			if (pen != null)
 			{
-				((IDisposable)pen).Dispose();
+				pen.Dispose();
 			}
 		}
 		if (graphics != null)
 		{
-			((IDisposable)graphics).Dispose();
+			graphics.Dispose();
 		}
 		return bitmap;
 	}
 
 	public static Bitmap CreateHistogramImage1(Bitmap image)
 	{
-		int num;
-		uint[] array = null;
+		int i;
+		uint[] counts = null;
 		BitmapData bitmapData = null;
-		byte[] array2 = null;
+		byte[] pixels = null;
 		Bitmap bitmap = null;
 		Graphics graphics = null;
 		Pen pen = null;
-		array = new uint[256];
+		counts = new uint[256];
 		Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
 		bitmapData = image.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 		int result;
 		try
 		{
 			result = image.Width * image.Height * 4;
-			array2 = new byte[result];
-			Marshal.Copy(bitmapData.Scan0, array2, 0, result);
-			for (num = 0; num < result; num += 4)
+			pixels = new byte[result];
+			Marshal.Copy(bitmapData.Scan0, pixels, 0, result);
+			for (i = 0; i < result; i += 4)
 			{
-				byte b = array2[num];
-				byte b2 = array2[num + 1];
-				byte b3 = array2[num + 2];
-				int num2 = (int)(0.299 * (double)b3 + 0.587 * (double)b2 + 0.114 * (double)b);
-				array[num2]++;
+				byte blue = pixels[i];
+				byte green = pixels[i + 1];
+				byte red = pixels[i + 2];
+				int gray = (int)(0.299 * red + 0.587 * green + 0.114 * blue);
+				counts[gray]++;
 			}
 		}
 		finally
 		{
 			image.UnlockBits(bitmapData);
 		}
-		int num3 = 0;
-		for (num = 0; num < 256; num++)
+		int maxCount = 0;
+		for (i = 0; i < 256; i++)
 		{
-			if (array[num] > (uint)num3)
+			if (counts[i] > (uint)maxCount)
 			{
-				num3 = (int)array[num];
+				maxCount = (int)counts[i];
 			}
 		}
 		result = 256;
-		int num4 = 150;
-		bitmap = new Bitmap(result, num4);
+		int imageHeight = 150;
+		bitmap = new Bitmap(result, imageHeight);
 		graphics = Graphics.FromImage(bitmap);
-		Color white = Color.White;
-		graphics.Clear(white);
-		if (num3 > 0)
+		graphics.Clear(Color.White);
+		if (maxCount > 0)
 		{
 			pen = new Pen(Color.Black);
-			for (num = 0; num < 256; num++)
+			for (i = 0; i < 256; i++)
 			{
-				int num5 = (int)((double)array[num] / (double)num3 * (double)(num4 - 10));
-				graphics.DrawLine(pen, num, num4 - 1, num, num4 - 1 - num5);
+				int barHeight = (int)((double)counts[i] / maxCount * (imageHeight - 10));
+				graphics.DrawLine(pen, i, imageHeight - 1, i, imageHeight - 1 - barHeight);
 			}
 			if (pen != null)
 			{
-				((IDisposable)pen).Dispose();
+				pen.Dispose();
 			}
 		}
 		if (graphics != null)
 		{
-			((IDisposable)graphics).Dispose();
+			graphics.Dispose();
 		}
 		return bitmap;
 	}
 
 	public static Bitmap CreateHistogramImage(Bitmap image)
 	{
-		int num;
-		int[] array = null;
+		int gray;
+		int[] counts = null;
 		BitmapData bitmapData = null;
-		byte[] array2 = null;
+		byte[] pixels = null;
 		Bitmap bitmap = null;
 		Graphics graphics = null;
 		Pen pen = null;
-		array = new int[256];
+		counts = new int[256];
 		Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
 		bitmapData = image.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 		try
@@ -206,20 +204,20 @@ internal class ImageProcessor
 			int stride = bitmapData.Stride;
 			// Walks the buffer row by row using Stride, so any padding at the end of a row is
 			// never read as a pixel.
-			int num2 = stride * image.Height;
-			array2 = new byte[num2];
-			Marshal.Copy(bitmapData.Scan0, array2, 0, num2);
+			int byteCount = stride * image.Height;
+			pixels = new byte[byteCount];
+			Marshal.Copy(bitmapData.Scan0, pixels, 0, byteCount);
 			for (int i = 0; i < image.Height; i++)
 			{
-				int num3 = i * stride;
+				int rowStart = i * stride;
 				for (int j = 0; j < image.Width; j++)
 				{
-					int num4 = num3 + j * 4;
-					byte b = array2[num4];
-					byte b2 = array2[num4 + 1];
-					byte b3 = array2[num4 + 2];
-					num = (int)(0.299 * (double)b3 + 0.587 * (double)b2 + 0.114 * (double)b);
-					array[num]++;
+					int offset = rowStart + j * 4;
+					byte blue = pixels[offset];
+					byte green = pixels[offset + 1];
+					byte red = pixels[offset + 2];
+					gray = (int)(0.299 * red + 0.587 * green + 0.114 * blue);
+					counts[gray]++;
 				}
 			}
 		}
@@ -227,34 +225,33 @@ internal class ImageProcessor
 		{
 			image.UnlockBits(bitmapData);
 		}
-		int num5 = 0;
-		for (num = 0; num < 256; num++)
+		int maxCount = 0;
+		for (gray = 0; gray < 256; gray++)
 		{
-			if (array[num] > num5)
+			if (counts[gray] > maxCount)
 			{
-				num5 = array[num];
+				maxCount = counts[gray];
 			}
 		}
 		bitmap = new Bitmap(256, 150);
 		graphics = Graphics.FromImage(bitmap);
-		Color white = Color.White;
-		graphics.Clear(white);
-		if (num5 > 0)
+		graphics.Clear(Color.White);
+		if (maxCount > 0)
 		{
 			pen = new Pen(Color.Black);
-			for (num = 0; num < 256; num++)
+			for (gray = 0; gray < 256; gray++)
 			{
-				int num9 = (int)((double)array[num] * 140.0 / (double)num5);
-				graphics.DrawLine(pen, num, 149, num, 149 - num9);
+				int barHeight = (int)(counts[gray] * 140.0 / maxCount);
+				graphics.DrawLine(pen, gray, 149, gray, 149 - barHeight);
 			}
 			if (pen != null)
 			{
-				((IDisposable)pen).Dispose();
+				pen.Dispose();
 			}
 		}
 		if (graphics != null)
 		{
-			((IDisposable)graphics).Dispose();
+			graphics.Dispose();
 		}
 		return bitmap;
 	}
@@ -271,16 +268,16 @@ internal class ImageProcessor
 			throw new ArgumentNullException("bmp");
 		}
 		PixelFormat pixelFormat = bmp.PixelFormat;
-		int num = 0;
+		int bytesPerPixel = 0;
 		switch (pixelFormat)
 		{
 		case PixelFormat.Format24bppRgb:
-			num = 3;
+			bytesPerPixel = 3;
 			break;
 		case PixelFormat.Format32bppRgb:
 		case PixelFormat.Format32bppArgb:
 		case PixelFormat.Format32bppPArgb:
-			num = 4;
+			bytesPerPixel = 4;
 			break;
 		default:
 			throw new ArgumentException("Das Format muss Format24bppRgb oder Format32bpp (Rgb/Argb) sein.");
@@ -289,43 +286,43 @@ internal class ImageProcessor
 		int height = bmp.Height;
 		Rectangle rect = new Rectangle(0, 0, width, height);
 		BitmapData bitmapData = bmp.LockBits(rect, ImageLockMode.ReadOnly, pixelFormat);
-		byte b = byte.MaxValue;
-		byte b2 = 0;
+		byte minGray = byte.MaxValue;
+		byte maxGray = 0;
 		try
 		{
-			byte* ptr = (byte*)(void*)bitmapData.Scan0;
+			byte* scan0 = (byte*)(void*)bitmapData.Scan0;
 			int stride = bitmapData.Stride;
 			for (int i = 0; i < height; i++)
 			{
-				byte* ptr2 = ptr + i * stride;
+				byte* row = scan0 + i * stride;
 				for (int j = 0; j < width; j++)
 				{
-					byte* ptr3 = ptr2 + j * num;
+					byte* pixel = row + j * bytesPerPixel;
 					// Only Format32bppArgb skips fully transparent pixels; in Format32bppRgb and
 					// PArgb the fourth byte is not checked.
-					if (num == 4 && pixelFormat == PixelFormat.Format32bppArgb)
+					if (bytesPerPixel == 4 && pixelFormat == PixelFormat.Format32bppArgb)
 					{
-						byte b3 = ptr3[3];
-						if (b3 == 0)
+						byte alpha = pixel[3];
+						if (alpha == 0)
 						{
 							continue;
 						}
 					}
 					// Memory order is blue, green, red, so byte 0 is blue and byte 2 is red.
-					byte b4 = *ptr3;
-					byte b5 = ptr3[1];
-					byte b6 = ptr3[2];
+					byte blue = *pixel;
+					byte green = pixel[1];
+					byte red = pixel[2];
 					// Integer luminance with weights 77, 150 and 29, which sum to 256, so the
 					// shift by 8 keeps the result within 0..255; white 255,255,255 gives 65280 >>
 					// 8 = 255.
-					byte b7 = (byte)((b6 * 77 + b5 * 150 + b4 * 29) >> 8);
-					if (b7 < b)
+					byte gray = (byte)((red * 77 + green * 150 + blue * 29) >> 8);
+					if (gray < minGray)
 					{
-						b = b7;
+						minGray = gray;
 					}
-					if (b7 > b2)
+					if (gray > maxGray)
 					{
-						b2 = b7;
+						maxGray = gray;
 					}
 				}
 			}
@@ -334,8 +331,8 @@ internal class ImageProcessor
 		{
 			bmp.UnlockBits(bitmapData);
 		}
-		minVal = b;
-		maxVal = b2;
+		minVal = minGray;
+		maxVal = maxGray;
 	}
 
 	/// <summary>
@@ -345,33 +342,33 @@ internal class ImageProcessor
 	/// </summary>
 	public static ExposureInfo EvaluateExposure1(int[] histogram)
 	{
-		int num;
-		long num2;
+		int level;
+		long totalCount;
 		ExposureInfo result = default(ExposureInfo);
-		num2 = 0L;
-		long num3 = 0L;
-		long num4 = 0L;
-		for (num = 0; num < 256; num++)
+		totalCount = 0L;
+		long blackCount = 0L;
+		long whiteCount = 0L;
+		for (level = 0; level < 256; level++)
 		{
-			num2 += histogram[num];
-			if (num <= 15)
+			totalCount += histogram[level];
+			if (level <= 15)
 			{
-				num3 += histogram[num];
+				blackCount += histogram[level];
 			}
-			if (num >= 240)
+			if (level >= 240)
 			{
-				num4 += histogram[num];
+				whiteCount += histogram[level];
 			}
 		}
-		if (num2 == 0L)
+		if (totalCount == 0L)
 		{
 			result.Result = ExposureResult.OK;
 			result.BlackPercent = 0.0;
 			result.WhitePercent = 0.0;
 			return result;
 		}
-		result.BlackPercent = 100.0 * (double)num3 / (double)num2;
-		result.WhitePercent = 100.0 * (double)num4 / (double)num2;
+		result.BlackPercent = 100.0 * blackCount / totalCount;
+		result.WhitePercent = 100.0 * whiteCount / totalCount;
 		// The combined test must come first, otherwise a picture with both extremes would be
 		// classed by the first single test alone.
 		if (result.BlackPercent > 8.0 && result.WhitePercent > 8.0)
@@ -399,13 +396,13 @@ internal class ImageProcessor
 	/// </summary>
 	public static ExposureInfo EvaluateExposure(Bitmap image)
 	{
-		int num;
-		int[] array = null;
-		long num2;
+		int gray;
+		int[] counts = null;
+		long totalCount;
 		BitmapData bitmapData = null;
-		byte[] array2 = null;
-		long num3;
-		long num4;
+		byte[] pixels = null;
+		long blackCount;
+		long whiteCount;
 		ExposureInfo result = default(ExposureInfo);
 		result.Result = ExposureResult.OK;
 		result.BlackPercent = 0.0;
@@ -414,27 +411,27 @@ internal class ImageProcessor
 		{
 			return result;
 		}
-		array = new int[256];
+		counts = new int[256];
 		Rectangle rect = new Rectangle(0, 0, image.Width, image.Height);
 		bitmapData = image.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 		int i;
 		try
 		{
 			int stride = bitmapData.Stride;
-			int num5 = stride * image.Height;
-			array2 = new byte[num5];
-			Marshal.Copy(bitmapData.Scan0, array2, 0, num5);
+			int byteCount = stride * image.Height;
+			pixels = new byte[byteCount];
+			Marshal.Copy(bitmapData.Scan0, pixels, 0, byteCount);
 			for (i = 0; i < image.Height; i++)
 			{
-				int num6 = i * stride;
+				int rowStart = i * stride;
 				for (int j = 0; j < image.Width; j++)
 				{
-					int num7 = num6 + j * 4;
-					byte b = array2[num7];
-					byte b2 = array2[num7 + 1];
-					byte b3 = array2[num7 + 2];
-					num = (int)(0.299 * (double)b3 + 0.587 * (double)b2 + 0.114 * (double)b);
-					array[num]++;
+					int offset = rowStart + j * 4;
+					byte blue = pixels[offset];
+					byte green = pixels[offset + 1];
+					byte red = pixels[offset + 2];
+					gray = (int)(0.299 * red + 0.587 * green + 0.114 * blue);
+					counts[gray]++;
 				}
 			}
 		}
@@ -442,29 +439,29 @@ internal class ImageProcessor
 		{
 			image.UnlockBits(bitmapData);
 		}
-		num2 = 0L;
-		num3 = 0L;
-		num4 = 0L;
-		int num8;
-		for (num8 = 0; num8 < 256; num8++)
+		totalCount = 0L;
+		blackCount = 0L;
+		whiteCount = 0L;
+		int level;
+		for (level = 0; level < 256; level++)
 		{
-			num2 += array[num8];
+			totalCount += counts[level];
 			// Here black covers 0..50, a wider band than in EvaluateExposure1.
-			if (num8 <= 50)
+			if (level <= 50)
 			{
-				num3 += array[num8];
+				blackCount += counts[level];
 			}
-			if (num8 >= 240)
+			if (level >= 240)
 			{
-				num4 += array[num8];
+				whiteCount += counts[level];
 			}
 		}
-		if (num2 == 0L)
+		if (totalCount == 0L)
 		{
 			return result;
 		}
-		result.BlackPercent = 100.0 * (double)num3 / (double)num2;
-		result.WhitePercent = 100.0 * (double)num4 / (double)num2;
+		result.BlackPercent = 100.0 * blackCount / totalCount;
+		result.WhitePercent = 100.0 * whiteCount / totalCount;
 		if (result.BlackPercent > 8.0 && result.WhitePercent > 8.0)
 		{
 			result.Result = ExposureResult.HighContrast;
