@@ -58,7 +58,7 @@ namespace AutoCalib {
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
-		private void tx() {
+		private void DisposeComponents() {
 			// components stays null here because InitializeComponent never creates it.
 			if (components != null) {
 				components.Dispose();
@@ -168,12 +168,12 @@ namespace AutoCalib {
 			// 
 			// groupBoxscaling
 			// 
-			this.groupBoxscaling.Controls.Add((Control)this.buttonShowSEgment2);
-			this.groupBoxscaling.Controls.Add((Control)this.buttonShowSeg1);
-			this.groupBoxscaling.Controls.Add((Control)this.buttonResyncInputs);
-			this.groupBoxscaling.Controls.Add((Control)this.buttonShowSEgement3);
-			this.groupBoxscaling.Controls.Add((Control)this.buttonShowallSegments);
-			this.groupBoxscaling.Controls.Add((Control)this.buttonShowSEgment4);
+			this.groupBoxscaling.Controls.Add(this.buttonShowSEgment2);
+			this.groupBoxscaling.Controls.Add(this.buttonShowSeg1);
+			this.groupBoxscaling.Controls.Add(this.buttonResyncInputs);
+			this.groupBoxscaling.Controls.Add(this.buttonShowSEgement3);
+			this.groupBoxscaling.Controls.Add(this.buttonShowallSegments);
+			this.groupBoxscaling.Controls.Add(this.buttonShowSEgment4);
 			this.groupBoxscaling.Location = new Point(12, 12);
 			this.groupBoxscaling.Name = "groupBoxscaling";
 			this.groupBoxscaling.Size = new Size(192, 148);
@@ -183,14 +183,14 @@ namespace AutoCalib {
 			// 
 			// groupBoxDisplayMode
 			// 
-			this.groupBoxDisplayMode.Controls.Add((Control)this.button1);
-			this.groupBoxDisplayMode.Controls.Add((Control)this.buttonquadhdstereo);
-			this.groupBoxDisplayMode.Controls.Add((Control)this.buttonnetstereo);
-			this.groupBoxDisplayMode.Controls.Add((Control)this.buttonnetmono);
-			this.groupBoxDisplayMode.Controls.Add((Control)this.buttonlaptopmono);
-			this.groupBoxDisplayMode.Controls.Add((Control)this.button2);
-			this.groupBoxDisplayMode.Controls.Add((Control)this.buttonFullHDStereo);
-			this.groupBoxDisplayMode.Controls.Add((Control)this.button4segmono);
+			this.groupBoxDisplayMode.Controls.Add(this.button1);
+			this.groupBoxDisplayMode.Controls.Add(this.buttonquadhdstereo);
+			this.groupBoxDisplayMode.Controls.Add(this.buttonnetstereo);
+			this.groupBoxDisplayMode.Controls.Add(this.buttonnetmono);
+			this.groupBoxDisplayMode.Controls.Add(this.buttonlaptopmono);
+			this.groupBoxDisplayMode.Controls.Add(this.button2);
+			this.groupBoxDisplayMode.Controls.Add(this.buttonFullHDStereo);
+			this.groupBoxDisplayMode.Controls.Add(this.button4segmono);
 			this.groupBoxDisplayMode.Location = new Point(224, 12);
 			this.groupBoxDisplayMode.Name = "groupBoxDisplayMode";
 			this.groupBoxDisplayMode.Size = new Size(778, 148);
@@ -273,7 +273,7 @@ namespace AutoCalib {
 			// 
 			// groupBoxStereoSync
 			// 
-			this.groupBoxStereoSync.Controls.Add((Control)this.buttonStartstereosync);
+			this.groupBoxStereoSync.Controls.Add(this.buttonStartstereosync);
 			this.groupBoxStereoSync.Location = new Point(12, 166);
 			this.groupBoxStereoSync.Name = "groupBoxStereoSync";
 			this.groupBoxStereoSync.Size = new Size(192, 64);
@@ -302,11 +302,11 @@ namespace AutoCalib {
 			// 
 			// groupBox1
 			// 
-			this.groupBox1.Controls.Add((Control)this.buttoneyeflippingP4);
-			this.groupBox1.Controls.Add((Control)this.buttonEyeFlippingP3);
-			this.groupBox1.Controls.Add((Control)this.buttoneyeflippingP2);
-			this.groupBox1.Controls.Add((Control)this.buttonEyeflippingP1);
-			this.groupBox1.Controls.Add((Control)this.buttonEyeflippingAll);
+			this.groupBox1.Controls.Add(this.buttoneyeflippingP4);
+			this.groupBox1.Controls.Add(this.buttonEyeFlippingP3);
+			this.groupBox1.Controls.Add(this.buttoneyeflippingP2);
+			this.groupBox1.Controls.Add(this.buttonEyeflippingP1);
+			this.groupBox1.Controls.Add(this.buttonEyeflippingAll);
 			this.groupBox1.Location = new Point(224, 166);
 			this.groupBox1.Name = "groupBox1";
 			this.groupBox1.Size = new Size(593, 64);
@@ -352,9 +352,9 @@ namespace AutoCalib {
 			// 
 			// groupBox2
 			// 
-			this.groupBox2.Controls.Add((Control)this.buttonstereoallsegments);
-			this.groupBox2.Controls.Add((Control)this.buttonrightallesegments);
-			this.groupBox2.Controls.Add((Control)this.buttonleftallsegments);
+			this.groupBox2.Controls.Add(this.buttonstereoallsegments);
+			this.groupBox2.Controls.Add(this.buttonrightallesegments);
+			this.groupBox2.Controls.Add(this.buttonleftallsegments);
 			this.groupBox2.Location = new Point(224, 236);
 			this.groupBox2.Name = "groupBox2";
 			this.groupBox2.Size = new Size(348, 64);
@@ -396,12 +396,12 @@ namespace AutoCalib {
 			this.AutoScaleDimensions = new SizeF(6F, 13F);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.ClientSize = new Size(1014, 312);
-			this.Controls.Add((Control)this.groupBox2);
-			this.Controls.Add((Control)this.groupBox1);
-			this.Controls.Add((Control)this.groupBoxStereoSync);
-			this.Controls.Add((Control)this.groupBoxDisplayMode);
-			this.Controls.Add((Control)this.groupBoxscaling);
-			this.Controls.Add((Control)this.buttonback);
+			this.Controls.Add(this.groupBox2);
+			this.Controls.Add(this.groupBox1);
+			this.Controls.Add(this.groupBoxStereoSync);
+			this.Controls.Add(this.groupBoxDisplayMode);
+			this.Controls.Add(this.groupBoxscaling);
+			this.Controls.Add(this.buttonback);
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "DisplayConfigWindow";
@@ -436,7 +436,7 @@ namespace AutoCalib {
 			if (disposing) {
 				// The finally block makes the base form release its handles even if disposing the
 				// components throws. The finalizer path skips the managed components.
-				try { tx(); } finally { base.Dispose(true); }
+				try { DisposeComponents(); } finally { base.Dispose(true); }
 			} else base.Dispose(false);
 		}
 	}
