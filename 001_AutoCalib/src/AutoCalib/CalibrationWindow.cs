@@ -419,9 +419,9 @@ namespace AutoCalib
                 // images is rebuilt from the list box after every change, so its order and length
                 // always match the list.
                 images = null;
-                string[] array = new string[listBoxManualPhotos.Items.Count];
-                this.images = array;
-                listBoxManualPhotos.Items.CopyTo(array, 0);
+                string[] photoPaths = new string[listBoxManualPhotos.Items.Count];
+                this.images = photoPaths;
+                listBoxManualPhotos.Items.CopyTo(photoPaths, 0);
 
                 // Selection is cleared so that the next added photo is appended by default.
                 listBoxManualPhotos.SelectedIndex = -1;
@@ -459,9 +459,9 @@ namespace AutoCalib
                 listBoxManualPhotos.Items.RemoveAt(listBoxManualPhotos.SelectedIndex);
 
                 this.images = null;
-                string[] array = new string[listBoxManualPhotos.Items.Count];
-                this.images = array;
-                listBoxManualPhotos.Items.CopyTo(array, 0);
+                string[] photoPaths = new string[listBoxManualPhotos.Items.Count];
+                this.images = photoPaths;
+                listBoxManualPhotos.Items.CopyTo(photoPaths, 0);
                 
                 // Dropping below the required count re-enables adding and pattern stepping.
                 if (listBoxManualPhotos.Items.Count != this.aconf.numProjs * 2 + 2)      // disable Tab 2 if one of 14 photos is not captured
@@ -512,7 +512,7 @@ namespace AutoCalib
             FotoCaptureWindow fcw = null;
 
             int j;
-            string[] array;
+            string[] files;
             int i;
             int k;
 
@@ -535,27 +535,27 @@ namespace AutoCalib
 
                 if (!(fcw.canceledByUser))
                 {
-                    array = System.IO.Directory.GetFiles(this.photodir);
-                    for (j = 0; j < array.Length; j++)
+                    files = System.IO.Directory.GetFiles(this.photodir);
+                    for (j = 0; j < files.Length; j++)
                     {
                         for (i = 0; i < (aconf.numProjs * 2) + 1; i++)
                         {
                             // Photos are matched by an 8-digit zero-padded name, for example
                             // 00000013.jpg for index 13. Lower-casing lets .JPG match too.
                             string str = string.Format("{0}.jpg", i.ToString("D8"));
-                            if (array[j].ToLower().Contains(str))
-                                this.images[i] = array[j];
+                            if (files[j].ToLower().Contains(str))
+                                this.images[i] = files[j];
                         }
                         // The last index, numProjs*2+1, is checked separately after the loop,
                         // which stops one short of it.
                         k = ((int)aconf.numProjs * 2) + 1;
-                        if (array[j].ToLower().Contains(string.Format("{0}.jpg", k.ToString("D8"))))
-                            this.images[k] = array[j];
+                        if (files[j].ToLower().Contains(string.Format("{0}.jpg", k.ToString("D8"))))
+                            this.images[k] = files[j];
                     }
 
                     // Success is judged by the number of files in the folder, not by how many
                     // names were matched above.
-                    if (array.Length != (aconf.numProjs * 2 + 2))
+                    if (files.Length != (aconf.numProjs * 2 + 2))
                     {
                         buttonNextFinish.Enabled = false;
                         textBoxSystemMessage.Text = string.Format("Not All necessary photos taken, need {0} photos!!!", (aconf.numProjs * 2 + 2).ToString());
