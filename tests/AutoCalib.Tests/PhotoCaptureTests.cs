@@ -199,6 +199,7 @@ namespace AutoCalib.Tests
                 Assert.Contains("re-focus", refocus());
                 Assert.True(w.nikonCamera.isFocussed);
                 Assert.Contains("calibration images are now being taken", status.Text);
+                Wall.Until(() => Screens(wall).Length > 7); // the black wall is sent without waiting for an answer
                 Assert.Equal(new[] { "SHOW_FOCUS_GRID -> focus grid", "SET_SCREEN_COLOR 0 (Black)" }, Screens(wall).Skip(6));
             }
         }
