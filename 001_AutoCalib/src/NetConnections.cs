@@ -118,25 +118,25 @@ public class NetConnections : IDisposable
                 if (calutilConn != null)
                 {
                     // silentMode is passed through to the link's own connect overload.
-                    bool calUtilConnEst = calutilConn.connect(silentMode);
+                    bool result = calutilConn.connect(silentMode);
                     GC.KeepAlive(this);
-                    return calUtilConnEst;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConnEst = calviewConn.connect(silentMode);
+                    bool result = calviewConn.connect(silentMode);
                     GC.KeepAlive(this);
-                    return calViewConnEst;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2serialConnEst = net2serialConn.connect(silentMode);
+                    bool result = net2serialConn.connect(silentMode);
                     GC.KeepAlive(this);
-                    return net2serialConnEst;
+                    return result;
                 }
                 break;
         }
@@ -170,25 +170,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConnEst = calutilConn.disconnect();
+                    bool result = calutilConn.disconnect();
                     GC.KeepAlive(this);
-                    return calUtilConnEst;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConnEst = calviewConn.disconnect();
+                    bool result = calviewConn.disconnect();
                     GC.KeepAlive(this);
-                    return calViewConnEst;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2serialConnEst = net2serialConn.disconnect();
+                    bool result = net2serialConn.disconnect();
                     GC.KeepAlive(this);
-                    return net2serialConnEst;
+                    return result;
                 }
                 break;
         }
@@ -216,25 +216,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.check_connection(timeout);
+                    bool result = calutilConn.check_connection(timeout);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.check_connection(timeout);
+                    bool result = calviewConn.check_connection(timeout);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.check_connection(timeout);
+                    bool result = net2serialConn.check_connection(timeout);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -259,25 +259,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.check_for_data();
+                    bool result = calutilConn.check_for_data();
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.check_for_data();
+                    bool result = calviewConn.check_for_data();
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.check_for_data();
+                    bool result = net2serialConn.check_for_data();
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -304,17 +304,17 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_U1(value);
+                    bool result = calutilConn.send_U1(value);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_U1(value);
+                    bool result = calviewConn.send_U1(value);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
@@ -324,9 +324,9 @@ public class NetConnections : IDisposable
                     // out on a fresh socket. The reconnect result is ignored, and the send result
                     // alone is returned.
                     net2serialConn.reconnect();
-                    bool net2SerialConn = net2serialConn.send_U1(value);
+                    bool result = net2serialConn.send_U1(value);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -353,25 +353,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_U4(value);
+                    bool result = calutilConn.send_U4(value);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_U4(value);
+                    bool result = calviewConn.send_U4(value);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.send_U4(value);
+                    bool result = net2serialConn.send_U4(value);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -398,25 +398,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_V2F(values);
+                    bool result = calutilConn.send_V2F(values);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_V2F(values);
+                    bool result = calviewConn.send_V2F(values);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.send_V2F(values);
+                    bool result = net2serialConn.send_V2F(values);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -443,25 +443,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_V4F(values);
+                    bool result = calutilConn.send_V4F(values);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_V4F(values);
+                    bool result = calviewConn.send_V4F(values);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.send_V4F(values);
+                    bool result = net2serialConn.send_V4F(values);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -487,25 +487,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_F4(value);
+                    bool result = calutilConn.send_F4(value);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_F4(value);
+                    bool result = calviewConn.send_F4(value);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.send_F4(value);
+                    bool result = net2serialConn.send_F4(value);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -532,25 +532,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_str(str);
+                    bool result = calutilConn.send_str(str);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_str(str);
+                    bool result = calviewConn.send_str(str);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.send_str(str);
+                    bool result = net2serialConn.send_str(str);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -596,25 +596,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_ChunkFileNetBlock(block);
+                    bool result = calutilConn.send_ChunkFileNetBlock(block);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_ChunkFileNetBlock(block);
+                    bool result = calviewConn.send_ChunkFileNetBlock(block);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.send_ChunkFileNetBlock(block);
+                    bool result = net2serialConn.send_ChunkFileNetBlock(block);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -640,25 +640,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_ChunkFileNet(chunkfile);
+                    bool result = calutilConn.send_ChunkFileNet(chunkfile);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_ChunkFileNet(chunkfile);
+                    bool result = calviewConn.send_ChunkFileNet(chunkfile);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.send_ChunkFileNet(chunkfile);
+                    bool result = net2serialConn.send_ChunkFileNet(chunkfile);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -685,25 +685,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_ChunkFile(chunkfile, filename);
+                    bool result = calutilConn.send_ChunkFile(chunkfile, filename);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_ChunkFile(chunkfile, filename);
+                    bool result = calviewConn.send_ChunkFile(chunkfile, filename);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.send_ChunkFile(chunkfile, filename);
+                    bool result = net2serialConn.send_ChunkFile(chunkfile, filename);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -729,25 +729,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.send_Directory(directory);
+                    bool result = calutilConn.send_Directory(directory);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.send_Directory(directory);
+                    bool result = calviewConn.send_Directory(directory);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.send_Directory(directory);
+                    bool result = net2serialConn.send_Directory(directory);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -772,25 +772,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    byte calUtilConn = calutilConn.read_U1();
+                    byte result = calutilConn.read_U1();
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    byte calViewConn = calviewConn.read_U1();
+                    byte result = calviewConn.read_U1();
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    byte net2SerialConn = net2serialConn.read_U1();
+                    byte result = net2serialConn.read_U1();
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -815,25 +815,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    uint calUtilConn = calutilConn.read_U4();
+                    uint result = calutilConn.read_U4();
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    uint calViewConn = calviewConn.read_U4();
+                    uint result = calviewConn.read_U4();
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    uint net2SerialConn = net2serialConn.read_U4();
+                    uint result = net2serialConn.read_U4();
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -859,25 +859,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    string calUtilConn = calutilConn.read_str();
+                    string result = calutilConn.read_str();
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    string calViewConn = calviewConn.read_str();
+                    string result = calviewConn.read_str();
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    string net2SerialConn = net2serialConn.read_str();
+                    string result = net2serialConn.read_str();
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -903,25 +903,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    ChunkFile calUtilConn = calutilConn.read_ChunkFileNet();
+                    ChunkFile result = calutilConn.read_ChunkFileNet();
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    ChunkFile calViewConn = calviewConn.read_ChunkFileNet();
+                    ChunkFile result = calviewConn.read_ChunkFileNet();
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    ChunkFile net2SerialConn = net2serialConn.read_ChunkFileNet();
+                    ChunkFile result = net2serialConn.read_ChunkFileNet();
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
@@ -948,25 +948,25 @@ public class NetConnections : IDisposable
             case ConnectionType.CALUTIL:
                 if (calutilConn != null)
                 {
-                    bool calUtilConn = calutilConn.receive_Directory(directory);
+                    bool result = calutilConn.receive_Directory(directory);
                     GC.KeepAlive(this);
-                    return calUtilConn;
+                    return result;
                 }
                 break;
             case ConnectionType.CALVIEW:
                 if (calviewConn != null)
                 {
-                    bool calViewConn = calviewConn.receive_Directory(directory);
+                    bool result = calviewConn.receive_Directory(directory);
                     GC.KeepAlive(this);
-                    return calViewConn;
+                    return result;
                 }
                 break;
             case ConnectionType.NET2SERIAL:
                 if (net2serialConn != null)
                 {
-                    bool net2SerialConn = net2serialConn.receive_Directory(directory);
+                    bool result = net2serialConn.receive_Directory(directory);
                     GC.KeepAlive(this);
-                    return net2SerialConn;
+                    return result;
                 }
                 break;
         }
