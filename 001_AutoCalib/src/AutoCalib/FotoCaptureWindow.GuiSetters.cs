@@ -519,7 +519,6 @@ namespace AutoCalib
         private Boolean doCapture(PictureBox toPictureBox, String toFile)
         {
             bool result;
-            Exception exception = null;
             try
             {
                 // The target file, target box and state are set before Capture starts, because the
@@ -545,9 +544,8 @@ namespace AutoCalib
                     return result;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                exception = exception1;
                 // Only an exception whose message is exactly "Cancel_by_User" counts as a cancel
                 // and is logged. Any other exception is rethrown.
                 if (exception.Message == "Cancel_by_User")

@@ -312,7 +312,6 @@ namespace AutoCalib
         /// </summary>
         private void buttonCapture_Click(object sender, System.EventArgs e)
         {
-            NikonException nex = null;
             setButtonsBusy();
             try
             {
@@ -320,9 +319,8 @@ namespace AutoCalib
             }
             catch (NikonException ex)
             {
-                nex = ex;
-                System.Console.WriteLine(nex.Message);
-                appendMessageToTextBox(richTextBoxLog, String.Format("{0}\n", nex.Message));
+                System.Console.WriteLine(ex.Message);
+                appendMessageToTextBox(richTextBoxLog, String.Format("{0}\n", ex.Message));
                 resetButtons();
             }
         }
@@ -538,7 +536,6 @@ namespace AutoCalib
         {
             bool returnValue;
             Boolean repeat;
-            Exception e = null;
             try
             {
                 do
@@ -568,8 +565,7 @@ namespace AutoCalib
             }
             catch (Exception mye)
             {
-                e = mye;
-                if (e.Message == "Cancel_by_User")
+                if (mye.Message == "Cancel_by_User")
                 {
                     appendMessageToTextBox(richTextBoxLog, "Canceled by the user.\n");
                     scrollTextBoxtoEnd(richTextBoxLog);
@@ -592,11 +588,8 @@ namespace AutoCalib
         private unsafe void doApertureTestPhoto()
         {
 
-            NikonException ex = null;
             Bitmap mybitmapInnerArea = null;
             Bitmap mybitmapInnerHist = null;
-
-            ex = null;
 
             apertureTestState = 2;
             disableGUI();
@@ -708,9 +701,8 @@ namespace AutoCalib
                     throw new NikonException("System did not receive a valid photo!");
                 }
             }
-            catch (NikonException ex2)
+            catch (NikonException ex)
             {
-                ex = ex2;
                 if (aconf.CamLog)
                 {
                     Module1.WriteLogfile(aconf.CamLogfile, String.Format("The aperture test photo was NOT taken, Message: {0}", ex.Message));
@@ -748,9 +740,7 @@ namespace AutoCalib
         /// </summary>
         private unsafe void doFocusCamera()
         {
-            NikonException ex = null;
             bool focusErrorRepeat;
-            Exception mye = null;
 
             focusTestState = 2;
             disableGUI();
@@ -937,9 +927,8 @@ namespace AutoCalib
                 } while (true); // End of: Loop 'repeat autofocus until it succeeds'
 
             }
-            catch (NikonException ex2)
+            catch (NikonException ex)
             {
-                ex = ex2;
                 if (aconf.CamLog)
                 {
                     Module1.WriteLogfile(aconf.CamLogfile, String.Format("The focus test image was NOT taken, Message: {0}", ex.Message));
@@ -948,9 +937,8 @@ namespace AutoCalib
                 MessageBox.Show("Communication problem with the camera.\n\nPlease check the camera.", "Camera error");
                 setMessageBoxText(textBoxStatusImageRecording, "Camera error: Please check the camera.");
             }
-            catch (Exception mye2)
+            catch (Exception mye)
             {
-                mye = mye2;
                 if (mye.Message == "Cancel_by_User")
                 {
                     appendMessageToTextBox(richTextBoxLog, "Canceled by user.\n");

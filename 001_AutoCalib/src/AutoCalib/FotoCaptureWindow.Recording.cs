@@ -25,9 +25,6 @@ namespace AutoCalib
             int takenPhotos = 0;                             // Number of images actually taken!
             int visionEnginesCounter = 0;                    // Number of the visionEngine used for the last reproduction
 
-            NikonException nEx = null;
-            Exception eEx = null;
-
 
             visionEnginesCounter = 0;
             imageCount = 0;
@@ -154,11 +151,10 @@ namespace AutoCalib
             }
             catch (NikonException ex)
             {
-                nEx = ex;
-                Module1.crDebug(Module1.SystemStringToCharString(nEx.Message));
+                Module1.crDebug(Module1.SystemStringToCharString(ex.Message));
                 if (aconf.CamLog)
                 {
-                    Module1.WriteLogfile(aconf.CamLogfile, string.Format("Error during the recording of the focus image, Message: {0}", nEx.Message));
+                    Module1.WriteLogfile(aconf.CamLogfile, string.Format("Error during the recording of the focus image, Message: {0}", ex.Message));
                 }
                 MessageBox.Show("Communication problem with the camera.\n\nPlease check the camera.", "Camera error");
                 setMessageBoxText(textBoxStatusImageRecording, "Camera error: Please check the camera.");
@@ -167,11 +163,10 @@ namespace AutoCalib
             }
             catch (Exception ex)
             {
-                eEx = ex;
                 // A user cancel reaches this method as an exception carrying this exact message
                 // text. If the text changes, a cancel is rethrown like any other error. A cancel
                 // ends the recording as its normal end does: black wall, window back as before.
-                if(eEx.Message == "Cancel_by_User")
+                if(ex.Message == "Cancel_by_User")
                 {
                     appendMessageToTextBox(richTextBoxLog, "Canceled by user." + "\n");
                     scrollTextBoxtoEnd(richTextBoxLog);
@@ -201,8 +196,6 @@ namespace AutoCalib
             string prefixName = null;
             int fileCounter;
             bool repeat_autosetup;
-            Exception eEx = null;
-            NikonException nEx = null;
 
 
             setButtonsBusy();
@@ -311,16 +304,14 @@ namespace AutoCalib
             }
             catch (NikonException ex)
             {
-                nEx = ex;
-                Module1.crDebug(Module1.SystemStringToCharString(nEx.Message));
+                Module1.crDebug(Module1.SystemStringToCharString(ex.Message));
                 MessageBox.Show("Communication problem with the camera.\n\nPlease check the camera.", "Camera error");
                 Close();
 
             }
             catch (Exception ex)
             {
-                eEx = ex;
-                if (eEx.Message == "Cancel_by_User")
+                if (ex.Message == "Cancel_by_User")
                 {
                     appendMessageToTextBox(richTextBoxLog, "Canceled by user." + "\n");
                     scrollTextBoxtoEnd(richTextBoxLog);
