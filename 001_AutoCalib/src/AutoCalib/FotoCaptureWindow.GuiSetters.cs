@@ -38,8 +38,7 @@ namespace AutoCalib
                         }
                     }
                     box.Image = bitmap;
-                    System.Drawing.Size size2 = bitmap.Size;
-                    box.Size = size2;
+                    box.Size = bitmap.Size;
                 }
                 else
                 {
@@ -64,8 +63,7 @@ namespace AutoCalib
             if (box.InvokeRequired)
             {
                 object[] args = { box, bitmap, sizeMode, size };
-                object[] objArray2 = args;
-                this.BeginInvoke(new setPictureBoxDelegate(pictureBoxSetter), objArray2);
+                this.BeginInvoke(new setPictureBoxDelegate(pictureBoxSetter), args);
             }
             else
             {
@@ -99,8 +97,7 @@ namespace AutoCalib
                 {
                     File.Delete(fileName);
                 }
-                System.Drawing.Size size = bitmap.Size;
-                this.setPictureBox(pictureBox, bitmap, PictureBoxSizeMode.StretchImage, size);
+                this.setPictureBox(pictureBox, bitmap, PictureBoxSizeMode.StretchImage, bitmap.Size);
                 GC.KeepAlive(this);
                 flag = true;
             }
@@ -154,8 +151,7 @@ namespace AutoCalib
             if (textBox.InvokeRequired)
             {
                 object[] args = { textBox, text, false };
-                object[] objArray2 = args;
-                this.BeginInvoke(new SetStringDelegate(textappender), objArray2);
+                this.BeginInvoke(new SetStringDelegate(textappender), args);
             }
             else
             {
@@ -171,8 +167,7 @@ namespace AutoCalib
             if (textBox.InvokeRequired)
             {
                 object[] args = { textBox, text, true };
-                object[] objArray2 = args;
-                this.BeginInvoke(new SetStringDelegate(textappender), objArray2);
+                this.BeginInvoke(new SetStringDelegate(textappender), args);
             }
             else
             {
@@ -222,8 +217,7 @@ namespace AutoCalib
             if (panel.InvokeRequired)
             {
                 object[] args = { panel, visibility };
-                object[] objArray2 = args;
-                this.BeginInvoke(new setVisibilityDelegate(PanelVisibilitySetter), objArray2);
+                this.BeginInvoke(new setVisibilityDelegate(PanelVisibilitySetter), args);
             }
             else
             {
@@ -260,8 +254,7 @@ namespace AutoCalib
             if (button.InvokeRequired)
             {
                 object[] args = { button, enabled };
-                object[] objArray2 = args;
-                this.BeginInvoke(new setButtonDelegate(buttonSetter), objArray2);
+                this.BeginInvoke(new setButtonDelegate(buttonSetter), args);
             }
             else
             {
@@ -277,8 +270,7 @@ namespace AutoCalib
             // Each control shows the camera value and is enabled only if the camera reports the
             // capability as settable. These helpers do no marshalling, so they must run on the UI
             // thread.
-            decimal num = i;
-            nud.Value = num;
+            nud.Value = i;
             nud.Enabled = cam.capIsSetable(cap);
 
             GC.KeepAlive(this);
@@ -731,8 +723,7 @@ namespace AutoCalib
                         eNkMAIDCapability.kNkMAIDCapability_HDRMode);
 
                     // A nonzero live-view value counts as checked.
-                    var tempVar = cam.isLiveView != 0;
-                    this.updateCheckBox(this.checkBoxLiveView, cam, tempVar,
+                    this.updateCheckBox(this.checkBoxLiveView, cam, cam.isLiveView != 0,
                         eNkMAIDCapability.kNkMAIDCapability_LiveViewStatus);
                     this.updateCheckBox(this.checkBoxLockCamera, cam, cam.isLocked,
                         eNkMAIDCapability.kNkMAIDCapability_LockCamera);
