@@ -79,7 +79,7 @@ namespace AutoCalib
         {
             Stream stream = null;
             Bitmap bitmap = null;
-            bool flag;
+            bool loaded;
             stream = null;
             if (File.Exists(fileName))
             {
@@ -99,13 +99,13 @@ namespace AutoCalib
                 }
                 this.setPictureBox(pictureBox, bitmap, PictureBoxSizeMode.StretchImage, bitmap.Size);
                 GC.KeepAlive(this);
-                flag = true;
+                loaded = true;
             }
             else
             {
-                flag = false;
+                loaded = false;
             }
-            return flag;
+            return loaded;
         }
 
         delegate void SetStringDelegate(RichTextBox textBox, string text, Boolean clearBefore);
@@ -327,7 +327,7 @@ namespace AutoCalib
             Int32 stride;
             UInt32 widthInBytes;
             BitmapData sourceData = null;
-            UInt32 clippedPixels;
+            UInt32 maxBinCount;
 
             var histogram = new double[256];
 
@@ -351,7 +351,7 @@ namespace AutoCalib
                 Array.Clear(histogram, 0, histogram.Length);
 
                 bPtr = (Byte*)sourceData.Scan0.ToPointer();
-                clippedPixels = 0;
+                maxBinCount = 0;
                 for (var yIdx = 0u; yIdx < (UInt32)height; yIdx++) // 0 <= yIdx < height
                 {
                     for (var xIdx = 0u; xIdx < (UInt32)widthInBytes; xIdx++) // 0 <= xIdx < width
@@ -359,9 +359,9 @@ namespace AutoCalib
                         // The pixel byte (0..255) indexes its bin directly.
                         histogram[*bPtr]++;
                         // The count of the fullest bin is the divisor below.
-                        if (clippedPixels < histogram[*bPtr])
+                        if (maxBinCount < histogram[*bPtr])
                         {
-                            clippedPixels = (UInt32)histogram[*bPtr];
+                            maxBinCount = (UInt32)histogram[*bPtr];
                         }
                         bPtr++;
                     }
@@ -375,7 +375,7 @@ namespace AutoCalib
 
                 for (var idx = 0; idx < 256; idx++)
                 {
-                    histogram[idx] /= clippedPixels;
+                    histogram[idx] /= maxBinCount;
                 }
             }
             catch (Exception)
