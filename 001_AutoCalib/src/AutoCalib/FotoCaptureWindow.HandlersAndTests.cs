@@ -803,9 +803,9 @@ namespace AutoCalib
                     // true; a declined autofocus retry still goes on to the capture.
                     if (!focusErrorRepeat)
                     {
-                        Boolean doCaptureandUpdatePicBox;
-                        doCaptureandUpdatePicBox = false;
-                        while (doCaptureandUpdatePicBox == false)
+                        Boolean focusImageTaken;
+                        focusImageTaken = false;
+                        while (focusImageTaken == false)
                         {
                             if (aconf.CamLog)
                             {
@@ -828,7 +828,7 @@ namespace AutoCalib
                                 // The horizontal scroll is centred so that the middle of the image
                                 // is in view when zoomed.
                                 panelPictureBox.HorizontalScroll.Value = panelPictureBox.HorizontalScroll.Minimum + (panelPictureBox.HorizontalScroll.Maximum - panelPictureBox.HorizontalScroll.Minimum) / 2;
-                                doCaptureandUpdatePicBox = true;
+                                focusImageTaken = true;
                             }
                             else if (canceledByUser)
                             {
