@@ -78,13 +78,13 @@ namespace AutoCalib
                 {
                     // Each projector gets two consecutive patterns: i = 0,1 is projector 1 with
                     // patterns 1 and 2, and i = 2,3 is projector 2.
-                    uint imageNumber = i / 2 + 1;
+                    uint projectorNumber = i / 2 + 1;
                     uint patternNumber = i % 2 + 1;
                     // The loop counter i is unsigned, so the projector index and pattern number
                     // are cast to int for the call. File names follow imageCount, which goes up
                     // even when a photo fails, so a file number can be skipped.
                     if (doRecordSingleCalibImage((int)(i / 2), (int)(i % 2) + 1, PatternColors.Black, pictureBoxOverallImage, string.Format(@"{0}\{1}.jpg", photodir, imageCount++.ToString("D8")),
-                        string.Format("Recording the calibration image {0} of projector {1} on Vision Engine {2}", patternNumber, imageNumber, visionEnginesCounter + 1)))
+                        string.Format("Recording the calibration image {0} of projector {1} on Vision Engine {2}", patternNumber, projectorNumber, visionEnginesCounter + 1)))
                     {
                         takenPhotos++;               // Count number of taken photos
                         progressBarImageRecording.PerformStep();
@@ -342,7 +342,7 @@ namespace AutoCalib
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Child components are disposed only on an explicit dispose. The base dispose runs
-            // even if DisposeComponents throws.
+            // even if ReleaseComponents throws.
             if (disposing)
             {
                 try
