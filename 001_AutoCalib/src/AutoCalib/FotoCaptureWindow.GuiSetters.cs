@@ -352,9 +352,9 @@ namespace AutoCalib
 
                 bPtr = (Byte*)sourceData.Scan0.ToPointer();
                 maxBinCount = 0;
-                for (var yIdx = 0u; yIdx < (UInt32)height; yIdx++) // 0 <= yIdx < height
+                for (var yIdx = 0u; yIdx < height; yIdx++) // 0 <= yIdx < height
                 {
-                    for (var xIdx = 0u; xIdx < (UInt32)widthInBytes; xIdx++) // 0 <= xIdx < width
+                    for (var xIdx = 0u; xIdx < widthInBytes; xIdx++) // 0 <= xIdx < width
                     {
                         // The pixel byte (0..255) indexes its bin directly.
                         histogram[*bPtr]++;

@@ -135,7 +135,7 @@ namespace AutoCalib
                     }
                     
                     // The short pause keeps the success message visible before the window closes.
-                    Module1.mySleep((uint)200);
+                    Module1.mySleep(200);
                     Close();
                 }
                 else
