@@ -18,8 +18,6 @@ namespace AutoCalib
         {
             int index = -1;
             string[] values = null;
-            values = null;
-            index = -1;
 
             bool writeable = false;
             if (nikonCamera.isPresent)

@@ -80,7 +80,6 @@ namespace AutoCalib
             Stream stream = null;
             Bitmap bitmap = null;
             bool loaded;
-            stream = null;
             if (File.Exists(fileName))
             {
                 stream = File.Open(fileName, FileMode.Open);

@@ -497,7 +497,6 @@ namespace AutoCalib
         {
             NikonLiveViewImage lv = null;
             MemoryStream memStr = null;
-            lv = null;
             if (nikonCamera.nikonDevice != null)
             {
                 try
