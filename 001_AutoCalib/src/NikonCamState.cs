@@ -494,7 +494,6 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
 		retval = false;
@@ -510,9 +509,8 @@ public class NikonCamState
 							nikonDevice.SetString(cap, s);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -538,7 +536,6 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
 		retval = false;
@@ -554,9 +551,8 @@ public class NikonCamState
 							nikonDevice.SetBoolean(cap, b);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -582,7 +578,6 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
 		retval = false;
@@ -598,9 +593,8 @@ public class NikonCamState
 							nikonDevice.SetUnsigned(cap, u);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -626,7 +620,6 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
 		retval = false;
@@ -642,9 +635,8 @@ public class NikonCamState
 							nikonDevice.SetRange(cap, r);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -670,7 +662,6 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
 		retval = false;
@@ -686,9 +677,8 @@ public class NikonCamState
 							nikonDevice.SetEnum(cap, e);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -1027,7 +1017,6 @@ public class NikonCamState
 	// Switch Focus mode to VOICE AF or MF-P
 	public bool doFocus(RichTextBox richTextBoxLog)
 	{
-		NikonException ex=null;
 		m.WaitOne();
 
 		isFocussed = true;
@@ -1064,9 +1053,8 @@ public class NikonCamState
 					isFocussed = false;
 			}
 		}
-		catch (NikonException excepc)
+		catch (NikonException ex)
 		{
-			ex = excepc;
 			Console.WriteLine(ex.Message);
 			if (richTextBoxLog != null)
 				richTextBoxLog.AppendText(string.Format("buttonFocus_Click: {0}\n", ex.Message));
