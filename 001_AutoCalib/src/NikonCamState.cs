@@ -229,7 +229,6 @@ public class NikonCamState
 	{
 		String retval = null;
 		m.WaitOne();
-		retval = null;
 
 		try
 		{
@@ -249,7 +248,6 @@ public class NikonCamState
 	{
 		NikonEnum retval = null;
 		m.WaitOne();
-		retval = null;
 
 		try
 		{
@@ -269,7 +267,6 @@ public class NikonCamState
 	{
 		NikonRange retval = null;
 		m.WaitOne();
-		retval = null;
 
 		try
 		{
@@ -496,7 +493,6 @@ public class NikonCamState
 		bool retval = false;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -538,7 +534,6 @@ public class NikonCamState
 		bool retval = false;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -580,7 +575,6 @@ public class NikonCamState
 		bool retval = false;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -622,7 +616,6 @@ public class NikonCamState
 		bool retval = false;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -664,7 +657,6 @@ public class NikonCamState
 		bool retval = false;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
