@@ -821,9 +821,9 @@ public class NikonCamState
 	{
 		m.WaitOne();
 		string retval = "", str;
-		Object obj;
+		Object description;
 		Array arrayenum = null;
-		obj = null;
+		description = null;
 		str = null;
 
 		// manual added enums in getDecriptions() do not have enums anyway
@@ -835,12 +835,12 @@ public class NikonCamState
 			if (arrayenum != null)
 			{
 				// fetch the string of the array by using the index
-				obj = arrayenum.GetValue(index);
+				description = arrayenum.GetValue(index);
 				// The same prefix is stripped a second time here. This has no effect on names already
 				// shortened by getDescriptions.
 				str = ((eNkMAIDCapability)cap).ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
 				str = str.Insert(str.Length, "_");
-				retval = obj.ToString().Replace(str, "");
+				retval = description.ToString().Replace(str, "");
 			}
 		}
 		else
