@@ -803,7 +803,7 @@ public class NikonCamState
 				// Builds the prefix to strip from each name. For kNkMAIDCapability_ShootingMode it
 				// is "kNkMAIDShootingMode_", so "kNkMAIDShootingMode_<name>" becomes "<name>".
 				// Names that don't carry the prefix pass through unchanged.
-				str = ((eNkMAIDCapability)cap).ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
+				str = cap.ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
 				str = str.Insert(str.Length, "_");
 				Descriptions[count] = o.ToString().Replace(str, "");
 			}
@@ -838,7 +838,7 @@ public class NikonCamState
 				description = arrayenum.GetValue(index);
 				// The same prefix is stripped a second time here. This has no effect on names already
 				// shortened by getDescriptions.
-				str = ((eNkMAIDCapability)cap).ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
+				str = cap.ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
 				str = str.Insert(str.Length, "_");
 				retval = description.ToString().Replace(str, "");
 			}
@@ -1099,7 +1099,7 @@ public class NikonCamState
 		{
 			// Live view is turned off before locking. Both steps fail the whole setup, since later
 			// caps are set from the non-live-view state.
-			isLiveView = (uint)0;
+			isLiveView = 0;
 			// Turn liveview off
 			if (false == setNikonCap(eNkMAIDCapability.kNkMAIDCapability_Liveview, isLiveView, richTextBoxLog))
 			{
