@@ -229,7 +229,6 @@ public class NikonCamState
 	{
 		String retval = null;
 		m.WaitOne();
-		retval = null;
 
 		try
 		{
@@ -249,7 +248,6 @@ public class NikonCamState
 	{
 		NikonEnum retval = null;
 		m.WaitOne();
-		retval = null;
 
 		try
 		{
@@ -269,7 +267,6 @@ public class NikonCamState
 	{
 		NikonRange retval = null;
 		m.WaitOne();
-		retval = null;
 
 		try
 		{
@@ -494,10 +491,8 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -510,9 +505,8 @@ public class NikonCamState
 							nikonDevice.SetString(cap, s);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -538,10 +532,8 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -554,9 +546,8 @@ public class NikonCamState
 							nikonDevice.SetBoolean(cap, b);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -582,10 +573,8 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -598,9 +587,8 @@ public class NikonCamState
 							nikonDevice.SetUnsigned(cap, u);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -626,10 +614,8 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -642,9 +628,8 @@ public class NikonCamState
 							nikonDevice.SetRange(cap, r);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -670,10 +655,8 @@ public class NikonCamState
 	{
 		uint retry;
 		bool retval = false;
-		NikonException ex = null;
 
 		m.WaitOne();
-		retval = false;
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -686,9 +669,8 @@ public class NikonCamState
 							nikonDevice.SetEnum(cap, e);
 							retval = true;
 						}
-						catch (NikonException excep)
+						catch (NikonException ex)
 						{
-							ex = excep;
 							retry++;
 							Thread.Sleep(25);
 							if (logRichTextBox != null)
@@ -821,7 +803,7 @@ public class NikonCamState
 				// Builds the prefix to strip from each name. For kNkMAIDCapability_ShootingMode it
 				// is "kNkMAIDShootingMode_", so "kNkMAIDShootingMode_<name>" becomes "<name>".
 				// Names that don't carry the prefix pass through unchanged.
-				str = ((eNkMAIDCapability)cap).ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
+				str = cap.ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
 				str = str.Insert(str.Length, "_");
 				Descriptions[count] = o.ToString().Replace(str, "");
 			}
@@ -839,9 +821,9 @@ public class NikonCamState
 	{
 		m.WaitOne();
 		string retval = "", str;
-		Object obj;
+		Object description;
 		Array arrayenum = null;
-		obj = null;
+		description = null;
 		str = null;
 
 		// manual added enums in getDecriptions() do not have enums anyway
@@ -853,12 +835,12 @@ public class NikonCamState
 			if (arrayenum != null)
 			{
 				// fetch the string of the array by using the index
-				obj = arrayenum.GetValue(index);
+				description = arrayenum.GetValue(index);
 				// The same prefix is stripped a second time here. This has no effect on names already
 				// shortened by getDescriptions.
-				str = ((eNkMAIDCapability)cap).ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
+				str = cap.ToString().Replace("kNkMAIDCapability_", "").Insert(0, "kNkMAID");
 				str = str.Insert(str.Length, "_");
-				retval = obj.ToString().Replace(str, "");
+				retval = description.ToString().Replace(str, "");
 			}
 		}
 		else
@@ -1027,7 +1009,6 @@ public class NikonCamState
 	// Switch Focus mode to VOICE AF or MF-P
 	public bool doFocus(RichTextBox richTextBoxLog)
 	{
-		NikonException ex=null;
 		m.WaitOne();
 
 		isFocussed = true;
@@ -1064,9 +1045,8 @@ public class NikonCamState
 					isFocussed = false;
 			}
 		}
-		catch (NikonException excepc)
+		catch (NikonException ex)
 		{
-			ex = excepc;
 			Console.WriteLine(ex.Message);
 			if (richTextBoxLog != null)
 				richTextBoxLog.AppendText(string.Format("buttonFocus_Click: {0}\n", ex.Message));
@@ -1119,7 +1099,7 @@ public class NikonCamState
 		{
 			// Live view is turned off before locking. Both steps fail the whole setup, since later
 			// caps are set from the non-live-view state.
-			isLiveView = (uint)0;
+			isLiveView = 0;
 			// Turn liveview off
 			if (false == setNikonCap(eNkMAIDCapability.kNkMAIDCapability_Liveview, isLiveView, richTextBoxLog))
 			{

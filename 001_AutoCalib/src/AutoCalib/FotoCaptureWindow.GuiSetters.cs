@@ -38,8 +38,7 @@ namespace AutoCalib
                         }
                     }
                     box.Image = bitmap;
-                    System.Drawing.Size size2 = bitmap.Size;
-                    box.Size = size2;
+                    box.Size = bitmap.Size;
                 }
                 else
                 {
@@ -64,8 +63,7 @@ namespace AutoCalib
             if (box.InvokeRequired)
             {
                 object[] args = { box, bitmap, sizeMode, size };
-                object[] objArray2 = args;
-                this.BeginInvoke(new setPictureBoxDelegate(pictureBoxSetter), objArray2);
+                this.BeginInvoke(new setPictureBoxDelegate(pictureBoxSetter), args);
             }
             else
             {
@@ -81,8 +79,7 @@ namespace AutoCalib
         {
             Stream stream = null;
             Bitmap bitmap = null;
-            bool flag;
-            stream = null;
+            bool loaded;
             if (File.Exists(fileName))
             {
                 stream = File.Open(fileName, FileMode.Open);
@@ -99,16 +96,15 @@ namespace AutoCalib
                 {
                     File.Delete(fileName);
                 }
-                System.Drawing.Size size = bitmap.Size;
-                this.setPictureBox(pictureBox, bitmap, PictureBoxSizeMode.StretchImage, size);
+                this.setPictureBox(pictureBox, bitmap, PictureBoxSizeMode.StretchImage, bitmap.Size);
                 GC.KeepAlive(this);
-                flag = true;
+                loaded = true;
             }
             else
             {
-                flag = false;
+                loaded = false;
             }
-            return flag;
+            return loaded;
         }
 
         delegate void SetStringDelegate(RichTextBox textBox, string text, Boolean clearBefore);
@@ -154,8 +150,7 @@ namespace AutoCalib
             if (textBox.InvokeRequired)
             {
                 object[] args = { textBox, text, false };
-                object[] objArray2 = args;
-                this.BeginInvoke(new SetStringDelegate(textappender), objArray2);
+                this.BeginInvoke(new SetStringDelegate(textappender), args);
             }
             else
             {
@@ -171,8 +166,7 @@ namespace AutoCalib
             if (textBox.InvokeRequired)
             {
                 object[] args = { textBox, text, true };
-                object[] objArray2 = args;
-                this.BeginInvoke(new SetStringDelegate(textappender), objArray2);
+                this.BeginInvoke(new SetStringDelegate(textappender), args);
             }
             else
             {
@@ -222,8 +216,7 @@ namespace AutoCalib
             if (panel.InvokeRequired)
             {
                 object[] args = { panel, visibility };
-                object[] objArray2 = args;
-                this.BeginInvoke(new setVisibilityDelegate(PanelVisibilitySetter), objArray2);
+                this.BeginInvoke(new setVisibilityDelegate(PanelVisibilitySetter), args);
             }
             else
             {
@@ -260,8 +253,7 @@ namespace AutoCalib
             if (button.InvokeRequired)
             {
                 object[] args = { button, enabled };
-                object[] objArray2 = args;
-                this.BeginInvoke(new setButtonDelegate(buttonSetter), objArray2);
+                this.BeginInvoke(new setButtonDelegate(buttonSetter), args);
             }
             else
             {
@@ -277,8 +269,7 @@ namespace AutoCalib
             // Each control shows the camera value and is enabled only if the camera reports the
             // capability as settable. These helpers do no marshalling, so they must run on the UI
             // thread.
-            decimal num = i;
-            nud.Value = num;
+            nud.Value = i;
             nud.Enabled = cam.capIsSetable(cap);
 
             GC.KeepAlive(this);
@@ -335,7 +326,7 @@ namespace AutoCalib
             Int32 stride;
             UInt32 widthInBytes;
             BitmapData sourceData = null;
-            UInt32 clippedPixels;
+            UInt32 maxBinCount;
 
             var histogram = new double[256];
 
@@ -359,17 +350,17 @@ namespace AutoCalib
                 Array.Clear(histogram, 0, histogram.Length);
 
                 bPtr = (Byte*)sourceData.Scan0.ToPointer();
-                clippedPixels = 0;
-                for (var yIdx = 0u; yIdx < (UInt32)height; yIdx++) // 0 <= yIdx < height
+                maxBinCount = 0;
+                for (var yIdx = 0u; yIdx < height; yIdx++) // 0 <= yIdx < height
                 {
-                    for (var xIdx = 0u; xIdx < (UInt32)widthInBytes; xIdx++) // 0 <= xIdx < width
+                    for (var xIdx = 0u; xIdx < widthInBytes; xIdx++) // 0 <= xIdx < width
                     {
                         // The pixel byte (0..255) indexes its bin directly.
                         histogram[*bPtr]++;
                         // The count of the fullest bin is the divisor below.
-                        if (clippedPixels < histogram[*bPtr])
+                        if (maxBinCount < histogram[*bPtr])
                         {
-                            clippedPixels = (UInt32)histogram[*bPtr];
+                            maxBinCount = (UInt32)histogram[*bPtr];
                         }
                         bPtr++;
                     }
@@ -383,7 +374,7 @@ namespace AutoCalib
 
                 for (var idx = 0; idx < 256; idx++)
                 {
-                    histogram[idx] /= clippedPixels;
+                    histogram[idx] /= maxBinCount;
                 }
             }
             catch (Exception)
@@ -519,7 +510,6 @@ namespace AutoCalib
         private Boolean doCapture(PictureBox toPictureBox, String toFile)
         {
             bool result;
-            Exception exception = null;
             try
             {
                 // The target file, target box and state are set before Capture starts, because the
@@ -545,9 +535,8 @@ namespace AutoCalib
                     return result;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                exception = exception1;
                 // Only an exception whose message is exactly "Cancel_by_User" counts as a cancel
                 // and is logged. Any other exception is rethrown.
                 if (exception.Message == "Cancel_by_User")
@@ -733,8 +722,7 @@ namespace AutoCalib
                         eNkMAIDCapability.kNkMAIDCapability_HDRMode);
 
                     // A nonzero live-view value counts as checked.
-                    var tempVar = cam.isLiveView != 0;
-                    this.updateCheckBox(this.checkBoxLiveView, cam, tempVar,
+                    this.updateCheckBox(this.checkBoxLiveView, cam, cam.isLiveView != 0,
                         eNkMAIDCapability.kNkMAIDCapability_LiveViewStatus);
                     this.updateCheckBox(this.checkBoxLockCamera, cam, cam.isLocked,
                         eNkMAIDCapability.kNkMAIDCapability_LockCamera);

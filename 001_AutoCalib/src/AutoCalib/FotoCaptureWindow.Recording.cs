@@ -25,9 +25,6 @@ namespace AutoCalib
             int takenPhotos = 0;                             // Number of images actually taken!
             int visionEnginesCounter = 0;                    // Number of the visionEngine used for the last reproduction
 
-            NikonException nEx = null;
-            Exception eEx = null;
-
 
             visionEnginesCounter = 0;
             imageCount = 0;
@@ -81,13 +78,13 @@ namespace AutoCalib
                 {
                     // Each projector gets two consecutive patterns: i = 0,1 is projector 1 with
                     // patterns 1 and 2, and i = 2,3 is projector 2.
-                    uint imageNumber = i / 2 + 1;
+                    uint projectorNumber = i / 2 + 1;
                     uint patternNumber = i % 2 + 1;
                     // The loop counter i is unsigned, so the projector index and pattern number
                     // are cast to int for the call. File names follow imageCount, which goes up
                     // even when a photo fails, so a file number can be skipped.
                     if (doRecordSingleCalibImage((int)(i / 2), (int)(i % 2) + 1, PatternColors.Black, pictureBoxOverallImage, string.Format(@"{0}\{1}.jpg", photodir, imageCount++.ToString("D8")),
-                        string.Format("Recording the calibration image {0} of projector {1} on Vision Engine {2}", patternNumber, imageNumber, visionEnginesCounter + 1)))
+                        string.Format("Recording the calibration image {0} of projector {1} on Vision Engine {2}", patternNumber, projectorNumber, visionEnginesCounter + 1)))
                     {
                         takenPhotos++;               // Count number of taken photos
                         progressBarImageRecording.PerformStep();
@@ -138,7 +135,7 @@ namespace AutoCalib
                     }
                     
                     // The short pause keeps the success message visible before the window closes.
-                    Module1.mySleep((uint)200);
+                    Module1.mySleep(200);
                     Close();
                 }
                 else
@@ -154,11 +151,10 @@ namespace AutoCalib
             }
             catch (NikonException ex)
             {
-                nEx = ex;
-                Module1.crDebug(Module1.SystemStringToCharString(nEx.Message));
+                Module1.crDebug(Module1.SystemStringToCharString(ex.Message));
                 if (aconf.CamLog)
                 {
-                    Module1.WriteLogfile(aconf.CamLogfile, string.Format("Error during the recording of the focus image, Message: {0}", nEx.Message));
+                    Module1.WriteLogfile(aconf.CamLogfile, string.Format("Error during the recording of the focus image, Message: {0}", ex.Message));
                 }
                 MessageBox.Show("Communication problem with the camera.\n\nPlease check the camera.", "Camera error");
                 setMessageBoxText(textBoxStatusImageRecording, "Camera error: Please check the camera.");
@@ -167,11 +163,10 @@ namespace AutoCalib
             }
             catch (Exception ex)
             {
-                eEx = ex;
                 // A user cancel reaches this method as an exception carrying this exact message
                 // text. If the text changes, a cancel is rethrown like any other error. A cancel
                 // ends the recording as its normal end does: black wall, window back as before.
-                if(eEx.Message == "Cancel_by_User")
+                if(ex.Message == "Cancel_by_User")
                 {
                     appendMessageToTextBox(richTextBoxLog, "Canceled by user." + "\n");
                     scrollTextBoxtoEnd(richTextBoxLog);
@@ -201,8 +196,6 @@ namespace AutoCalib
             string prefixName = null;
             int fileCounter;
             bool repeat_autosetup;
-            Exception eEx = null;
-            NikonException nEx = null;
 
 
             setButtonsBusy();
@@ -311,16 +304,14 @@ namespace AutoCalib
             }
             catch (NikonException ex)
             {
-                nEx = ex;
-                Module1.crDebug(Module1.SystemStringToCharString(nEx.Message));
+                Module1.crDebug(Module1.SystemStringToCharString(ex.Message));
                 MessageBox.Show("Communication problem with the camera.\n\nPlease check the camera.", "Camera error");
                 Close();
 
             }
             catch (Exception ex)
             {
-                eEx = ex;
-                if (eEx.Message == "Cancel_by_User")
+                if (ex.Message == "Cancel_by_User")
                 {
                     appendMessageToTextBox(richTextBoxLog, "Canceled by user." + "\n");
                     scrollTextBoxtoEnd(richTextBoxLog);
@@ -351,7 +342,7 @@ namespace AutoCalib
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Child components are disposed only on an explicit dispose. The base dispose runs
-            // even if DisposeComponents throws.
+            // even if ReleaseComponents throws.
             if (disposing)
             {
                 try
