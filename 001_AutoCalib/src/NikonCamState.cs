@@ -77,7 +77,7 @@ public class NikonCamState
 	public uint autodistortion;
 
 	// Mutex for Camera-Access handling (OPEN...CLOSE)
-	public Mutex m = new Mutex();
+	public Mutex cameraMutex = new Mutex();
 
 	// Constructor
 	public NikonCamState()
@@ -93,7 +93,7 @@ public class NikonCamState
 	// returns -1 if not found
 	public int getCapIndex(eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		int retval = -1;
 		if (this != null)
 			if (isPresent)
@@ -101,7 +101,7 @@ public class NikonCamState
 					if (capabilities[k].ulID == cap)
 						retval = k;
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -109,7 +109,7 @@ public class NikonCamState
 	// return true if the cap is supported
 	public bool isSupported(eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		int index;
 		bool retval = false;
 		if (this != null)
@@ -124,7 +124,7 @@ public class NikonCamState
 					retval = true;
 			}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -132,7 +132,7 @@ public class NikonCamState
 	// return true if the cap is setable
 	public bool capIsSetable(eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		int index;
 		bool retval = false;
 		if (this != null)
@@ -147,7 +147,7 @@ public class NikonCamState
 				}
 			}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -156,7 +156,7 @@ public class NikonCamState
 	// return an empty structure if not found
 	public NkMAIDCapInfo getCapInfo(eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		int index;
 		NkMAIDCapInfo retval = new NkMAIDCapInfo();
 		if (this != null)
@@ -171,7 +171,7 @@ public class NikonCamState
 				}
 			}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -179,7 +179,7 @@ public class NikonCamState
 	// return the index of an enum according to its value
 	public int findEnumIndex(NikonEnum e, uint u)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		int i;
 		int retval = -1;
 		if (this != null)
@@ -195,7 +195,7 @@ public class NikonCamState
 				}
 			}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -203,7 +203,7 @@ public class NikonCamState
 	// return the index of an enum according to its value
 	public int findEnumIndex(NikonEnum e, String str)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		int i;
 		int retval = -1;
 		if (this != null)
@@ -218,7 +218,7 @@ public class NikonCamState
 				}
 			}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -228,7 +228,7 @@ public class NikonCamState
 	public String getNikonStringCap(eNkMAIDCapability cap)
 	{
 		String retval = null;
-		m.WaitOne();
+		cameraMutex.WaitOne();
 
 		try
 		{
@@ -237,7 +237,7 @@ public class NikonCamState
 		}
 		finally
 		{
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 		}
 		GC.KeepAlive(this);
 		return retval;
@@ -247,7 +247,7 @@ public class NikonCamState
 	public NikonEnum getNikonEnumCap(eNkMAIDCapability cap)
 	{
 		NikonEnum retval = null;
-		m.WaitOne();
+		cameraMutex.WaitOne();
 
 		try
 		{
@@ -256,7 +256,7 @@ public class NikonCamState
 		}
 		finally
 		{
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 		}
 		GC.KeepAlive(this);
 		return retval;
@@ -266,7 +266,7 @@ public class NikonCamState
 	public NikonRange getNikonRangeCap(eNkMAIDCapability cap)
 	{
 		NikonRange retval = null;
-		m.WaitOne();
+		cameraMutex.WaitOne();
 
 		try
 		{
@@ -275,7 +275,7 @@ public class NikonCamState
 		}
 		finally
 		{
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 		}
 		GC.KeepAlive(this);
 		return retval;
@@ -284,7 +284,7 @@ public class NikonCamState
 	// else returns 0
 	public double getNikonFloatCap(eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		double retval = 0.0;
 
 		try
@@ -294,7 +294,7 @@ public class NikonCamState
 		}
 		finally
 		{
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 		}
 		GC.KeepAlive(this);
 		return retval;
@@ -303,7 +303,7 @@ public class NikonCamState
 	// else returns 0
 	public uint getNikonUnsignedCap(eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		uint retval = 0;
 
 		try
@@ -313,7 +313,7 @@ public class NikonCamState
 		}
 		finally
 		{
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 		}
 		GC.KeepAlive(this);
 		return retval;
@@ -322,7 +322,7 @@ public class NikonCamState
 	// else returns 0
 	public int getNikonIntegerCap(eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		int retval = 0;
 
 		try
@@ -332,7 +332,7 @@ public class NikonCamState
 		}
 		finally
 		{
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 		}
 		GC.KeepAlive(this);
 		return retval;
@@ -341,7 +341,7 @@ public class NikonCamState
 	// else returns False
 	public bool getNikonBooleanCap(eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		bool retval = false;
 
 		try
@@ -351,7 +351,7 @@ public class NikonCamState
 		}
 		finally
 		{
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 		}
 		GC.KeepAlive(this);
 		return retval;
@@ -368,7 +368,7 @@ public class NikonCamState
 	// Read and store all Caps
 	public bool getCaps()
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		bool retval = true;
 
 		if (isPresent)
@@ -428,7 +428,7 @@ public class NikonCamState
 			resetCaps();
 		}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -436,7 +436,7 @@ public class NikonCamState
 	// Reset all Variables
 	public void resetCaps()
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		isPresent = false;
 		nikonDevicename = "No Camera";
 		lensinfo = "No Lens";
@@ -481,7 +481,7 @@ public class NikonCamState
 		isFocussed = false;
 		isLiveView = 0;
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 	}
 
@@ -492,7 +492,7 @@ public class NikonCamState
 		uint retry;
 		bool retval = false;
 
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -521,7 +521,7 @@ public class NikonCamState
 					} while (!retval &&(retry < 3));
 				}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -533,7 +533,7 @@ public class NikonCamState
 		uint retry;
 		bool retval = false;
 
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -562,7 +562,7 @@ public class NikonCamState
 					} while (!retval &&(retry < 3));
 				}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -574,7 +574,7 @@ public class NikonCamState
 		uint retry;
 		bool retval = false;
 
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -603,7 +603,7 @@ public class NikonCamState
 					} while (!retval &&(retry < 3));
 				}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -615,7 +615,7 @@ public class NikonCamState
 		uint retry;
 		bool retval = false;
 
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -644,7 +644,7 @@ public class NikonCamState
 					} while (!retval &&(retry < 3));
 				}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -656,7 +656,7 @@ public class NikonCamState
 		uint retry;
 		bool retval = false;
 
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		if (this != null)
 			if (isPresent)
 				if (capIsSetable(cap))
@@ -685,7 +685,7 @@ public class NikonCamState
 					} while (!retval &&(retry < 3));
 				}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -694,7 +694,7 @@ public class NikonCamState
 	// return all possible en Description of cap according to the given enum engiven modeine
 	public string[] getDescriptions(NikonEnum e, eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		String[] Descriptions = null;
 		int count = 0, i;
 		string str = null;
@@ -809,7 +809,7 @@ public class NikonCamState
 			}
 		}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 
 		return Descriptions;
@@ -819,7 +819,7 @@ public class NikonCamState
 	// manually added names will ignored the given index
 	public string getDescriptionByIndex(NikonEnum e, eNkMAIDCapability cap, int index)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		string retval = "", str;
 		Object description;
 		Array arrayenum = null;
@@ -850,7 +850,7 @@ public class NikonCamState
 				retval = e.GetEnumValueByIndex(index).ToString();
 		}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}
@@ -858,7 +858,7 @@ public class NikonCamState
 	// Check if Capabilities have changed and set values if neccessary
 	public bool nikonCapChanged(bool reReadCAP, eNkMAIDCapability cap)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		bool retval = false;
 		try
 		{
@@ -1000,7 +1000,7 @@ public class NikonCamState
 		}
 		finally
 		{
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 		}
 		GC.KeepAlive(this);
 		return retval;
@@ -1009,7 +1009,7 @@ public class NikonCamState
 	// Switch Focus mode to VOICE AF or MF-P
 	public bool doFocus(RichTextBox richTextBoxLog)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 
 		isFocussed = true;
 
@@ -1054,7 +1054,7 @@ public class NikonCamState
 			isFocussed = false;
 		}
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return isFocussed;
 	}
@@ -1062,7 +1062,7 @@ public class NikonCamState
 	// Average exposure status
 	public double getMeanExposureValue(int loops)
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		int count;
 		double mean = 0.0;
 		for (count = 0; count < loops; ++count)
@@ -1071,7 +1071,7 @@ public class NikonCamState
 		}
 		exposurestatus = mean / ((float)loops*1.0f);
 
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return exposurestatus;
 	}
@@ -1085,7 +1085,7 @@ public class NikonCamState
 	{
 		int i;
 
-		m.WaitOne();
+		cameraMutex.WaitOne();
 
 		if(richTextBoxLog!=null)
 			richTextBoxLog.AppendText("Camera autosetup: Starting to lock device.\n");
@@ -1103,7 +1103,7 @@ public class NikonCamState
 			// Turn liveview off
 			if (false == setNikonCap(eNkMAIDCapability.kNkMAIDCapability_Liveview, isLiveView, richTextBoxLog))
 			{
-				m.ReleaseMutex();
+				cameraMutex.ReleaseMutex();
 				GC.KeepAlive(this);
 				return false;
 			}
@@ -1113,7 +1113,7 @@ public class NikonCamState
 			if (false == setNikonCap(eNkMAIDCapability.kNkMAIDCapability_LockCamera, true, richTextBoxLog))
 			{
 				// Unlock Camera does not work on Z7/Z6/MirrorlessCams 20200709
-				m.ReleaseMutex();
+				cameraMutex.ReleaseMutex();
 				GC.KeepAlive(this);
 				return false;
 			}
@@ -1166,7 +1166,7 @@ public class NikonCamState
 								"FOCUS SWITCH", 
 								MessageBoxButtons.OKCancel ))
 						{
-							m.ReleaseMutex();
+							cameraMutex.ReleaseMutex();
 							return false;
 						}
 						else
@@ -1187,7 +1187,7 @@ public class NikonCamState
 			}
 			else
 			{
-				m.ReleaseMutex();
+				cameraMutex.ReleaseMutex();
 				GC.KeepAlive(this);
 				return false;
 			}
@@ -1216,7 +1216,7 @@ public class NikonCamState
 							"FOCUS MODE", 
 							MessageBoxButtons.OKCancel))
 					{
-						m.ReleaseMutex();
+						cameraMutex.ReleaseMutex();
 						GC.KeepAlive(this);
 						return false;
 					}
@@ -1248,7 +1248,7 @@ public class NikonCamState
 			}
 			else
 			{
-				m.ReleaseMutex();
+				cameraMutex.ReleaseMutex();
 				GC.KeepAlive(this);
 				return false;
 			}
@@ -1263,7 +1263,7 @@ public class NikonCamState
 				{
 					if (DialogResult.Cancel == MessageBox.Show("Please set the SHOOTING MODE to [S] manually.", "SHOOTING MODE", MessageBoxButtons.OKCancel))
 					{
-						m.ReleaseMutex();
+						cameraMutex.ReleaseMutex();
 						return false;
 					}
 					else
@@ -1291,7 +1291,7 @@ public class NikonCamState
 			}
 			else
 			{
-				m.ReleaseMutex();
+				cameraMutex.ReleaseMutex();
 				GC.KeepAlive(this);
 				return false;
 			}
@@ -1304,7 +1304,7 @@ public class NikonCamState
 				{
 					if (DialogResult.Cancel == MessageBox.Show("Please set the EXPOSURE MODE to [M] manually.", "EXPOSURE MODE", MessageBoxButtons.OKCancel))
 					{
-						m.ReleaseMutex();
+						cameraMutex.ReleaseMutex();
 						return false;
 					}
 					else
@@ -1687,7 +1687,7 @@ public class NikonCamState
 				richTextBoxLog.AppendText("Camera autosetup: Failed while setting the CAPS.\n");
 			if (aconf != null && aconf.CamLog)
 				Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Failed while setting the CAPS.\n"));
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 			GC.KeepAlive(this);
 			return false;
 		}
@@ -1725,7 +1725,7 @@ public class NikonCamState
 						i = aperture.Index; --i; aperture.Index = i;
 						if (!setNikonCap(eNkMAIDCapability.kNkMAIDCapability_Aperture, aperture, richTextBoxLog))
 						{
-							m.ReleaseMutex();
+							cameraMutex.ReleaseMutex();
 							GC.KeepAlive(this);
 							return false;
 						}
@@ -1735,7 +1735,7 @@ public class NikonCamState
 						i = shutter.Index; --i; shutter.Index = i;
 						if (!setNikonCap(eNkMAIDCapability.kNkMAIDCapability_ShutterSpeed, shutter, richTextBoxLog))
 						{
-							m.ReleaseMutex();
+							cameraMutex.ReleaseMutex();
 							GC.KeepAlive(this);
 							return false;
 						}
@@ -1745,7 +1745,7 @@ public class NikonCamState
 						i = sensitivity.Index; ++i; sensitivity.Index = i;
 						if (!setNikonCap(eNkMAIDCapability.kNkMAIDCapability_Sensitivity, sensitivity, richTextBoxLog))
 						{
-							m.ReleaseMutex();
+							cameraMutex.ReleaseMutex();
 							GC.KeepAlive(this);
 							return false;
 						}
@@ -1753,7 +1753,7 @@ public class NikonCamState
 					else
 					{
 						// nothing to do anymore, ev to low
-						m.ReleaseMutex();
+						cameraMutex.ReleaseMutex();
 						GC.KeepAlive(this);
 						return false;
 					}
@@ -1771,7 +1771,7 @@ public class NikonCamState
 					i = sensitivity.Index; --i; sensitivity.Index = i;
 					if (!setNikonCap(eNkMAIDCapability.kNkMAIDCapability_Sensitivity, sensitivity, richTextBoxLog))
 					{
-						m.ReleaseMutex();
+						cameraMutex.ReleaseMutex();
 						return false;
 					}
 				}
@@ -1780,14 +1780,14 @@ public class NikonCamState
 					i = aperture.Index; ++i; aperture.Index = i;
 					if (!setNikonCap(eNkMAIDCapability.kNkMAIDCapability_Aperture, aperture, richTextBoxLog))
 					{
-						m.ReleaseMutex();
+						cameraMutex.ReleaseMutex();
 						return false;
 					}
 				}
 				else
 				{
 					// nothing to do anymore, but ev to high --> very strange
-					m.ReleaseMutex();
+					cameraMutex.ReleaseMutex();
 					return false;
 				}
 			}
@@ -1801,7 +1801,7 @@ public class NikonCamState
 			// meant for live preview.
 			if (false == doFocus(richTextBoxLog))
 			{
-				m.ReleaseMutex();
+				cameraMutex.ReleaseMutex();
 				GC.KeepAlive(this);
 				return false;
 			}
@@ -1821,7 +1821,7 @@ public class NikonCamState
 				afmode = 4; // M-SEL
 				if (setNikonCap(eNkMAIDCapability.kNkMAIDCapability_AFMode, afmode, richTextBoxLog) == false)
 				{
-					m.ReleaseMutex();
+					cameraMutex.ReleaseMutex();
 					GC.KeepAlive(this);
 					return false;
 				}
@@ -1834,7 +1834,7 @@ public class NikonCamState
 				if (aconf.CamLog == true)
 					Module1.WriteLogfile(aconf.CamLogfile, String.Format("Camera autosetup: Sucessfully done.\n"));
 
-			m.ReleaseMutex();
+			cameraMutex.ReleaseMutex();
 			GC.KeepAlive(this);
 			return true;
 		}
@@ -1843,7 +1843,7 @@ public class NikonCamState
 	// Camera Capture
 	public bool Capture()
 	{
-		m.WaitOne();
+		cameraMutex.WaitOne();
 		bool retval = true;
 		try
 		{
@@ -1853,7 +1853,7 @@ public class NikonCamState
 		{
 			retval = false;
 		}
-		m.ReleaseMutex();
+		cameraMutex.ReleaseMutex();
 		GC.KeepAlive(this);
 		return retval;
 	}

@@ -403,7 +403,7 @@ namespace AutoCalib.Tests
                 NikonCamState camera = w.nikonCamera;
                 // the aperture is a list, not a number
                 Assert.Throws<NikonException>(() => camera.getNikonUnsignedCap(eNkMAIDCapability.kNkMAIDCapability_Aperture));
-                Assert.True(System.Threading.Tasks.Task.Run(() => { bool free = camera.m.WaitOne(1000); if (free) camera.m.ReleaseMutex(); return free; }).Result);
+                Assert.True(System.Threading.Tasks.Task.Run(() => { bool free = camera.cameraMutex.WaitOne(1000); if (free) camera.cameraMutex.ReleaseMutex(); return free; }).Result);
             }
         }
 
