@@ -559,7 +559,7 @@ public static unsafe partial class Module1
     /// <summary>
     /// The number of camera models.
     /// </summary>
-    public static int pk(NikonCameraSpecification* spec)
+    public static int getCameraCount(NikonCameraSpecification* spec)
     {
         int count = 0;
         while (camera(spec, count) != null)
@@ -570,7 +570,7 @@ public static unsafe partial class Module1
     /// <summary>
     /// The model name at index; empty past the last model.
     /// </summary>
-    public static string pl(NikonCameraSpecification* spec, int index)
+    public static string getCameraModel(NikonCameraSpecification* spec, int index)
     {
         string model = String.Empty;
         ChunkBlock block = camera(spec, index);
@@ -582,11 +582,11 @@ public static unsafe partial class Module1
     /// <summary>
     /// The index of a model; -1 when unknown.
     /// </summary>
-    public static int pm(NikonCameraSpecification* spec, string model)
+    public static int getCameraIndex(NikonCameraSpecification* spec, string model)
     {
-        for (int i = 0; i < pk(spec); i++)
+        for (int i = 0; i < getCameraCount(spec); i++)
         {
-            if (pl(spec, i).Equals(model))
+            if (getCameraModel(spec, i).Equals(model))
                 return i;
         }
         return -1;
@@ -595,10 +595,10 @@ public static unsafe partial class Module1
     /// <summary>
     /// Width and height of a model's images in capture mode 0 (L), 1 (M) or 2 (S).
     /// </summary>
-    public static uint[] pn(NikonCameraSpecification* spec, string model, int captureMode)
+    public static uint[] getCameraResolution(NikonCameraSpecification* spec, string model, int captureMode)
     {
         uint[] resolution = new uint[2];
-        int index = pm(spec, model);
+        int index = getCameraIndex(spec, model);
         if (index >= 0 && captureMode >= 0 && captureMode < captureModes.Length)
             camera(spec, index).getOption(captureModes[captureMode], ref resolution);
         return resolution;

@@ -1925,18 +1925,18 @@ namespace AutoCalib
         
         private unsafe void updateCameraPanel(uint idxCamera)
         {
-            if ((idxCamera >= 16u) || (idxCamera > Module1.pk(nikonCamSpec)))
+            if ((idxCamera >= 16u) || (idxCamera > Module1.getCameraCount(nikonCamSpec)))
                 return;
 
-            for (uint i = 0u; i < Module1.pk(nikonCamSpec); i++)
+            for (uint i = 0u; i < Module1.getCameraCount(nikonCamSpec); i++)
             {
                 if (i == idxCamera)
                 {
                     camerabuttons[i].BackColor = Color.MediumSeaGreen;
                     camerabuttons[i].FlatStyle = FlatStyle.Flat;
 
-                    currentResolution = Module1.pn(nikonCamSpec,
-                        Module1.pl(nikonCamSpec, (int)idxCamera), selectedCaptureMode);
+                    currentResolution = Module1.getCameraResolution(nikonCamSpec,
+                        Module1.getCameraModel(nikonCamSpec, (int)idxCamera), selectedCaptureMode);
                 }
                 else
                 {
@@ -2000,7 +2000,7 @@ namespace AutoCalib
 
         private unsafe void initCameraGUI()
         {
-            if ((Module1.pk(nikonCamSpec) > 0) && (Module1.pk(nikonCamSpec) <= 16))
+            if ((Module1.getCameraCount(nikonCamSpec) > 0) && (Module1.getCameraCount(nikonCamSpec) <= 16))
             {
                 camerabuttons = new Button[16];
                 camerabuttons[0] = buttonCamera_0;
@@ -2024,7 +2024,7 @@ namespace AutoCalib
                 selectedCameraIDX = -1;
                 for (int i = 0; i < 16; i++)
                 {
-                    modelName = Module1.pl(nikonCamSpec, i);
+                    modelName = Module1.getCameraModel(nikonCamSpec, i);
                     if (modelName.Length > 0)
                     {
                         bool isSelected = modelName.Equals(aconf.CamModel);
@@ -2066,8 +2066,8 @@ namespace AutoCalib
         private unsafe void buttonCamera_i_Click(object sender, EventArgs e)
         {
             Button currentButton = (Button)sender;
-            selectedCameraIDX = Module1.pm(nikonCamSpec, currentButton.Text);
-            currentResolution = Module1.pn(nikonCamSpec, currentButton.Text, selectedCaptureMode);
+            selectedCameraIDX = Module1.getCameraIndex(nikonCamSpec, currentButton.Text);
+            currentResolution = Module1.getCameraResolution(nikonCamSpec, currentButton.Text, selectedCaptureMode);
             updateCameraPanel((UInt32)selectedCameraIDX);
         }
 

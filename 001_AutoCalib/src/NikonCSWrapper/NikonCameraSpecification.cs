@@ -21,7 +21,7 @@ namespace NikonCSWrapper
     /// <summary>
     /// The table of supported cameras: their models and image sizes per capture mode (L, M, S).
     /// table is the handle of the chunk file it is read from (nikoncameras.cfg beside the
-    /// program); Module1.pk, pl, pm and pn read it.
+    /// program); Module1.getCameraCount, getCameraModel, getCameraIndex and getCameraResolution read it.
     /// </summary>
     public struct NikonCameraSpecification
     {
