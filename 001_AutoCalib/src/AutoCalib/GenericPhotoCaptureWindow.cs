@@ -2422,19 +2422,13 @@ namespace AutoCalib
                     aconf.setScreenColor(PatternColors.Black);
                     this.focusTestState = 1;
                     this.pictureBoxHistogramm.Visible = false;
-                    Size size = this.panelCapture.Size;
-                    Size size2 = this.progressBarImageRecording.Size;
-                    Size size3 = this.panelPictureBox.Size;
                     // The picture panel shrinks to leave room for the progress bar plus a 15 px
                     // gap. With a 475 px capture panel and a 30 px bar the panel becomes 430 px
                     // high. Capture restores it to 343 px at the end.
-                    int height = -15 - size2.Height;
-                    Size size4 = new Size(size3.Width, size.Height + height);
-                    this.panelPictureBox.Size = size4;
+                    this.panelPictureBox.Size = new Size(this.panelPictureBox.Size.Width, this.panelCapture.Size.Height - 15 - this.progressBarImageRecording.Size.Height);
                     this.panelPictureBox.Refresh();
                     this.pictureBoxOverallImage.SizeMode = PictureBoxSizeMode.StretchImage;
-                    Size size5 = this.panelPictureBox.Size;
-                    this.pictureBoxOverallImage.Size = size5;
+                    this.pictureBoxOverallImage.Size = this.panelPictureBox.Size;
                     this.timerStartCaputure.Start();
                 }
                 else
@@ -2465,16 +2459,10 @@ namespace AutoCalib
             this.panelPictureBox.AutoScroll = false;
             this.zoomenabled = false;
             this.pictureBoxHistogramm.Visible = false;
-            Size size6 = this.panelCapture.Size;
-            Size size7 = this.progressBarImageRecording.Size;
-            Size size8 = this.panelPictureBox.Size;
-            int height2 = -15 - size7.Height;
-            Size size9 = new Size(size8.Width, size6.Height + height2);
-            this.panelPictureBox.Size = size9;
+            this.panelPictureBox.Size = new Size(this.panelPictureBox.Size.Width, this.panelCapture.Size.Height - 15 - this.progressBarImageRecording.Size.Height);
             this.panelPictureBox.Refresh();
             this.pictureBoxOverallImage.SizeMode = PictureBoxSizeMode.StretchImage;
-            Size size10 = this.panelPictureBox.Size;
-            this.pictureBoxOverallImage.Size = size10;
+            this.pictureBoxOverallImage.Size = this.panelPictureBox.Size;
             this.enableGUI();
         }
 
@@ -2490,16 +2478,10 @@ namespace AutoCalib
             this.disableGUI();
             this.buttonTakePhotos.FlatStyle = FlatStyle.Flat;
             pictureBoxHistogramm.Visible = false;
-            Size size = this.panelCapture.Size;
-            Size size2 = this.progressBarImageRecording.Size;
-            Size size3 = this.panelPictureBox.Size;
-            int height = -15 - size2.Height;
-            Size size4 = new Size(size3.Width, size.Height + height);
-            this.panelPictureBox.Size = size4;
+            this.panelPictureBox.Size = new Size(this.panelPictureBox.Size.Width, this.panelCapture.Size.Height - 15 - this.progressBarImageRecording.Size.Height);
             this.panelPictureBox.Refresh();
             this.pictureBoxOverallImage.SizeMode = PictureBoxSizeMode.StretchImage;
-            Size size5 = this.panelPictureBox.Size;
-            this.pictureBoxOverallImage.Size = size5;
+            this.pictureBoxOverallImage.Size = this.panelPictureBox.Size;
             this.progressBarImageRecording.Visible = true;
             this.progressBarImageRecording.Value = 0;
             VRWall cam = this.aconf;
@@ -2573,9 +2555,7 @@ namespace AutoCalib
                 progressBarImageRecording.Value = progressBarImageRecording.Maximum;
                 progressBarImageRecording.Visible = false;
                 buttonTakePhotos.FlatStyle = FlatStyle.System;
-                Size size6 = this.panelPictureBox.Size;
-                Size size7 = new Size(size6.Width, 343);
-                this.panelPictureBox.Size = size7;
+                this.panelPictureBox.Size = new Size(this.panelPictureBox.Size.Width, 343);
                 this.panelPictureBox.Refresh();
                 this.enableGUI();
                 // Success requires the black frame, two line patterns per projector and the yellow
